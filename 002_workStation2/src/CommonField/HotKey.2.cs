@@ -1,0 +1,9 @@
+namespace workStation2.CommonField
+{
+    /// <summary>
+    /// 快捷键
+    /// </summary>
+    public class HotKey
+    {
+    }
+}

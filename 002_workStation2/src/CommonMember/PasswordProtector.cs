@@ -1,0 +1,9 @@
+namespace workStation2.CommonMember
+{
+    /// <summary>
+    /// Declares no members, so instances carry no state.
+    /// </summary>
+    public class PasswordProtector
+    {
+    }
+}
