@@ -1,8 +1,10 @@
-using ZALDEREL.Language;
+using System;
+using System.Windows.Forms;
+using workStation2.Language;
+using FormBase = workStation2.BaseForm;
 using Newtonsoft.Json.Linq;
 using System.Text.Json;
 
-using static ZALDEREL.Language.Language;
 
 namespace ZALDEREL
 {

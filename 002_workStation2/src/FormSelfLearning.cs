@@ -7,8 +7,7 @@ using workStation2.Language;
 using Sunny.UI;
 using workStation2.CommonField;
 using workStation2.CommonMember;
-using workStation2.CommunicationProtocol;
-using workStation2.CommonMember.MFC;
+using static workStation2.CommonMember.MFC;
 
 namespace workStation2
 {
@@ -59,7 +58,7 @@ namespace workStation2
 
         private void SettingLanguage()
         {
-            bsl = cf.SystemLanguageObject;
+            bsl = bc.SystemLanguageObject;
 
             comboBox_motor_type.Items.Clear();
             comboBox_motor_type.Items.AddRange(new string[]{

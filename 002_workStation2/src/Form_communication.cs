@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using workStation2;
-using workStation2.common;
 using workStation2.C_DRAVEVIO;
 using workStation2.Language;
 using workStation2.CommonField;
@@ -38,7 +37,7 @@ namespace workStation2
         private Sunny.UI.UISymbolButton button3;
         private Sunny.UI.UISymbolButton button2;
         private FlowLayoutPanel flowLayoutPanel6;
-        private TabControl tabControl;
+        internal TabControl tabControl;
         private Panel panel_self_learn;
         private TableLayoutPanel tableLayoutPanel2;
         private Panel panel_2_3;
@@ -63,7 +62,7 @@ namespace workStation2
         /// <summary>
         /// Read once when the form is built. Later language changes do not reach this form.
         /// </summary>
-        private string language_name = AppState.User.language_name;
+        private string language_name = cf.User.language_name;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -87,7 +86,7 @@ namespace workStation2
 
             IniUi();
 
-            AppState.funcBase.SetButtonStyle(Controls);
+            cf.funcBase.SetButtonStyle(Controls);
             Tab_com_ini_setting();
             Tab_run_ini_setting();
             Tab_self_learn_ini_setting();
@@ -100,7 +99,7 @@ namespace workStation2
             tp = tabPage_self_learn;
             tp_dravevio_test = tabPage_dravevio_test;
 
-            // Subscribed last because the handler reads AppState.form_dravevio_test, which
+            // Subscribed last because the handler reads cf.form_dravevio_test, which
             // Tab_dravevio_test_ini_setting makes sure exists.
             Resize += new EventHandler(MainForm_ResizeEnd);
         }
@@ -108,7 +107,7 @@ namespace workStation2
         private void IniUi()
         {
             // 如果为ABB或者SEW，ui界面变化，隐藏部分按键
-            if (AppState.User.company == "DRAVEVIO" || AppState.User.company == "SEW")
+            if (cf.User.company == "DRAVEVIO" || cf.User.company == "SEW")
             {
                 // For these companies only forward run, deceleration stop and fault recovery stay
                 // visible.
@@ -188,24 +187,24 @@ namespace workStation2
         // 通讯类型
         private void Tab_com_ini_setting()
         {
-            AppState.funcBase.Panel_show(panel_communicate, AppState.form_com, true);
+            cf.funcBase.Panel_show(panel_communicate, cf.form_com, true);
         }
 
         // 自学习
         private void Tab_self_learn_ini_setting()
         {
-            // The child form is kept in AppState and reused on later visits, not recreated.
-            if (AppState.form_self_learn == null)
-                AppState.form_self_learn = new FormSelfLearning();
-            AppState.funcBase.Panel_show(panel_2_2, AppState.form_self_learn, true);
+            // The child form is kept in cf and reused on later visits, not recreated.
+            if (cf.form_self_learn == null)
+                cf.form_self_learn = new FormSelfLearning();
+            cf.funcBase.Panel_show(panel_2_2, cf.form_self_learn, true);
         }
 
         // 出厂测试
         private void Tab_dravevio_test_ini_setting()
         {
-            if (AppState.form_dravevio_test == null)
-                AppState.form_dravevio_test = new Form_DRAVEVIO_test();
-            AppState.funcBase.Panel_show(panel_5_1, AppState.form_dravevio_test, false);
+            if (cf.form_dravevio_test == null)
+                cf.form_dravevio_test = new Form_DRAVEVIO_test();
+            cf.funcBase.Panel_show(panel_5_1, cf.form_dravevio_test, false);
         }
 
         // 运行
@@ -223,10 +222,10 @@ namespace workStation2
         // 创建启动和停止命令
         private string CreateStartAndStopCommand(string mode)
         {
-            MyProject mp = AppState.MyProject;
+            MyProject mp = cf.MyProject;
 
             string command;
-            string stop_address = AppState.funcCom.GetStartAndStopAddress(mp, mp.DeviceType);
+            string stop_address = cf.funcCom.GetStartAndStopAddress(mp, mp.DeviceType);
             // 构造设置启停命令
             command = mp.Station.PadLeft(2, '0') + " 06 " + stop_address.Substring(0, 2) + " " + stop_address.Substring(2, 2) + " 00 " + mode.PadLeft(2, '0');
 
@@ -234,9 +233,9 @@ namespace workStation2
         }
 
         // 操作设备启动和停止
-        private void OperateDeviceStartAndStop(string mode, string text)
+        internal void OperateDeviceStartAndStop(string mode, string text)
         {
-            MyProject mp = AppState.MyProject;
+            MyProject mp = cf.MyProject;
 
             string command = CreateStartAndStopCommand(mode);
             if (string.IsNullOrEmpty(command)) return;
@@ -246,18 +245,18 @@ namespace workStation2
             if (mp.IsOpen)
             {
                 // 发送命令
-                byte[] a = AppState.funcCom.HandleSendJalvonor(command, true);
+                byte[] a = cf.funcCom.HandleSendJalvonor(command, true);
 
                 Console.WriteLine("OperateDeviceStartAndStop");
-                AppState.funcBase.PrintByteArray(a, true, true);
+                cf.funcBase.PrintByteArray(a, true, true);
 
-                AppState.funcCom.AddFastCmd(mp, a);
-                string info = AppState.funcBase.getNowTime(2) + "          " + text;
+                cf.funcCom.AddFastCmd(mp, a);
+                string info = cf.funcBase.getNowTime(2) + "          " + text;
                 textbox_add_info(info);
             }
             else
             {
-                string info = AppState.funcBase.getNowTime(2) + "          " + bsl.GetProperty("messageBox_info_16");
+                string info = cf.funcBase.getNowTime(2) + "          " + bsl.GetProperty("messageBox_info_16");
                 textbox_add_info(info);
             }
         }
@@ -265,7 +264,7 @@ namespace workStation2
         // textbox输出
         private void textbox_add_info(string info)
         {
-            AppState.funcBase.RichTextBox_add(richTextBox_show_info, info);
+            cf.funcBase.RichTextBox_add(richTextBox_show_info, info);
         }
 
         #endregion
@@ -274,7 +273,7 @@ namespace workStation2
         // 确认设置 事件
         private void button_tab2_set_confirm_Click(object sender, EventArgs e)
         {
-            MyProject mp = AppState.MyProject;
+            MyProject mp = cf.MyProject;
 
             // Cases match by localized display text, so combo items must be added with the same
             // bsl strings.
@@ -288,20 +287,20 @@ namespace workStation2
 
                     // Speed is sent only for BLDC devices and within the control's range. Anything
                     // else shows messageBox_info_13.
-                    if (AppState.funcBase.IsBLDC() && num >= numericUpDown_tab2_set.Minimum && num <= numericUpDown_tab2_set.Maximum)
+                    if (cf.funcBase.IsBLDC() && num >= numericUpDown_tab2_set.Minimum && num <= numericUpDown_tab2_set.Maximum)
                     {
                         // Speed always goes to the fixed address "2001". Frequency takes its
                         // address from the device type.
-                        byte[] command = AppState.funcCom.create_com_cmd(mp, 6, "2001", AppState.funcBase.DecConvertHex(speed_string, 4));
+                        byte[] command = cf.funcCom.create_com_cmd(mp, 6, "2001", cf.funcBase.DecConvertHex(speed_string, 4));
 
-                        AppState.funcBase.PrintByteArray(command, true, true);
+                        cf.funcBase.PrintByteArray(command, true, true);
 
-                        AppState.funcCom.AddFastCmd(mp, command);
+                        cf.funcCom.AddFastCmd(mp, command);
 
                     }
                     else
                     {
-                        AppState.funcBase.ShowMessageBox(bsl.GetProperty("message_title_info"), bsl.GetProperty("messageBox_info_13"));
+                        cf.funcBase.ShowMessageBox(bsl.GetProperty("message_title_info"), bsl.GetProperty("messageBox_info_13"));
                     }
                     break;
                 case string s when s == bsl.GetProperty("communicate_frequency_setting"):
@@ -310,23 +309,23 @@ namespace workStation2
                         // Reads the track bar, which holds hundredths: 50.25% is sent as 5025. The
                         // log shows the up-down value with a percent sign.
                         int frequency = trackBar_value.Value;
-                        string frequency_string = AppState.funcBase.DecConvertHex(frequency.ToString(), 4);
+                        string frequency_string = cf.funcBase.DecConvertHex(frequency.ToString(), 4);
 
-                        string addr_frequency = AppState.funcCom.GetFrequencyAddress(mp, mp.DeviceType);
-                        byte[] command = AppState.funcCom.create_com_cmd(mp, 6, addr_frequency, frequency_string);
-                        AppState.funcCom.AddFastCmd(mp, command);
+                        string addr_frequency = cf.funcCom.GetFrequencyAddress(mp, mp.DeviceType);
+                        byte[] command = cf.funcCom.create_com_cmd(mp, 6, addr_frequency, frequency_string);
+                        cf.funcCom.AddFastCmd(mp, command);
 
-                        string info = string.Format("{0}          {1} {2}%", AppState.funcBase.getNowTime(2), bsl.GetProperty("setting_frequency"), numericUpDown_tab2_set.Value);
+                        string info = string.Format("{0}          {1} {2}%", cf.funcBase.getNowTime(2), bsl.GetProperty("setting_frequency"), numericUpDown_tab2_set.Value);
                         textbox_add_info(info);
                     }
                     else
                     {
-                        string info = AppState.funcBase.getNowTime(2) + "          " + bsl.GetProperty("messageBox_info_16");
+                        string info = cf.funcBase.getNowTime(2) + "          " + bsl.GetProperty("messageBox_info_16");
                         textbox_add_info(info);
                     }
                     break;
                 default:
-                    AppState.funcBase.ShowMessageBox(bsl.GetProperty("message_title_info"), bsl.GetProperty("messageBox_info_14"));
+                    cf.funcBase.ShowMessageBox(bsl.GetProperty("message_title_info"), bsl.GetProperty("messageBox_info_14"));
                     return;
             }
         }
@@ -373,13 +372,13 @@ namespace workStation2
         #region 主要方法
         public void show_self_learn_panel()
         {
-            Company.Pelreto dd = AppState.User.company_object;
+            Company.Pelreto dd = cf.User.company_object;
 
-            bool isShow = AppState.funcBase.CheckUserLevel(CommonConstants.level_admin) && !tabControl.TabPages.ContainsKey("tabPage_self_learn");
+            bool isShow = cf.funcBase.CheckUserLevel(bc.level_admin) && !tabControl.TabPages.ContainsKey("tabPage_self_learn");
 
             // DRAVEVIO without password protection shows the factory test tab and drops
             // self-learning. With protection both are removed.
-            if (AppState.User.company == "DRAVEVIO")
+            if (cf.User.company == "DRAVEVIO")
             {
                 if (!dd.enable_password_protected)
                 {
@@ -411,7 +410,7 @@ namespace workStation2
                     tabControl.TabPages.Remove(tabPage_dravevio_test);
 
                 // 如果设备是agv，去除运行页面
-                if (AppState.DeviceGroup == CommonConstants.device_agv && tabControl.TabPages.ContainsKey("tabPage_run"))
+                if (cf.DeviceGroup == bc.device_agv && tabControl.TabPages.ContainsKey("tabPage_run"))
                 {
                     // Other companies lose both special tabs, and AGV devices also lose the run
                     // tab.
@@ -464,10 +463,10 @@ namespace workStation2
             // Centres the factory-test form in panel_5_1 with margins of half the size difference.
             // For example, width 1083 and a 600-wide form give a left margin of 541 - 300 = 241.
             form_width = Width / 2;
-            form_width_dravevio = AppState.form_dravevio_test.Width / 2;
+            form_width_dravevio = cf.form_dravevio_test.Width / 2;
 
             form_height = Height / 2;
-            form_height_dravevio = AppState.form_dravevio_test.Height / 2;
+            form_height_dravevio = cf.form_dravevio_test.Height / 2;
 
             // 设置 dravevio_panel 的上边距和左边距，使其居中
             panel_5_1.Margin = new Padding(form_width - form_width_dravevio, form_height - form_height_dravevio, panel_5_1.Margin.Right, panel_5_1.Margin.Bottom);
@@ -478,7 +477,7 @@ namespace workStation2
         private void SettingLanguage()
         {
             // The dictionary indexer throws if the language name has no entry.
-            bsl = AppState.dict_language[language_name];
+            bsl = cf.dict_language[language_name];
 
             // 设置语言
             uiButton_setting.Text = bsl.GetProperty("setting");
@@ -519,19 +518,19 @@ namespace workStation2
 
         private void uiSymbolButton_recover_factory_setting_Click(object sender, EventArgs e)
         {
-            MyProject mp = AppState.MyProject;
+            MyProject mp = cf.MyProject;
 
             if (mp.IsOpen)
             {
                 // Factory reset is sent only when the link is open. Either outcome is written to
                 // the log.
-                AppState.funcCom.ResetDevice(AppState.MyProject);
-                string info = AppState.funcBase.getNowTime(2) + "          " + bsl.GetProperty("recover_factory_setting");
+                cf.funcCom.ResetDevice(cf.MyProject);
+                string info = cf.funcBase.getNowTime(2) + "          " + bsl.GetProperty("recover_factory_setting");
                 textbox_add_info(info);
             }
             else
             {
-                string info = AppState.funcBase.getNowTime(2) + "          " + bsl.GetProperty("messageBox_info_16");
+                string info = cf.funcBase.getNowTime(2) + "          " + bsl.GetProperty("messageBox_info_16");
                 textbox_add_info(info);
             }
         }

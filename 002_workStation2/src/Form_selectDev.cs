@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using workStation2.CommonMethod;
 using workStation2.Language;
-using workStation2.Log;
 
 namespace workStation2
 {

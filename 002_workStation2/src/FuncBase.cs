@@ -14,7 +14,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using workStation2.Base;
 using workStation2.CommonMember;
-using workStation2.CommonMember.MFC;
+using static workStation2.CommonMember.MFC;
 using workStation2.CommonMethod;
 
 namespace workStation2
@@ -1925,7 +1925,7 @@ namespace workStation2
                 _mp.NeedDGVRefresh = false;
                 _mp.Version = data["base"]["Version"];
                 // This writes to the shared station box, so the last project loaded sets it.
-                CommonField.cf.form_com.textBox_station.Text = _mp.Station.PadLeft(2, '0');
+                CommonField.cf.formComNew.textBox_station.Text = _mp.Station.PadLeft(2, '0');
                 _mp.DictSerial = new Dictionary<string, int>
                 {
                     {"COM",int.TryParse(data["SerialPort"]["COM"], out int result_COM)?result_COM : 0},
@@ -1936,7 +1936,7 @@ namespace workStation2
                 };
                 // Serial values that do not parse become 0. The port object is created from the
                 // communication form, not from DictSerial.
-                _mp.SerialPort = CommonField.cf.form_com.Create_serial_port();
+                _mp.SerialPort = CommonField.cf.formComNew.CreateSerialPortFromUI();
                 _mp.ConfigPath = filePath;
                 _mp.DbPath = dbPath;
                 _mp.ListCare = CommonField.cf.sql_manager.LoadCareDb(dbPath);
@@ -2900,6 +2900,24 @@ namespace workStation2
                     label.BackColor = color;
                 }
             }
+        }
+
+        /// <summary>
+        /// 向RichTextBox追加一行（可在其他线程调用）
+        /// </summary>
+        public void RichTextBox_add(RichTextBox control, string text)
+        {
+            // Invoke waits for the UI thread. If the UI thread is itself waiting on the calling
+            // worker, both block.
+            if (control.InvokeRequired)
+            {
+                control.Invoke(new Action(() =>
+                {
+                    control.AppendText(text + "\n");
+                }));
+            }
+            else
+                control.AppendText(text + "\n");
         }
 
         /// <summary>

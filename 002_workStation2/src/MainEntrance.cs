@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using workStation2.CommonMethod;
 using workStation2.CommonField;
 using workStation2.CommonMember;
-using workStation2.CustomerControls;
 using System.Reflection;
 using System.Diagnostics;
 using workStation2.CAN;

@@ -10,7 +10,7 @@ namespace workStation2 {
             if (disposing && (components != null)) {
                 components.Dispose();
             }
-            CommonField.AppState.form_debug.Dispose();
+            CommonField.cf.form_debug.Dispose();
             workStation2.CommonMethod.CloseAll.ReleaseAllFormResources();
             base.Dispose(disposing);
         }
@@ -29,8 +29,10 @@ namespace workStation2 {
             panel_show_help = new System.Windows.Forms.Panel();
             panel_monitor = new System.Windows.Forms.Panel();
             uiSymbolButton_hide_monitor = new Sunny.UI.UISymbolButton();
-            objectListView1 = new ObjectListView();
+            objectListView_monitor = new ObjectListView();
             titleLabel_right = new System.Windows.Forms.Label();
+            uiLabel_monitor_value_1 = new Sunny.UI.UILabel();
+            uiLabel_monitor_value_2 = new Sunny.UI.UILabel();
             panel_tree_view = new System.Windows.Forms.Panel();
             uiSymbolButton_hide_tree = new Sunny.UI.UISymbolButton();
             treeView_func = new System.Windows.Forms.TreeView();
@@ -64,7 +66,7 @@ namespace workStation2 {
             panel_main.SuspendLayout();
             tableLayoutPanel_show.SuspendLayout();
             panel_monitor.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)objectListView1).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)objectListView_monitor).BeginInit();
             panel_tree_view.SuspendLayout();
             panel_state_bar.SuspendLayout();
             flowLayoutPanel2.SuspendLayout();
@@ -127,7 +129,9 @@ namespace workStation2 {
             panel_monitor.BackColor = System.Drawing.SystemColors.Control;
             panel_monitor.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             panel_monitor.Controls.Add(uiSymbolButton_hide_monitor);
-            panel_monitor.Controls.Add(objectListView1);
+            panel_monitor.Controls.Add(objectListView_monitor);
+            panel_monitor.Controls.Add(uiLabel_monitor_value_1);
+            panel_monitor.Controls.Add(uiLabel_monitor_value_2);
             panel_monitor.Controls.Add(titleLabel_right);
             panel_monitor.Dock = System.Windows.Forms.DockStyle.Right;
             panel_monitor.Location = new System.Drawing.Point(1028, 0);
@@ -164,23 +168,34 @@ namespace workStation2 {
             uiSymbolButton_hide_monitor.TipsFont = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
             uiSymbolButton_hide_monitor.Click += uiSymbolButton_hide_monitor_Click;
             //
-            // objectListView1
+            // objectListView_monitor
             // 
-            objectListView1.BackColor = System.Drawing.SystemColors.InactiveBorder;
-            objectListView1.CellEditUseWholeCell = false;
-            objectListView1.Cursor = System.Windows.Forms.Cursors.Default;
-            objectListView1.Dock = System.Windows.Forms.DockStyle.Fill;
-            objectListView1.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134); // 微软雅黑 9pt
-            objectListView1.GridLines = true;
-            objectListView1.HasCollapsibleGroups = false;
-            objectListView1.HideSelection = false;
-            objectListView1.Location = new System.Drawing.Point(0, 30);
-            objectListView1.Name = "objectListView1";
-            objectListView1.ShowGroups = false;
-            objectListView1.Size = new System.Drawing.Size(236, 489);
-            objectListView1.TabIndex = 0;
-            objectListView1.UseCompatibleStateImageBehavior = false;
-            objectListView1.View = System.Windows.Forms.View.Details;
+            objectListView_monitor.BackColor = System.Drawing.SystemColors.InactiveBorder;
+            objectListView_monitor.CellEditUseWholeCell = false;
+            objectListView_monitor.Cursor = System.Windows.Forms.Cursors.Default;
+            objectListView_monitor.Dock = System.Windows.Forms.DockStyle.Fill;
+            objectListView_monitor.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134); // 微软雅黑 9pt
+            objectListView_monitor.GridLines = true;
+            objectListView_monitor.HasCollapsibleGroups = false;
+            objectListView_monitor.HideSelection = false;
+            objectListView_monitor.Location = new System.Drawing.Point(0, 30);
+            objectListView_monitor.Name = "objectListView_monitor";
+            objectListView_monitor.ShowGroups = false;
+            objectListView_monitor.Size = new System.Drawing.Size(236, 489);
+            objectListView_monitor.TabIndex = 0;
+            objectListView_monitor.UseCompatibleStateImageBehavior = false;
+            objectListView_monitor.View = System.Windows.Forms.View.Details;
+            //
+            // uiLabel_monitor_value_1 / uiLabel_monitor_value_2: CAN drive enable state (6040) and error code (300A)
+            //
+            uiLabel_monitor_value_1.Dock = System.Windows.Forms.DockStyle.Bottom;
+            uiLabel_monitor_value_1.Name = "uiLabel_monitor_value_1";
+            uiLabel_monitor_value_1.Size = new System.Drawing.Size(236, 24);
+            uiLabel_monitor_value_1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            uiLabel_monitor_value_2.Dock = System.Windows.Forms.DockStyle.Bottom;
+            uiLabel_monitor_value_2.Name = "uiLabel_monitor_value_2";
+            uiLabel_monitor_value_2.Size = new System.Drawing.Size(236, 24);
+            uiLabel_monitor_value_2.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             //
             // titleLabel_right
             // 
@@ -765,7 +780,7 @@ namespace workStation2 {
             tableLayoutPanel_show.ResumeLayout(false);
             tableLayoutPanel_show.PerformLayout();
             panel_monitor.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)objectListView1).EndInit();
+            ((System.ComponentModel.ISupportInitialize)objectListView_monitor).EndInit();
             panel_tree_view.ResumeLayout(false);
             panel_state_bar.ResumeLayout(false);
             flowLayoutPanel2.ResumeLayout(false);
@@ -787,7 +802,9 @@ namespace workStation2 {
         public System.Windows.Forms.Panel panel_show;
         private System.Windows.Forms.Panel panel_tree_view;
         public System.Windows.Forms.TreeView treeView_func;
-        internal ObjectListView objectListView1;
+        internal ObjectListView objectListView_monitor;
+        public Sunny.UI.UILabel uiLabel_monitor_value_1;
+        public Sunny.UI.UILabel uiLabel_monitor_value_2;
         private System.Windows.Forms.Label titleLabel_left;
         private System.Windows.Forms.Label titleLabel_right;
         private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;

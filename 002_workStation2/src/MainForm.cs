@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO.Ports;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using workStation2.CommonField;
 using workStation2.CommonMember;
@@ -32,7 +33,12 @@ namespace workStation2 {
         /// <summary>
         /// 当前用户所使用的语言名称
         /// </summary>
-        private string language_name = AppState.User.language_name;
+        private string language_name = cf.User.language_name;
+
+        /// <summary>
+        /// 启动后首次添加功能区节点前为 true（FuncBase.AddChildNode 置为 false）
+        /// </summary>
+        public bool flag_first_start = true;
 
         #endregion 变量定义区
 
@@ -58,9 +64,9 @@ namespace workStation2 {
                 IniFormShow();
                 // 初始化窗体事件和界面设置
                 IniSetting();
-                AppState.funcBase.SetButtonStyle(this.Controls);
+                cf.funcBase.SetButtonStyle(this.Controls);
                 // 加载用户项目
-                AppState.funcBase.LoadUserProject();
+                cf.funcBase.LoadUserProject();
                 // 创建树形结构
                 CreateTree();
                 // 移除第二第三页面
@@ -72,10 +78,10 @@ namespace workStation2 {
                 tabControl_main_form.Region = new System.Drawing.Region(new System.Drawing.RectangleF(Left, tabPage1.Top, 10000, tabPage1.Height));
                 // 如果在线升级未允许则隐藏该按钮
                 button_update_is_hide();
-                Console.WriteLine("进入初始界面 选择的类型是: " + AppState.DeviceGroup);
+                Console.WriteLine("进入初始界面 选择的类型是: " + cf.DeviceGroup);
             } catch (Exception e) {
                 Console.WriteLine(e.StackTrace);
-                AppState.funcBase.ShowMessageBox(bsl.GetProperty("message_title_error"), e.Message);
+                cf.funcBase.ShowMessageBox(bsl.GetProperty("message_title_error"), e.Message);
             }
         }
 
@@ -84,43 +90,43 @@ namespace workStation2 {
         /// </summary>
         private void IniParama() {
             // 将主窗体参数分配给公共类 窗体打开时会用到
-            AppState.MainForm = this;
+            cf.MainForm = this;
             // 用户可编辑的地址限制
-            CommonConstants.SerialPortLimitAddress = 10;
+            bc.SerialPortLimitAddress = 10;
             // 串口轮询时间
-            CommonConstants.SerialPortReadPeriod = 100;
+            bc.SerialPortReadPeriod = 100;
             // 串口轮询超时时间倍增
-            CommonConstants.SerialPortReadOutTime = 5;
+            bc.SerialPortReadOutTime = 5;
 
             // 创建功能区窗体对象
-            AppState.form_func_area = new Form_funcArea();
+            cf.form_func_area = new Form_funcArea();
             // 创建通信窗体对象
-            AppState.form_com = new Form_com();
-            AppState.formComNew = new Communication.Modbus485.FormComNew();
+            cf.form_com = new Communication.FormCommunicateNew();
+            cf.formComNew = new Communication.Modbus485.FormComNew();
             // 创建通信界面窗体对象 主页
-            AppState.form_communication = new Form_communication();
+            cf.form_communication = new Form_communication();
             // 接收功能码监视参数
-            AppState.dict_func_monitor = new Dictionary<string, Dictionary<string, Dictionary<string, string>>>();
+            cf.dict_func_monitor = new Dictionary<string, Dictionary<string, Dictionary<string, string>>>();
             // 功能码对象按地址存储
-            AppState.dict_func_node_object = new Dictionary<string, Dictionary<string, FunctionCodeSet.FunCode>>();
+            cf.dict_func_node_object = new Dictionary<string, Dictionary<string, MFC.FunCode>>();
             // 基础功能码对象按地址存储
-            AppState.dict_base_func_node_object = new Dictionary<string, Dictionary<string, FunctionCodeSet.FunCode>>();
+            cf.dict_base_func_node_object = new Dictionary<string, Dictionary<string, MFC.FunCode>>();
             // 功能区与功能码名称
-            AppState.dict_func_name = new Dictionary<string, Dictionary<string, string>>();
+            cf.dict_func_name = new Dictionary<string, Dictionary<string, string>>();
             // 功能区与地址
-            AppState.dict_func_address = new Dictionary<string, Dictionary<string, string>>();
+            cf.dict_func_address = new Dictionary<string, Dictionary<string, string>>();
             // 地址与功能区
-            AppState.dict_func_area = new Dictionary<string, Dictionary<string, string>>();
+            cf.dict_func_area = new Dictionary<string, Dictionary<string, string>>();
             // 通信进度条需要的变量
-            AppState.dict_progress_base_value = new Dictionary<string, Dictionary<string, object>>();
+            cf.dict_progress_base_value = new Dictionary<string, Dictionary<string, object>>();
             // 自学习界面对象保存
-            AppState.dict_self_learning = new Dictionary<string, SelfLearningObject>();
+            cf.dict_self_learning = new Dictionary<string, SelfLearningObject>();
             // OS参数
-            AppState.dict_list_os_params = new Dictionary<string, List<FunctionCodeSet.OsParameter>>();
+            cf.dict_list_os_params = new Dictionary<string, List<MFC.OsParameter>>();
             // 创建选择型号窗体对象
-            AppState.form_select_dev = new Form_selectDev();
+            cf.form_select_dev = new Form_selectDev();
             // 将树形控件赋值给公共类
-            AppState.TreeView = treeView_func;
+            cf.TreeView = treeView_func;
         }
 
         /// <summary>
@@ -128,7 +134,7 @@ namespace workStation2 {
         /// </summary>
         private void IniFormShow() {
             // 设置主界面窗口
-            AppState.funcBase.Panel_show(panel_show, AppState.form_func_area, true);
+            cf.funcBase.Panel_show(panel_show, cf.form_func_area, true);
         }
 
         /// <summary>
@@ -142,9 +148,9 @@ namespace workStation2 {
             Shown += new EventHandler(Form_Shown);
             int status = 0;
             if (status == 0) {
-                AppState.funcBase.SetUserLevel(1);
+                cf.funcBase.SetUserLevel(1);
             } else {
-                AppState.funcBase.SetUserLevel(3);
+                cf.funcBase.SetUserLevel(3);
             }
         }
 
@@ -161,9 +167,9 @@ namespace workStation2 {
         /// </summary>
         private void IsNullProject() {
             // A new project is asked for only when no projects were loaded.
-            if (AppState.TreeView.Nodes.Count == 0) {
+            if (cf.TreeView.Nodes.Count == 0) {
                 // 没有项目则需要创建项目
-                int num = AppState.funcBase.GetFileNumber();
+                int num = cf.funcBase.GetFileNumber();
                 Console.WriteLine(string.Format("AddToolStripMenuItem_Click {0}", num));
                 TreeSetting(num);
             }
@@ -174,13 +180,13 @@ namespace workStation2 {
         /// </summary>
         private void CreateTree() {
             // 取出字典内的所有对象
-            foreach (string key in AppState.dict_my_project.Keys) {
+            foreach (string key in cf.dict_my_project.Keys) {
                 // A project counts as already shown when a root node's text equals its dictionary
                 // key. New nodes take their text from mp.Name, so this skip only works while each
                 // project's Name equals its key in dict_my_project.
                 bool exist = false;
                 // 检查节点是否已经存在
-                foreach (TreeNode node in AppState.TreeView.Nodes) {
+                foreach (TreeNode node in cf.TreeView.Nodes) {
                     if (node.Text == key) {
                         exist = true;
                         break;
@@ -191,28 +197,28 @@ namespace workStation2 {
                     continue;
                 }
                 // 提取公共对象 方便代码编写
-                MyProject mp = AppState.dict_my_project[key];
+                MyProject mp = cf.dict_my_project[key];
                 // 赋值给公共类
-                AppState.MyProject = mp;
+                cf.MyProject = mp;
 
-                // AppState.MyProject is set to each new project in turn. After the loop, the
+                // cf.MyProject is set to each new project in turn. After the loop, the
                 // current project and the status labels belong to the last project added.
                 TreeNode node_dev = new TreeNode(mp.Name);
                 mp.TreeNode = node_dev;
-                AppState.TreeView.Nodes.Add(node_dev);
-                AppState.funcBase.IniTreeNode(node_dev);
+                cf.TreeView.Nodes.Add(node_dev);
+                cf.funcBase.IniTreeNode(node_dev);
 
                 // This assumes IniTreeNode has given the new root at least one child. Nodes[0]
                 // throws on a childless node.
-                AppState.funcBase.AddChildNode(node_dev.Nodes[0], mp.DeviceType);
+                cf.funcBase.AddChildNode(node_dev.Nodes[0], mp.DeviceType);
                 label_devType_show.Text = mp.DeviceType;
                 label_project.Text = mp.Name;
-                AppState.TreeView.ExpandAll();
+                cf.TreeView.ExpandAll();
             }
             // 树形单击事件
-            AppState.TreeView.NodeMouseClick += new TreeNodeMouseClickEventHandler(TreeViewClick);
+            cf.TreeView.NodeMouseClick += new TreeNodeMouseClickEventHandler(TreeViewClick);
             // 右击弹出菜单
-            AppState.TreeView.ContextMenuStrip = CreateContextMenu();
+            cf.TreeView.ContextMenuStrip = CreateContextMenu();
         }
 
         /// <summary>
@@ -222,27 +228,27 @@ namespace workStation2 {
         private void TreeSetting(int idx) {
             // ShowDialog blocks, so choose_device_type is read only after the selection form has
             // closed.
-            AppState.form_select_dev.ShowDialog();
+            cf.form_select_dev.ShowDialog();
             string name = string.Format("InverterProject_{0}", idx);
-            Console.WriteLine("TreeSetting " + AppState.form_select_dev.choose_device_type);
+            Console.WriteLine("TreeSetting " + cf.form_select_dev.choose_device_type);
             // The number is incremented until no project file with that name exists; for example,
             // if 3 is returned and "InverterProject_3" exists, "InverterProject_4" is tried next.
             while (true) {
-                if (!AppState.funcBase.CheckFileExist(name)) {
+                if (!cf.funcBase.CheckFileExist(name)) {
                     break;
                 }
                 idx = idx + 1;
                 name = string.Format("InverterProject_{0}", idx);
             }
             // With no device type chosen, nothing is created and a warning is shown instead.
-            if (AppState.form_select_dev.choose_device_type != null && AppState.form_select_dev.choose_device_type != string.Empty) {
-                AppState.funcBase.AddNewProject("IProject", "Aproject", "IProject", name);
-                AppState.funcBase.ModifyNewProjectConfig(name, AppState.form_select_dev.choose_device_type, AppState.User.language_name, AppState.form_select_dev.choose_device_version);
-                AppState.funcBase.LoadUserProject(); // 加载工程
+            if (cf.form_select_dev.choose_device_type != null && cf.form_select_dev.choose_device_type != string.Empty) {
+                cf.funcBase.AddNewProject("IProject", "Aproject", "IProject", name);
+                cf.funcBase.ModifyNewProjectConfig(name, cf.form_select_dev.choose_device_type, cf.User.language_name, cf.form_select_dev.choose_device_version);
+                cf.funcBase.LoadUserProject(); // 加载工程
                 CreateTree();
-                AppState.TreeView.ExpandAll();
+                cf.TreeView.ExpandAll();
             } else {
-                AppState.funcBase.ShowMessageBox(bsl.GetProperty("message_title_warn"), bsl.GetProperty("messageBox_info_4")); // 请选择设备型号
+                cf.funcBase.ShowMessageBox(bsl.GetProperty("message_title_warn"), bsl.GetProperty("messageBox_info_4")); // 请选择设备型号
             }
         }
 
@@ -255,30 +261,30 @@ namespace workStation2 {
         /// </summary>
         public void TreeViewClick(object sender, TreeNodeMouseClickEventArgs e) {
             // 根据位置改变 选中状态
-            AppState.TreeView.SelectedNode = AppState.TreeView.GetNodeAt(e.X, e.Y);
+            cf.TreeView.SelectedNode = cf.TreeView.GetNodeAt(e.X, e.Y);
             // Selection was moved to the node under the cursor just above. Context-menu handlers
             // read SelectedNode, so they act on the right-clicked node.
-            AppState.SelectTreeNode = e.Node;
+            cf.SelectTreeNode = e.Node;
             if (e.Button == MouseButtons.Left) {
-                TreeNode node = AppState.SelectTreeNode;
-                AppState.funcBase.SetRunningLog("TreeViewClick 点击了 " + node.Text, 2, true);
+                TreeNode node = cf.SelectTreeNode;
+                cf.funcBase.SetRunningLog("TreeViewClick 点击了 " + node.Text, 2, true);
                 // 获取工程对象
-                MyProject last_mp = AppState.MyProject;
+                MyProject last_mp = cf.MyProject;
                 // Any node, at any depth, is resolved to the project of its root node.
-                MyProject mp = AppState.funcBase.GetLevel0Project(node);
+                MyProject mp = cf.funcBase.GetLevel0Project(node);
                 // 在树上单击之后设置好公共类
-                AppState.MyProject = mp;
-                AppState.form_func_area.IsSpecial(mp.DeviceType);
+                cf.MyProject = mp;
+                cf.form_func_area.IsSpecial(mp.DeviceType);
                 // The monitor list is rebuilt only when the clicked project differs from the
                 // previous one, or has never had a list built.
-                if (last_mp != mp || mp.ListMonitor == null) AppState.funcBase.CreateProjectMonitor(this, mp.DeviceType); // 如果切换工程，需要重建监视参数表
+                if (last_mp != mp || mp.ListMonitor == null) cf.funcBase.CreateProjectMonitor(this, mp.DeviceType); // 如果切换工程，需要重建监视参数表
 
                 if (node.Level == 0) {
                 } else if (node.Level == 1) {
                     // Level-1 nodes other than the function-code node each get one tab in the
                     // function area, named after the node, and reuse it on later clicks.
                     if (node.Text != bsl.GetProperty("tree_func_code")) {
-                        int index = AppState.funcBase.GetTabPageIndex(node.Text);
+                        int index = cf.funcBase.GetTabPageIndex(node.Text);
                         // GetTabPageIndex returning 0 is taken as "no page for this node yet". A
                         // page sitting at index 0 is therefore never matched here, and a new page
                         // is created instead.
@@ -287,30 +293,30 @@ namespace workStation2 {
                             TabPage new_page = new TabPage();
                             new_page.Text = node.Text;
                             new_page.Name = "tabPage_" + node.Text;
-                            AppState.form_func_area.tabControl.TabPages.Add(new_page);
+                            cf.form_func_area.tabControl.TabPages.Add(new_page);
                             // 创建界面
                             Panel panel = new Panel();
                             panel.Dock = DockStyle.Fill;
                             new_page.Controls.Add(panel);
                             Form_baseFunc2 new_form = new Form_baseFunc2();
-                            AppState.funcBase.Panel_show(panel, new_form, true);
+                            cf.funcBase.Panel_show(panel, new_form, true);
                             // 有列需要更新
-                            AppState.funcBase.ListViewAddColumn(new_form.objectListView1, node.Text);
+                            cf.funcBase.ListViewAddColumn(new_form.objectListView1, node.Text);
                             // The index is read again after the page is added, so the selection
                             // below points at the new page.
-                            index = AppState.funcBase.GetTabPageIndex(node.Text);
+                            index = cf.funcBase.GetTabPageIndex(node.Text);
                         } else {
-                            TabPage new_page = AppState.form_func_area.tabControl.TabPages[index];
+                            TabPage new_page = cf.form_func_area.tabControl.TabPages[index];
                             // This lookup relies on the layout built above: each such page holds
                             // one Panel, and that Panel holds one Form_baseFunc2. If that nesting
                             // changes, the `as` cast yields null.
                             Form_baseFunc2 new_form = new_page.Controls[0].Controls[0] as Form_baseFunc2;
-                            AppState.funcBase.ListViewAddColumn(new_form.objectListView1, node.Text);
-                            index = AppState.funcBase.GetTabPageIndex(node.Text);
+                            cf.funcBase.ListViewAddColumn(new_form.objectListView1, node.Text);
+                            index = cf.funcBase.GetTabPageIndex(node.Text);
                         }
 
                         // 选中相应的tabPage
-                        AppState.form_func_area.tabControl.SelectedIndex = index;
+                        cf.form_func_area.tabControl.SelectedIndex = index;
                     }
                 } else if (node.Level == 2) {
                     // 基本功能
@@ -319,19 +325,19 @@ namespace workStation2 {
                     mp.NeedDGVRefresh = true;
                     // The function area is the first space-separated token of the node text; for
                     // example, "D0 xxx" gives "D0".
-                    AppState.func_area = node.Text.Split(' ')[0];
+                    cf.func_area = node.Text.Split(' ')[0];
                     // 检查用户权限
-                    if (node.Text.Contains(bsl.GetProperty("tree_manufacturer_parameters")) && !AppState.funcBase.CheckUserLevel(CommonConstants.level_admin)) {
+                    if (node.Text.Contains(bsl.GetProperty("tree_manufacturer_parameters")) && !cf.funcBase.CheckUserLevel(bc.level_admin)) {
                         // 只有超级用户才能进入 厂商参数设定
                         if_open_page = false;
                         // Password level 2 opens the manufacturer page for this click only.
-                        DialogResult dr = AppState.funcBase.CheckUserPassword(2);
+                        DialogResult dr = cf.funcBase.CheckUserPassword(2);
                         if (dr == DialogResult.OK) if_open_page = true;
                     }
 
                     if (if_open_page) {
-                        AppState.form_func_area.InsertData(AppState.func_area, mp);
-                        AppState.funcBase.Panel_show(panel_show, AppState.form_func_area, true);
+                        cf.form_func_area.InsertData(cf.func_area, mp);
+                        cf.funcBase.Panel_show(panel_show, cf.form_func_area, true);
                         JumpToTab(node.Text);
                         // 更新功能码
                         bool check1 = (mp.list_func_code_cmd.Count == 0) && (!mp.oscilloscope_mode) && (mp.ConnType == "COM");
@@ -339,24 +345,24 @@ namespace workStation2 {
                         bool check3 = mp.ConnType == "CAN";
                         bool check4 = mp.ConnType == "Modbus_TCP";
                         if (mp.IsOpen && (check1 || check2 || check3 || check4)) {
-                            List<string> address_list = AppState.funcBase.GetFuncAddress(AppState.func_area, mp);
+                            List<string> address_list = cf.funcBase.GetFuncAddress(cf.func_area, mp).Item1;
                             // Returning here also skips the label updates at the end of this
                             // handler, so the status bar keeps the previous project's name and
                             // type.
                             if (address_list.Count == 0) {
-                                AppState.funcBase.SetRunningLog("当前功能区 " + AppState.func_area + " 下的可用功能码数量为0", 2, true);
+                                cf.funcBase.SetRunningLog("当前功能区 " + cf.func_area + " 下的可用功能码数量为0", 2, true);
                                 return; // 如果是未定义功能区,则会报错
                             }
-                            Console.WriteLine("TreeViewClick " + AppState.func_area);
+                            Console.WriteLine("TreeViewClick " + cf.func_area);
                             // 功能码的连续性
                             List<List<string>> continueAddressList;
                             // CAN, and the D0 area of Vsmj devices, group addresses with the flag
                             // set to false. Every other case uses true.
-                            if (check3 || (AppState.funcBase.IsVsmj(mp.DeviceType) && AppState.func_area == "D0")) continueAddressList = AppState.funcCom.GetContinueAddressList(address_list, false);
-                            else continueAddressList = AppState.funcCom.GetContinueAddressList(address_list, true); // 功能码的连续性,为了兼容modbus协议
+                            if (check3 || (cf.funcBase.IsVsmj(mp.DeviceType) && cf.func_area == "D0")) continueAddressList = cf.funcCom.GetContinueAddressList(address_list, false);
+                            else continueAddressList = cf.funcCom.GetContinueAddressList(address_list, true); // 功能码的连续性,为了兼容modbus协议
 
                             // 读取功能码的值
-                            AppState.funcCom.GetFuncFastCmd(continueAddressList, mp, false);
+                            cf.funcCom.GetFuncFastCmd(continueAddressList, mp, false);
                             if (check3) {
                                 // 获取功能码值,更新canopen dgv值
                                 Thread update_dgv_thread = new Thread(() => {
@@ -364,7 +370,7 @@ namespace workStation2 {
                                     // issued. IsBackground is left false, so this thread can hold
                                     // the process open for up to that second.
                                     Thread.Sleep(1000);
-                                    AppState.funcBase.DataGridViewValueUpdate(mp, AppState.form_func_area);
+                                    cf.funcBase.DataGridViewValueUpdate(mp, cf.form_func_area);
                                 });
                                 update_dgv_thread.Start();
                             }
@@ -374,7 +380,7 @@ namespace workStation2 {
                 label_project.Text = mp.Name;
                 label_devType_show.Text = mp.DeviceType;
                 // 通信型号更新
-                AppState.form_com.label_dev_type.Text = mp.DeviceType;
+                cf.form_com.label_dev_type.Text = mp.DeviceType;
             } else if (e.Button == MouseButtons.Right) {
             }
         }
@@ -384,9 +390,9 @@ namespace workStation2 {
         /// </summary>
         private int JumpToTab(string text) {
             // When no page title matches, the selection is left unchanged and 0 is returned.
-            for (int i = 0; i < AppState.form_func_area.tabControl.TabPages.Count; i++) {
-                if (AppState.form_func_area.tabControl.TabPages[i].Text == text) {
-                    AppState.form_func_area.tabControl.SelectedIndex = i;
+            for (int i = 0; i < cf.form_func_area.tabControl.TabPages.Count; i++) {
+                if (cf.form_func_area.tabControl.TabPages[i].Text == text) {
+                    cf.form_func_area.tabControl.SelectedIndex = i;
                     return i;
                 }
             }
@@ -438,7 +444,7 @@ namespace workStation2 {
         /// 新增节点菜单点击事件
         /// </summary>
         private void AddToolStripMenuItem_Click(object sender, EventArgs e) {
-            int num = AppState.funcBase.GetFileNumber();
+            int num = cf.funcBase.GetFileNumber();
             Console.WriteLine(string.Format("AddToolStripMenuItem_Click {0}", num));
             TreeSetting(num);
         }
@@ -447,32 +453,32 @@ namespace workStation2 {
         /// 删除节点菜单点击事件
         /// </summary>
         private void DeleteToolStripMenuItem_Click(object sender, EventArgs e) {
-            TreeNode select_node = AppState.TreeView.SelectedNode;
+            TreeNode select_node = cf.TreeView.SelectedNode;
             // Only root nodes (projects) can be deleted. The tree node, the project files and the
             // dictionary entry are removed, in that order, before projects are reloaded.
             if (select_node != null && select_node.Level == 0) {
-                AppState.TreeView.Nodes.Remove(select_node);
-                AppState.funcBase.RemoveProject(select_node.Text);
+                cf.TreeView.Nodes.Remove(select_node);
+                cf.funcBase.RemoveProject(select_node.Text);
                 // The dictionary key is taken from the node text, which relies on the same
                 // Name-equals-key rule as CreateTree.
-                AppState.dict_my_project.Remove(select_node.Text);
-                AppState.funcBase.LoadUserProject(); // 重新加载工程
+                cf.dict_my_project.Remove(select_node.Text);
+                cf.funcBase.LoadUserProject(); // 重新加载工程
             } else
-                AppState.funcBase.ShowMessageBox(bsl.GetProperty("message_title_warn"), bsl.GetProperty("tree_warn_1")); // 目录级别太低
+                cf.funcBase.ShowMessageBox(bsl.GetProperty("message_title_warn"), bsl.GetProperty("tree_warn_1")); // 目录级别太低
         }
 
         /// <summary>
         /// 展开所有节点菜单点击事件
         /// </summary>
         private void ExpandAllToolStripMenuItem_Click(object sender, EventArgs e) {
-            AppState.TreeView.ExpandAll();
+            cf.TreeView.ExpandAll();
         }
 
         /// <summary>
         /// 展开当前节点菜单点击事件
         /// </summary>
         private void ExpandNodeToolStripMenuItem_Click(object sender, EventArgs e) {
-            TreeNode node = AppState.TreeView.SelectedNode;
+            TreeNode node = cf.TreeView.SelectedNode;
             if (node != null)
                 node.Expand();
         }
@@ -481,7 +487,7 @@ namespace workStation2 {
         /// 折叠所有节点菜单点击事件
         /// </summary>
         private void CollapseAllToolStripMenuItem_Click(object sender, EventArgs e) {
-            foreach (TreeNode node in AppState.TreeView.Nodes) {
+            foreach (TreeNode node in cf.TreeView.Nodes) {
                 node.Collapse();
             }
         }
@@ -490,7 +496,7 @@ namespace workStation2 {
         /// 折叠当前节点菜单点击事件
         /// </summary>
         private void CollapseNodeToolStripMenuItem_Click(object sender, EventArgs e) {
-            TreeNode node = AppState.TreeView.SelectedNode;
+            TreeNode node = cf.TreeView.SelectedNode;
             if (node != null)
                 node.Collapse();
         }
@@ -499,7 +505,7 @@ namespace workStation2 {
         /// 连接通讯菜单点击事件
         /// </summary>
         public void ConnectToolStripMenuItem_Click(object sender, EventArgs e) {
-            MyProject mp = AppState.MyProject;
+            MyProject mp = cf.MyProject;
             if (!mp.IsOpen) {
                 // 打开当前通讯
                 if (mp.ConnType == "COM" || mp.ConnType == "Modbus_TCP" || mp.ConnType == "BlueTooth") {
@@ -519,22 +525,22 @@ namespace workStation2 {
 
                     mp.IsOpen = true;
                     // 启动通用轮询
-                    AppState.CommManager.Start(mp);
+                    cf.CommManager.Start(mp);
 
                     // 更新界面
-                    AppState.form_com.RefreshUi();
+                    cf.form_com.RefreshUi();
                 } else {
                     // 其他通讯方式保持原有逻辑
                     mp.IsOpen = true;
                     // Other connection types, such as CAN, are driven by Send_jalvonor on its own
                     // thread. IsBackground lets the process exit while that thread still runs.
-                    Thread recv_thread = new Thread(() => AppState.form_com.Send_jalvonor(mp));
+                    Thread recv_thread = new Thread(() => cf.form_com.Send_jalvonor(mp));
                     recv_thread.IsBackground = true;
 
                     recv_thread.Start();
-                    AppState.form_com.RefreshUi();
+                    cf.form_com.RefreshUi();
                 }
-            } else AppState.funcBase.ShowMessageBox(bsl.GetProperty("message_title_info"), bsl.GetProperty("com_state_open")); // 当前通讯已连接
+            } else cf.funcBase.ShowMessageBox(bsl.GetProperty("message_title_info"), bsl.GetProperty("com_state_open")); // 当前通讯已连接
         }
 
         /// <summary>
@@ -561,7 +567,7 @@ namespace workStation2 {
                 switch (mp.ConnType) {
                     case "COM": {
                             // 新架构：SerialPort + FuncComNew
-                            SerialPort serialPort = AppState.form_com.Create_serial_port();
+                            SerialPort serialPort = cf.formComNew.CreateSerialPortFromUI();
                             var funcCom = new Communication.Modbus485.FuncComNew(mp);
                             funcCom.SetSerialPort(serialPort);
                             mp.CommunicationChannel = funcCom;
@@ -571,8 +577,8 @@ namespace workStation2 {
                     case "Modbus_TCP": {
                             // 新架构：TCP + FuncTcp
                             var funcTcp = new Communication.MosbusTcp.FuncTcp(mp);
-                            string slaveIp = AppState.form_modbus_tcp.SlaveIP;
-                            int slavePort = AppState.form_modbus_tcp.SlavePort;
+                            string slaveIp = cf.form_modbus_tcp.SlaveIP;
+                            int slavePort = cf.form_modbus_tcp.SlavePort;
                             funcTcp.SetConnectionInfo(slaveIp, slavePort);
                             mp.CommunicationChannel = funcTcp;
                             break;
@@ -580,10 +586,10 @@ namespace workStation2 {
 
                     case "BlueTooth": {
                             // 蓝牙（Legacy）
-                            if (AppState.funcBlueTooth != null) {
-                                // The shared AppState.funcBlueTooth instance is used when present.
+                            if (cf.funcBlueTooth != null) {
+                                // The shared cf.funcBlueTooth instance is used when present.
                                 // A per-project instance is created only when it is null.
-                                mp.CommunicationChannel = AppState.funcBlueTooth;
+                                mp.CommunicationChannel = cf.funcBlueTooth;
                             } else {
                                 mp.CommunicationChannel = new FuncBlueTooth(mp);
                             }
@@ -599,14 +605,14 @@ namespace workStation2 {
         }
 
         private void DisconnectToolStripMenuItem_Click(object sender, EventArgs e) {
-            MyProject mp = AppState.MyProject;
+            MyProject mp = cf.MyProject;
             // Disconnecting only clears IsOpen and refreshes the UI. The channel object stays on
             // the project, and the next connect reuses it if its class still matches ConnType.
             if (mp.IsOpen) {
                 mp.IsOpen = false;
-                AppState.form_com.RefreshUi();
+                cf.form_com.RefreshUi();
             } else {
-                AppState.funcBase.ShowMessageBox(bsl.GetProperty("message_title_info"), bsl.GetProperty("com_state_close")); // 当前通讯未连接
+                cf.funcBase.ShowMessageBox(bsl.GetProperty("message_title_info"), bsl.GetProperty("com_state_close")); // 当前通讯未连接
             }
         }
 
@@ -620,7 +626,7 @@ namespace workStation2 {
         private void SettingLanguageMainForm() {
             // An unknown language name throws here, and the remaining setup in the constructor is
             // skipped.
-            bsl = AppState.dict_language[language_name];
+            bsl = cf.dict_language[language_name];
             uiSymbolButton_control_panel.Text = bsl.GetProperty("button_tong_xun");
             uiSymbolButton_setting_panel.Text = bsl.GetProperty("button_setting");
             uiSymbolButton_func_code_panel.Text = bsl.GetProperty("button_func_code");
@@ -641,8 +647,8 @@ namespace workStation2 {
             label_version.Text = bsl.GetProperty("device_version");
             label_conn_status.Text = bsl.GetProperty("connect_status");
             tabControl_main_form.TabPages[0].Text = bsl.GetProperty("main_form");
-            // The title is the localised name followed by "   V" and CommonConstants.NowVersion.
-            Text = bsl.GetProperty("software_title") + "   V" + CommonConstants.NowVersion;
+            // The title is the localised name followed by "   V" and bc.NowVersion.
+            Text = bsl.GetProperty("software_title") + "   V" + bc.NowVersion;
             uiToolTip1.SetToolTip(uiSymbolButton_control_panel, bsl.GetProperty("tiptool_1"));
             uiToolTip1.SetToolTip(uiSymbolButton_setting_panel, bsl.GetProperty("tiptool_2"));
             uiToolTip1.SetToolTip(uiSymbolButton_func_code_panel, bsl.GetProperty("tiptool_3"));
@@ -655,13 +661,24 @@ namespace workStation2 {
 
         #endregion 语言设置
 
+        /// <summary>
+        /// 设备功能区重建后刷新主界面：当前项目、型号和升级按钮
+        /// </summary>
+        public Task IniUi() {
+            MyProject mp = cf.MyProject;
+            label_project.Text = mp.Name;
+            label_devType_show.Text = mp.DeviceType;
+            button_update_is_hide();
+            return Task.CompletedTask;
+        }
+
         private void button_update_is_hide() {
             try {
-                MyProject mp = AppState.MyProject;
+                MyProject mp = cf.MyProject;
                 if (mp != null) {
                     // Visibility is updated only when a project is current. Any exception hides
                     // the button.
-                    if (AppState.funcBase.IsBLDC() || AppState.funcBase.IsAgv()) uiSymbolButton_burn_update.Visible = true;
+                    if (cf.funcBase.IsBLDC() || cf.funcBase.IsAgv()) uiSymbolButton_burn_update.Visible = true;
                     else uiSymbolButton_burn_update.Visible = false;
                 }
             } catch (Exception ex) {
@@ -675,7 +692,7 @@ namespace workStation2 {
         /// </summary>
         private void Form_Closing(object sender, FormClosingEventArgs e) {
             // Only OK lets the form close. Any other answer cancels the close.
-            if (AppState.funcBase.ShowMessageBox(bsl.GetProperty("message_title_info"), bsl.GetProperty("messageBox_info_37")) == DialogResult.OK) { // 是否确定要退出
+            if (cf.funcBase.ShowMessageBox(bsl.GetProperty("message_title_info"), bsl.GetProperty("messageBox_info_37")) == DialogResult.OK) { // 是否确定要退出
                 e.Cancel = false;
             } else {
                 e.Cancel = true;
@@ -688,7 +705,7 @@ namespace workStation2 {
         /// 地址偏移按钮点击事件
         /// </summary>
         private void cuiButton1_Click(object sender, EventArgs e) {
-            AppState.funcBase.ServoAddressOffset();
+            cf.funcBase.ServoAddressOffset();
         }
 
         #endregion 右侧界面接口控制
@@ -696,9 +713,9 @@ namespace workStation2 {
         #region 布局
 
         private void uiSymbolButton_control_panel_Click(object sender, EventArgs e) {
-            AppState.form_com.RefreshUi();
-            AppState.form_communication.show_self_learn_panel();
-            AppState.funcBase.Panel_show(panel_show, AppState.form_communication, true);
+            cf.form_com.RefreshUi();
+            cf.form_communication.show_self_learn_panel();
+            cf.funcBase.Panel_show(panel_show, cf.form_communication, true);
         }
 
         private void uiSymbolButton_setting_panel_Click(object sender, EventArgs e) {
@@ -713,21 +730,21 @@ namespace workStation2 {
                 panel_tree_view.Size = new System.Drawing.Size(270, 523);
                 panel_tree_view.Visible = true;
             }
-            AppState.funcBase.Panel_show(panel_show, AppState.form_func_area, true);
+            cf.funcBase.Panel_show(panel_show, cf.form_func_area, true);
         }
 
         private void uiSymbolButton_monitor_params_Click(object sender, EventArgs e) {
-            MyProject mp = AppState.MyProject;
-            // AppState.flag_show_monitor tracks whether the panel is shown. Showing it starts
+            MyProject mp = cf.MyProject;
+            // cf.flag_show_monitor tracks whether the panel is shown. Showing it starts
             // running-parameter polling, and hiding it clears CommonCmd to stop that polling.
-            if (!AppState.flag_show_monitor) {
+            if (!cf.flag_show_monitor) {
                 panel_monitor.Size = new System.Drawing.Size(240, 523);
                 panel_monitor.Visible = true;
-                AppState.flag_show_monitor = true;
+                cf.flag_show_monitor = true;
                 // 开启监视参数
-                AppState.funcCom.GetRunningParams(mp);
+                cf.funcCom.GetRunningParams(mp);
             } else {
-                AppState.flag_show_monitor = false;
+                cf.flag_show_monitor = false;
                 panel_monitor.Size = new System.Drawing.Size(0, 0);
                 panel_monitor.Visible = false;
                 // 用于暂停监视参数
@@ -736,19 +753,19 @@ namespace workStation2 {
         }
 
         private void uiSymbolButton_oscilloscope_Click(object sender, EventArgs e) {
-            MyProject mp = AppState.MyProject;
+            MyProject mp = cf.MyProject;
             // Each project has its own oscilloscope form, so switching projects shows a different
             // view.
-            AppState.funcBase.Panel_show(panel_show, mp.Form_ShiBoQi, true);
+            cf.funcBase.Panel_show(panel_show, mp.Form_ShiBoQi, true);
         }
 
         private void uiSymbolButton_switch_device_type_Click(object sender, EventArgs e) {
-            MyProject mp = AppState.MyProject;
+            MyProject mp = cf.MyProject;
             // Device selection acts on the project's first child node. The type label is refreshed
             // afterwards because the type may have changed.
-            AppState.funcBase.SelectDevice(mp.TreeNode.Nodes[0]);
+            cf.funcBase.SelectDevice(mp.TreeNode.Nodes[0]);
             label_devType_show.Text = mp.DeviceType;
-            TreeNode node = AppState.TreeView.SelectedNode;
+            TreeNode node = cf.TreeView.SelectedNode;
             if (node != null)
                 node.Expand();
             // 在线升级权限判断
@@ -759,16 +776,16 @@ namespace workStation2 {
 
         private void uiSymbolButton_burn_update_Click(object sender, EventArgs e) {
             // A single FormUpdate is created on first use and reused for every later click.
-            if (AppState.form_update == null) AppState.form_update = new FormUpdate();
-            AppState.form_update.ShowDialog();
+            if (cf.form_update == null) cf.form_update = new FormUpdate();
+            cf.form_update.ShowDialog();
         }
 
         private void uiSymbolButton_password_protect_Click(object sender, EventArgs e) {
             // This uses the same password level as the manufacturer-parameter pages.
-            if (AppState.funcBase.CheckUserPassword(2) == DialogResult.OK) {  // 如果是Admin用户的话
-                string company = AppState.User.company;
+            if (cf.funcBase.CheckUserPassword(2) == DialogResult.OK) {  // 如果是Admin用户的话
+                string company = cf.User.company;
                 if (company == "DRAVEVIO") {
-                    Company.Pelreto z = AppState.User.company_object;
+                    Company.Pelreto z = cf.User.company_object;
                     z.enable_password_protected = false;
                     z.RecoverPasswordProtected();
                 }
@@ -794,8 +811,8 @@ namespace workStation2 {
         private void uiSymbolButton_hide_monitor_Click(object sender, EventArgs e) {
             panel_monitor.Size = new System.Drawing.Size(0, 0);
             panel_monitor.Visible = false;
-            MyProject mp = AppState.MyProject;
-            AppState.flag_show_monitor = false;
+            MyProject mp = cf.MyProject;
+            cf.flag_show_monitor = false;
             // This must match the hide branch of uiSymbolButton_monitor_params_Click, so that the
             // flag, the panel and the queued commands stay in step.
             mp.CommonCmd.Clear();

@@ -16,8 +16,8 @@ namespace workStation2.C_DRAVEVIO
 
         public void CheckPasswordProtected()
         {
-            Pelreto company = AppState.User.company_object;
-            MyProject myProject = AppState.MyProject;
+            Pelreto company = cf.User.company_object;
+            MyProject myProject = cf.MyProject;
         }
         /// <summary>
         /// Shows the save dialog and calls ExportCSV only when the user confirms; a cancelled
@@ -51,11 +51,11 @@ namespace workStation2.C_DRAVEVIO
         /// </summary>
         private void ExportCSV(string bill_number, string production_number, string current, string filePath)
         {
-            MyProject myProject = AppState.MyProject;
-            string current_language = AppState.User.language_name;
+            MyProject myProject = cf.MyProject;
+            string current_language = cf.User.language_name;
             // This lookup sits outside the try block, so a language name missing from
             // dict_language throws to the caller and no message box is shown.
-            BaseLanguage languageClass = AppState.dict_language[current_language];
+            BaseLanguage languageClass = cf.dict_language[current_language];
             try
             {
                 // 创建 StringBuilder 来构建文件内容
@@ -74,11 +74,11 @@ namespace workStation2.C_DRAVEVIO
                 csvContent.Append(",");
                 // 写入文件
                 File.WriteAllText(filePath, csvContent.ToString(), Encoding.UTF8);
-                AppState.funcBase.ShowMessageBox(languageClass.GetProperty("message_title_info"), languageClass.GetProperty("messageBox_info_9"));
+                cf.funcBase.ShowMessageBox(languageClass.GetProperty("message_title_info"), languageClass.GetProperty("messageBox_info_9"));
             }
             catch (Exception)
             {
-                AppState.funcBase.ShowMessageBox(languageClass.GetProperty("message_title_info"), languageClass.GetProperty("messageBox_info_10"));
+                cf.funcBase.ShowMessageBox(languageClass.GetProperty("message_title_info"), languageClass.GetProperty("messageBox_info_10"));
             }
         }
     }

@@ -168,6 +168,9 @@ namespace workStation2.CommonField
         public static string systemUserPath = CombinePath(ConfigPath, "user.ini");
         public static string languagePath = CombinePath(ConfigPath, "Language.csv");
         public static string SavePath = CombinePath(FileRootPath, "File");
+        public static int SerialPortLimitAddress = 10; // 波特率超过多少则将起址变为10
+        public static int SerialPortReadPeriod = 100; // 读取周期
+        public static int SerialPortReadOutTime = 5; // 读取超时次数
         /// <summary>
         /// 只读属性
         /// </summary>

@@ -5,9 +5,9 @@ using workStation2.C_DRAVEVIO;
 using workStation2.CAN;
 using workStation2.CommonMember;
 using workStation2.CommonMethod;
-using workStation2.CustomerControls;
-using workStation2.FormAdding;
+using workStation2.Communication.CAN;
 using workStation2.Language;
+using ZALDEREL;
 
 namespace workStation2.CommonField
 {
@@ -111,7 +111,7 @@ namespace workStation2.CommonField
         /// <summary>
         /// 串行通信窗口功能块
         /// </summary>
-        public static Form_com form_com;
+        public static Communication.FormCommunicateNew form_com;
         /// <summary>
         /// 设置窗口功能块
         /// </summary>

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using workStation2.CommonControl;
 using workStation2.Language;
 using workStation2.C_DRAVEVIO;
-using static workStation2.CommonField.AppState;
+using static workStation2.CommonField.cf;
 
 namespace workStation2.CommonMethod
 {

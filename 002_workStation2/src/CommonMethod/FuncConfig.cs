@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using workStation2.CommonField;
-using workStation2.CommonMember.MFC;
+using static workStation2.CommonMember.MFC;
 
 
 namespace workStation2.CommonMethod

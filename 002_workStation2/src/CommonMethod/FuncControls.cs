@@ -10,7 +10,6 @@ using System.Threading.Tasks;
 using System.Timers;
 using System.Windows.Forms;
 using Sunny.UI;
-using workStation2.FormAdding;
 using workStation2.Language;
 
 namespace workStation2.CommonMethod
@@ -399,7 +398,7 @@ namespace workStation2.CommonMethod
         public static void IniForm()
         {
             CommonField.cf.form_func_area = new Form_funcArea();
-            CommonField.cf.form_com = new Form_com();
+            CommonField.cf.form_com = new Communication.FormCommunicateNew();
             CommonField.cf.formComNew = new Communication.Modbus485.FormComNew();
             CommonField.cf.form_communication = new Form_communication();
         }

@@ -1,5 +1,5 @@
 using workStation2.CommonField;
-using workStation2.CommonMember.MFC;
+using static workStation2.CommonMember.MFC;
 
 namespace workStation2.CommonMethod
 {

@@ -9,7 +9,7 @@ using OxyPlot.Series;
 using workStation2.C_DRAVEVIO;
 using workStation2.CommonMethod;
 using workStation2.CommonMember;
-using workStation2.CommonMember.MFC;
+using static workStation2.CommonMember.MFC;
 using workStation2.Communication.MosbusTcp;
 using workStation2.Language;
 
@@ -453,9 +453,9 @@ namespace workStation2.Communication
 
 			// 更新按钮文字
 			string btnText = _bsl?.GetProperty("button_connect") ?? "Connect";
-			if (CommonField.cf.form_com != null && CommonField.cf.form_com.uiSymbolButton_connect != null)
+			if (CommonField.cf.formComNew != null && CommonField.cf.formComNew.uiSymbolButton_connect != null)
 			{
-				UpdateButtonSafe(CommonField.cf.form_com.uiSymbolButton_connect, btnText);
+				UpdateButtonSafe(CommonField.cf.formComNew.uiSymbolButton_connect, btnText);
 			}
 			if (CommonField.cf.form_modbus_tcp != null && CommonField.cf.form_modbus_tcp.uiSymbolButton_connect != null)
 			{

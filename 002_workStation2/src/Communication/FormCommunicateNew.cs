@@ -44,6 +44,34 @@ namespace workStation2.Communication
                 uiComboBox_comm_type.Items.AddRange(new object[] { "", "COM", "BlueTooth", "Modbus_TCP" });
         }
 
+        /// <summary>
+        /// Shows the current project's device type, link type and connection state; the tree's
+        /// connect/disconnect and the control panel button call it.
+        /// </summary>
+        public void RefreshUi()
+        {
+            MyProject mp = cf.MyProject;
+            if (mp == null) return;
+            label_dev_type.Text = mp.DeviceType;
+            // Selecting the project's link type shows its settings panel, as a user's choice does.
+            if (uiComboBox_comm_type.Text != mp.ConnType && uiComboBox_comm_type.Items.Contains(mp.ConnType))
+                uiComboBox_comm_type.SelectedItem = mp.ConnType;
+            cf.formComNew?.UpdateConnectionUI(mp.IsOpen);
+        }
+
+        /// <summary>
+        /// 轮询其它通讯方式（COM、Modbus_TCP、BlueTooth 由 MainForm 交给 CommunicationManager，这里直接返回）。
+        /// CAN：CommunicationManager 的循环在 mp.IsOpen 期间经 FuncCANNew.SendAndReceive 发送队列里的命令
+        /// （前两字节是帧 ID）；回复由 FuncCAN 的接收线程交给 ParseCAN 写入设备值。
+        /// </summary>
+        public void Send_jalvonor(MyProject mp)
+        {
+            if (mp.ConnType == bc.ConnCan)
+            {
+                mp.CommunicationChannel = cf.func_can_new;
+                cf.CommManager.Start(mp);
+            }
+        }
         #endregion
 
         private void uiComboBox_comm_type_SelectedIndexChanged(object sender, EventArgs e)

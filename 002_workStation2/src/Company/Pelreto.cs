@@ -47,13 +47,13 @@ namespace workStation2.Company
         /// Switches password protection off, waits ProtectedTime, then switches it back on and sets
         /// the user level to 1. The returned task completes only after protection is back on.
         /// </summary>
-        public async Task RecoverPasswordProtected()
+        public virtual async Task RecoverPasswordProtected()
         {
             // 暂时关闭密码保护，延时后重新启用
             enable_password_protected = false;
-            MyProject myProject = AppState.MyProject;
-            AppState.funcBase.AddChildNode(myProject.TreeNode.Nodes[0], "VSMJ");
-            AppState.funcBase.SetRunningLog("RecoverPasswordProtected 已关闭密码保护",2, true);
+            MyProject myProject = cf.MyProject;
+            cf.funcBase.AddChildNode(myProject.TreeNode.Nodes[0], "VSMJ");
+            cf.funcBase.SetRunningLog("RecoverPasswordProtected 已关闭密码保护",2, true);
 
             // 密码保护模块 
             Config_DRAVEVIO config_DRAVEVIO = new Config_DRAVEVIO();
@@ -62,26 +62,26 @@ namespace workStation2.Company
             await Task.Run(async () =>
             {
                 bool isMainFormDisposed = false;
-                AppState.MainForm.Invoke(new Action(() =>
+                cf.MainForm.Invoke(new Action(() =>
                 {
-                    isMainFormDisposed = AppState.MainForm.IsDisposed;
+                    isMainFormDisposed = cf.MainForm.IsDisposed;
                     Console.WriteLine($"999999 {isMainFormDisposed} ");
                 }));
                 await Task.Delay(config_DRAVEVIO.ProtectedTime);
                 enable_password_protected = true;
                 // Re-enabling protection also sets the user level back to 1.
-                AppState.funcBase.SetUserLevel(1);
-                AppState.MainForm.Invoke(new Action(() =>
+                cf.funcBase.SetUserLevel(1);
+                cf.MainForm.Invoke(new Action(() =>
                 {
                     // The project tree is checked again because it may have changed during the
                     // delay.
                     if (myProject.TreeNode?.Nodes?[0] != null)
                     {
-                        AppState.funcBase.AddChildNode(myProject.TreeNode.Nodes[0], "VSMJ");
+                        cf.funcBase.AddChildNode(myProject.TreeNode.Nodes[0], "VSMJ");
                     }
                 }));
 
-                AppState.funcBase.SetRunningLog("RecoverPasswordProtected 已启用密码保护", 2, true);
+                cf.funcBase.SetRunningLog("RecoverPasswordProtected 已启用密码保护", 2, true);
             });
         }
     }

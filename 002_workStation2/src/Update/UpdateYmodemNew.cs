@@ -5,8 +5,6 @@ using System.Threading.Tasks;
 using System.IO.Ports;
 using workStation2.Language;
 using System.Windows.Forms;
-using workStation2.Frms;
-using workStation2.they.@class;
 
 namespace workStation2.Update
 {

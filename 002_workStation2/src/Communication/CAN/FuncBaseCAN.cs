@@ -7,7 +7,6 @@ using System.Runtime.InteropServices.ComTypes;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
-using ToolControl;
 using workStation2.CommonField;
 using workStation2.Communication.BaseCommunicate;
 using workStation2.Language;

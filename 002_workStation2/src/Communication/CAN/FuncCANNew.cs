@@ -7,7 +7,6 @@ using System.Runtime.InteropServices.ComTypes;
 using System.Threading.Tasks;
 using System.Timers;
 using System.Windows.Forms;
-using ToolControl;
 using workStation2.CAN;
 using workStation2.CommonField;
 using workStation2.Communication.BaseCommunicate;

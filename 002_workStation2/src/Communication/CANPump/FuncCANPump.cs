@@ -6,9 +6,7 @@ using workStation2.CAN;
 using workStation2.CommonField;
 using workStation2.Communication.CAN;
 using workStation2.C_DRAVEVIO;
-using workStation2.Database;
 using workStation2.Language;
-using workStation2.DataBaseMessage;
 using System.Windows.Forms;
 using workStation2.CommonMethod;
 namespace workStation2.Communication.CANPump
@@ -101,7 +99,7 @@ namespace workStation2.Communication.CANPump
 
             CommonField.cf.funcBase.SetRunningLog("接收 " + send_data_id + " " + receive_data, 1, true);
 
-            CommonField.cf.funcBase.SetDeviceAddressValue(mp, receive_value, receive_address, son_index);
+            CommonField.cf.funcBase.SetDeviceAddressValue(mp, receive_address, FuncMath.HexConvertDec(receive_value), son_index);
         }
 
         public Object_CAN CreateCANObjectPump(uint can_id, uint can_channel, uint data_id)
@@ -122,7 +120,7 @@ namespace workStation2.Communication.CANPump
             // The handler is removed and the flags cleared before the device is closed, so a later
             // Connect runs open, init and subscribe again.
             cf.flag_pump_can_is_open = false;
-            cf.funcCan.StopReceive();
+            cf.FuncBaseCAN._running = false;
             cf.FuncBaseCAN.OnFrameReceived -= ParseCAN;
             cf.FuncBaseCAN.Dispose();
             is_subscribe = false;

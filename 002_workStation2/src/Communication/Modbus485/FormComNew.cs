@@ -336,7 +336,7 @@ namespace workStation2.Communication.Modbus485
 		/// <summary>
 		/// portName is accepted but not used for the button text.
 		/// </summary>
-		private void UpdateConnectionUI(bool isConnected, string portName = "")
+		internal void UpdateConnectionUI(bool isConnected, string portName = "")
 		{
 			if (isConnected)
 			{

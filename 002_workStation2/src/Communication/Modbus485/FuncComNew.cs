@@ -6,7 +6,6 @@ using System.Threading;
 using workStation2;
 using workStation2.CommonField;
 using workStation2.Communication.BaseCommunicate;
-using workStation2.DataBaseMessage;
 namespace workStation2.Communication.Modbus485
 {
     /// <summary>
