@@ -1902,7 +1902,7 @@ namespace workStation2
             FileIniDataParser parser = new FileIniDataParser();
             IniData data = parser.ReadFile(filePath);
             //拼接出项目名称 IProject\project3\config.ini
-            string[] words = filePath.Split('\\');
+            string[] words = filePath.Split('\\', '/');
             if (words.Length > 2)
             {
                 string name = words[words.Length - 2];

@@ -247,6 +247,7 @@ namespace workStation2
                     // DialogResult is set before Close so the caller receives OK. Cancel and the
                     // window's close button never set OK.
                     this.DialogResult = DialogResult.OK;
+                    CommonField.cf.User.language_name = CommonField.bc.SystemLanguage;
                     CommonField.cf.funcBase.SetRunningLog($"进入 {CommonField.cf.DeviceGroup}", 2, true);
                     this.Close();
                 }

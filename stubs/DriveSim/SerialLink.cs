@@ -5,11 +5,13 @@
 //     or by a 20 ms gap when the length is not known; a bad CRC or another station gets no answer;
 //   - bootloader commands 40 41 42 <axis> <cmd> 59 5A 5B (optionally followed by their CRC), which
 //     it acknowledges by echoing the 8 command bytes (01 boot, 04 high speed, 02 update mode);
-//   - the key '1' (one or more 0x31 bytes, then a gap): starts a YMODEM receive and sends 'C';
+//   - the key '1' (one or more 0x31 bytes, then a gap): starts a YMODEM receive and sends one 'C'
+//     (the program reads all pending bytes and wants a lone 43, so it is not repeated);
 //   - YMODEM (as sent by src/Update/UpdateYmodemNew.cs): block 0 (name NUL size) gets ACK 'C',
 //     each SOH/STX block in order gets ACK, a bad CRC/complement or a block out of order gets NAK,
 //     EOT gets ACK 'C' and the file (trimmed to the size from block 0) is written to --image-out;
-//     an empty block 0 after that, or any other frame, goes back to Modbus.
+//     an empty block 0 after that, or any other frame, goes back to Modbus, and so do a CAN and
+//     10 s without a good block (a transfer the program gave up).
 // The baud rate the port's user sets is only logged: a pty does not pace bytes.
 using System;
 using System.Collections.Generic;
@@ -66,8 +68,7 @@ namespace DriveSim
         private bool started;
         private bool ended;
         private int expected;
-        private int c_count;
-        private DateTime c_sent;
+        private DateTime last_good;
         private string file_name;
         private int file_size;
         private readonly List<byte> file_data = new List<byte>();
@@ -137,8 +138,12 @@ namespace DriveSim
                 double idle = (DateTime.Now - last_rx).TotalMilliseconds;
                 if (buffer.Count > 0 && idle > (ymodem ? 1000 : 20))
                     Gap();
-                if (ymodem && !started && (DateTime.Now - c_sent).TotalMilliseconds > 1000)
-                    AskForHeader();
+                // 10 s 没有收到正确的块则放弃接收
+                if (ymodem && (DateTime.Now - last_good).TotalMilliseconds > 10000)
+                {
+                    Program.Log("serial: YMODEM: no good block for 10 s, back to Modbus");
+                    ymodem = false;
+                }
             }
         }
 
@@ -230,8 +235,8 @@ namespace DriveSim
                 ymodem = true;
                 started = false;
                 ended = false;
-                c_count = 0;
-                AskForHeader();
+                last_good = DateTime.Now;
+                Send(new[] { C });
                 return;
             }
             OnModbus(frame);
@@ -275,22 +280,6 @@ namespace DriveSim
             Send(reply);
         }
 
-        /// <summary>
-        /// 请求 YMODEM 块 0 ('C'), 每秒一次, 10 次无应答则回到 Modbus
-        /// </summary>
-        private void AskForHeader()
-        {
-            if (c_count >= 10)
-            {
-                Program.Log("serial: no YMODEM block 0, back to Modbus");
-                ymodem = false;
-                return;
-            }
-            c_count++;
-            c_sent = DateTime.Now;
-            Send(new[] { C });
-        }
-
         private void OnBlock(byte[] frame)
         {
             if (frame[0] == CAN)
@@ -317,6 +306,7 @@ namespace DriveSim
                     Program.Log("  image written to " + Program.image_out);
                 }
                 ended = true;
+                last_good = DateTime.Now;
                 Send(new[] { ACK, C });
                 return;
             }
@@ -357,6 +347,7 @@ namespace DriveSim
                 started = true;
                 ended = false;
                 expected = 1;
+                last_good = DateTime.Now;
                 Program.Log(text + $": file \"{file_name}\", {file_size} bytes)");
                 Send(new[] { ACK, C });
                 return;
@@ -366,6 +357,7 @@ namespace DriveSim
                 for (int i = 0; i < size; i++)
                     file_data.Add(frame[3 + i]);
                 expected = (expected + 1) & 0xFF;
+                last_good = DateTime.Now;
                 Program.Log(text + ")");
                 Send(new[] { ACK });
             }
