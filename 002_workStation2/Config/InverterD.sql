@@ -8,7 +8,8 @@
 --   MULTI     T800_逆变 (cn), T800E_Inverter (en): the T200/T200E tables, version 1.0.0
 --   BLDC      BL300 (cn), BL300E (en)
 --   AGV       Agv_CAN (cn and en): inf_Mapping sends it to Agv_CAN (CN) or Agv_CAN_E (EN)
---   HMI, VSMJ declared with no model, so the entry dialog refuses them.
+--   VSMJ      DRAVEVIO's display model VSMJ: inf_Mapping sends it to T200 (CN) or T200E (EN)
+--   HMI declared with no model, so the entry dialog refuses it (when it is the saved group).
 -- Function codes: FunctNo "P0.03" (area = text before the dot), ID = decimal Modbus holding
 -- register address (0xF003 = P0.03; P areas at 0xF0xx/0xF1xx, D0 monitor at 0x70xx, PF
 -- manufacturer area at 0xFFxx; BLDC at 0x00xx/0x21xx; AGV = CANopen object index, sub-index 0).
@@ -89,7 +90,9 @@ INSERT INTO inf_Mapping (CorpName, DisplayModel, Language, ActualModel) VALUES
     ('PELRETO',  'Agv_CAN', 'CN', 'Agv_CAN'),
     ('PELRETO',  'Agv_CAN', 'EN', 'Agv_CAN_E'),
     ('WELLAVIK', 'WK-T200', 'CN', 'T200'),
-    ('WELLAVIK', 'WK-T200', 'EN', 'T200E');
+    ('WELLAVIK', 'WK-T200', 'EN', 'T200E'),
+    ('DRAVEVIO', 'VSMJ',    'CN', 'T200'),
+    ('DRAVEVIO', 'VSMJ',    'EN', 'T200E');
 
 INSERT INTO PdGroup (DevType, ClassP, Language, VersionL) VALUES
     ('T200',           'INVERTER', 'cn', '1.0.0'),
@@ -107,8 +110,8 @@ INSERT INTO PdGroup (DevType, ClassP, Language, VersionL) VALUES
     -- Groups without a model: the empty DevType is left out of the group list.
     ('',               'HMI',      'cn', ''),
     ('',               'HMI',      'en', ''),
-    ('',               'VSMJ',     'cn', ''),
-    ('',               'VSMJ',     'en', '');
+    ('T200',           'VSMJ',     'cn', '1.0.0'),
+    ('T200E',          'VSMJ',     'en', '1.0.0');
 
 -- ---------------------------------------------------------------------------------------------
 -- INVERTER T200 (Chinese)

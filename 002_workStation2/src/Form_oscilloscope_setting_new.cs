@@ -183,8 +183,7 @@ namespace workStation2
                 {
                     foreach (MFC.OsParameter op in list_os)
                     {
-                        // A code the loaded function-code table lacks cannot be read, so it is
-                        // not offered.
+                        // A code the loaded table lacks cannot be read, so it is not offered.
                         if (!dict_fc.TryGetValue(op.func_code, out MFC.FunCode fc)) continue;
                         int index = comboBox.Items.Add(new OsItem { func_code = op.func_code, fc = fc });
                         if (select_index == 0 && address != null && fc.address == address) select_index = index;

@@ -177,7 +177,7 @@ namespace workStation2
                                 var funcNo = reader["FunctNo"].ToString();
                                 // Keys and protect lists use this normalized code, so lookups
                                 // elsewhere must use the same form.
-                                funcNo = CommonField.cf.funcBase.CheckSpecialCharacters_replace(funcNo);
+                                funcNo = CommonField.cf.funcBase.CheckSpecialCharacters_replace(funcNo, ".");
                                 var desc = reader["ID"].ToString();
                                 var name = CommonField.cf.funcBase.PurifyString(reader["Name"].ToString());
                                 var max = reader["MaxValue"].ToString();
@@ -511,7 +511,7 @@ namespace workStation2
         {
             var company = CommonField.cf.User.company;
             var deviceType = dev_type;
-            if (!CommonField.cf.dict_self_learning.ContainsKey(dev_type)) CommonField.cf.dict_self_learning[dev_type] = new CommonMember.SelfLearningObject();
+            if (!CommonField.cf.dict_self_learning.ContainsKey(display_name)) CommonField.cf.dict_self_learning[display_name] = new CommonMember.SelfLearningObject();
             using (var connection = new SQLiteConnection(CommonField.bc.dbPath))
             {
                 connection.Open();

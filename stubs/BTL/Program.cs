@@ -14,6 +14,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -61,7 +62,9 @@ namespace ZALDEREL
             string env = Environment.GetEnvironmentVariable("BTL_PORT");
             if (!string.IsNullOrEmpty(env))
                 return int.Parse(env);
-            string ini = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Config", "user.ini");
+            // 程序以 "...\\BTL\\ZALDEREL.exe" 启动; Mono 下本 exe 的位置里仍带着反斜杠
+            string self = Assembly.GetEntryAssembly().Location.Replace('\\', '/');
+            string ini = Path.Combine(Path.GetDirectoryName(self), "..", "Config", "user.ini");
             string section = "";
             foreach (string raw in File.ReadAllLines(ini))
             {

@@ -28,6 +28,20 @@ namespace workStation2.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
         }
 
+        /// <summary>Sends a key press to the form as the keyboard does.</summary>
+        public static void Key(Form form, Keys keys)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { new KeyEventArgs(keys) });
+        }
+
+        /// <summary>Presses OK on the next message box that opens while body runs; returns its text.</summary>
+        public static string MessageOk(Action body)
+        {
+            string message = null;
+            Answer<Base.BaseMessageBox>(box => { message = box.label_message.Text; Click(box.button_ok); }, body);
+            return message;
+        }
+
         /// <summary>
         /// Runs body; when a form of type TForm opens (modal or not), act is run on it once. Returns
         /// whether the form opened.
