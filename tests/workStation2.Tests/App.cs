@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using workStation2.CommonField;
@@ -12,7 +13,7 @@ namespace workStation2.Tests
     /// Starts the program as Program.Main does, in this test process: the program keeps its state
     /// in static fields, so every test begins by writing user.ini and opening the entry dialog.
     /// </summary>
-    static class App
+    static partial class App
     {
         public static string Root => AppDomain.CurrentDomain.BaseDirectory;
 
@@ -21,6 +22,79 @@ namespace workStation2.Tests
             File.WriteAllText(Path.Combine(Root, "Config", "user.ini"),
                 "[base]\nlanguage=" + language + "\nCompany=" + company + "\nDeviceGroupIndex=" + group_index + "\n\n" +
                 "[Communication]\nCommunicationBlueToothPort=23334\nCommunicationAddressLimit=10\nCommunicationPeriod=100\nCommunicationTimeout=3\n");
+        }
+
+        /// <summary>
+        /// Clears what a previous start left: the projects on disk and the program's static
+        /// state that a fresh process would not have.
+        /// </summary>
+        public static void Reset()
+        {
+            foreach (string dir in new[] { "IProject", "OProject" })
+            {
+                string path = Path.Combine(Root, dir);
+                if (!Directory.Exists(path)) continue;
+                foreach (string project in Directory.GetDirectories(path))
+                    if (Path.GetFileName(project) != "Aproject") Directory.Delete(project, true);
+            }
+            // A start's windows are hidden, not disposed: MainForm's Dispose closes every open
+            // form, and its finalizer would do so on the finalizer thread.
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                form.Hide();
+                GC.SuppressFinalize(form);
+            }
+            cf.CommManager.Stop();
+            cf.User = null;
+            cf.MyProject = null;
+            cf.dict_my_project = null;
+            cf.dict_device_group = null;
+            cf.dict_company_device = null;
+            cf.dict_protect_func_area = null;
+            cf.dict_protect_func_code = null;
+            cf.dict_protect_func_code_value = null;
+            cf.form_shi_bo_qi = null;
+            cf.form_update = null;
+            cf.form_main_can = null;
+            cf.form_modbus_tcp = null;
+            cf.form_com_show = null;
+            cf.form_self_learn = null;
+            cf.form_dravevio_test = null;
+            cf.flag_show_monitor = true;
+            cf.flag_show_oscilloscope = false;
+            cf.OfflineMode = false;
+            cf.Flag_servo_offset = false;
+        }
+
+        /// <summary>
+        /// The program from its start to the main window: the entry dialog's OK with the group at
+        /// group_index, FuncIni.FirstIniParams, and MainForm, whose first start asks for a model
+        /// (the first one offered unless model is given).
+        /// </summary>
+        public static MainForm StartMain(int group_index = 0, string language = "Chinese", string company = "DEFAULT", string model = null)
+        {
+            Reset();
+            MainEntrance entrance = Entrance(language, company, group_index);
+            Ui.Click(Ui.Field<Sunny.UI.UIButton>(entrance, "uiButton_ok"));
+            Assert.Equal(DialogResult.OK, entrance.DialogResult);
+            entrance.Dispose();
+            CommonMethod.FuncIni.FirstIniParams();
+            MainForm main = null;
+            Ui.Answer<Form_selectDev>(dialog => ChooseModel(dialog, model), () =>
+            {
+                main = new MainForm();
+                main.Show();
+                Ui.WaitFor(() => cf.TreeView.Nodes.Count > 0);
+            });
+            return main;
+        }
+
+        /// <summary>Picks model (or keeps the offered one) in the model dialog and presses OK.</summary>
+        public static void ChooseModel(Form_selectDev dialog, string model)
+        {
+            ComboBox types = Ui.Field<ComboBox>(dialog, "comboBox_device_type");
+            if (model != null) types.SelectedItem = model;
+            Ui.Click(dialog.uiButton_ok);
         }
 
         /// <summary>The entry dialog, shown (not modal), as the program's start opens it.</summary>

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,8 +9,10 @@ using workStation2.CommonMethod;
 namespace workStation2.Tests
 {
     /// <summary>Issue 2: the entry dialog (J1-J6) and the rules it rests on.</summary>
-    public class StartTests
+    public class StartTests : IDisposable
     {
+        public void Dispose() => App.Reset();
+
         static string UserIni => File.ReadAllText(Path.Combine(App.Root, "Config", "user.ini"));
 
         [Fact]
