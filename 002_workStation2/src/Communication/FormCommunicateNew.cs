@@ -54,7 +54,7 @@ namespace workStation2.Communication
             if (mp == null) return;
             label_dev_type.Text = mp.DeviceType;
             // Selecting the project's link type shows its settings panel, as a user's choice does.
-            if (uiComboBox_comm_type.Text != mp.ConnType && uiComboBox_comm_type.Items.Contains(mp.ConnType))
+            if (mp.ConnType != null && uiComboBox_comm_type.Text != mp.ConnType && uiComboBox_comm_type.Items.Contains(mp.ConnType))
                 uiComboBox_comm_type.SelectedItem = mp.ConnType;
             cf.formComNew?.UpdateConnectionUI(mp.IsOpen);
         }
