@@ -176,6 +176,8 @@ namespace workStation2.CommonMethod
         public byte[] receive_data(MyProject mp)
         {
             int length = mp.SerialPort.BytesToRead;
+            // Mono's SerialPort.Read waits for ReadTimeout when asked for nothing.
+            if (length == 0) return new byte[0];
             byte[] buffer = new byte[length];
             int read = mp.SerialPort.Read(buffer, 0, length);
             return buffer.Take(read).ToArray();
