@@ -28,9 +28,9 @@ namespace workStation2.Tests
         /// Clears what a previous start left: the projects on disk and the program's static
         /// state that a fresh process would not have.
         /// </summary>
-        public static void Reset()
+        public static void Reset(bool keep_projects = false)
         {
-            foreach (string dir in new[] { "IProject", "OProject" })
+            foreach (string dir in keep_projects ? new string[0] : new[] { "IProject", "OProject" })
             {
                 string path = Path.Combine(Root, dir);
                 if (!Directory.Exists(path)) continue;
@@ -71,9 +71,9 @@ namespace workStation2.Tests
         /// group_index, FuncIni.FirstIniParams, and MainForm, whose first start asks for a model
         /// (the first one offered unless model is given).
         /// </summary>
-        public static MainForm StartMain(int group_index = 0, string language = "Chinese", string company = "DEFAULT", string model = null)
+        public static MainForm StartMain(int group_index = 0, string language = "Chinese", string company = "DEFAULT", string model = null, bool keep_projects = false)
         {
-            Reset();
+            Reset(keep_projects);
             MainEntrance entrance = Entrance(language, company, group_index);
             Ui.Click(Ui.Field<Sunny.UI.UIButton>(entrance, "uiButton_ok"));
             Assert.Equal(DialogResult.OK, entrance.DialogResult);

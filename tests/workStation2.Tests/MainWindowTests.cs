@@ -111,6 +111,187 @@ namespace workStation2.Tests
             Assert.Equal(bc.level_admin, cf.User.level);
         }
 
+        static void Invoke(object owner, string method, params object[] args)
+        {
+            owner.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).Invoke(owner, args);
+        }
+
+        static void CellClick(string handler, int column, int row) =>
+            Invoke(cf.form_func_area, handler, cf.form_func_area, new DataGridViewCellEventArgs(column, row));
+
+        /// <summary>Double-clicks the code's current value and enters value in Form_edit.</summary>
+        static void EditOffline(string func_code, string value)
+        {
+            Ui.Answer<Form_edit>(edit => { edit.uiTextBox_value.Text = value; Ui.Click(Ui.Field<Button>(edit, "button_ok")); },
+                () => CellClick("dataGridView1_CellDoubleClick", 3, App.Row(func_code)));
+        }
+
+        /// <summary>The list shown for a tree view node (a Form_baseFunc2 page), as the row objects.</summary>
+        static object[] ListView(MainForm main, string node_key)
+        {
+            App.ClickNode(main, App.Node(Text(node_key)));
+            TabPage page = Ui.Field<TabControl>(cf.form_func_area, "tabControl").SelectedTab;
+            var view = (Form_baseFunc2)page.Controls[0].Controls[0];
+            return view.objectListView1.Items.Cast<BrightIdeasSoftware.OLVListItem>().Select(i => i.RowObject).ToArray();
+        }
+
+        static string Aspect(object row, string name) => row.GetType().GetField(name)?.GetValue(row)?.ToString() ?? row.GetType().GetProperty(name)?.GetValue(row)?.ToString();
+
+        [Fact]
+        public void J13_focus_box_adds_and_removes_a_code_in_the_focus_view_and_project_db()
+        {
+            MainForm main = App.StartMain();
+            App.ClickNode(main, App.Node("P0"));
+            CellClick("dataGridView1_CellClick", 0, App.Row("P0.03"));
+            Assert.Contains("P0.03", cf.sql_manager.LoadCareDb(cf.MyProject.DbPath));
+            Assert.Contains(ListView(main, "focus_func_code"), r => Aspect(r, "id") == "P0.03");
+
+            App.ClickNode(main, App.Node("P0"));
+            CellClick("dataGridView1_CellClick", 0, App.Row("P0.03"));
+            Assert.DoesNotContain("P0.03", cf.sql_manager.LoadCareDb(cf.MyProject.DbPath));
+            Assert.DoesNotContain(ListView(main, "focus_func_code"), r => Aspect(r, "id") == "P0.03");
+        }
+
+        [Fact]
+        public void J14_J15_history_frequent_changes_and_defaults_come_back_from_project_db()
+        {
+            MainForm main = App.StartMain();
+            // Disconnected, only the top level may change the cached value.
+            cf.funcBase.SetUserLevel(bc.level_super_admin);
+            App.ClickNode(main, App.Node("P0"));
+            EditOffline("P0.03", "60.00");
+            EditOffline("P0.03", "70.00");
+            EditOffline("P0.03", "80.00");
+            EditOffline("P0.04", "50.00");
+
+            main = App.StartMain(keep_projects: true);
+            object[] history = ListView(main, "modify_record");
+            Assert.Equal(4, history.Length);
+            Assert.Equal(3, history.Count(r => Aspect(r, "id") == "P0.03"));
+            Assert.Contains(history, r => Aspect(r, "id") == "P0.03" && Aspect(r, "value").StartsWith("80"));
+            object[] frequent = ListView(main, "frequently_modify_function_codes");
+            Assert.Equal("P0.03", Aspect(frequent.Single(), "id"));
+            Assert.Equal("3", Aspect(frequent.Single(), "change_count"));
+
+            // The cached values were changed in memory only; after a restart nothing differs from
+            // its default except what is cached again.
+            App.ClickNode(main, App.Node("P0"));
+            cf.funcBase.SetDeviceAddressValue(cf.MyProject, "F003", "8000");
+            cf.funcBase.SetDeviceAddressValue(cf.MyProject, "F004", "5000");
+            object[] compare = ListView(main, "compare_default");
+            Assert.Contains(compare, r => Aspect(r, "id") == "P0.03" && Aspect(r, "value") == "80.00" && Aspect(r, "default_value") == "50.00");
+            Assert.DoesNotContain(compare, r => Aspect(r, "id") == "P0.04");
+        }
+
+        [Fact]
+        public void J18_hide_tree_and_function_code_panel_buttons()
+        {
+            MainForm main = App.StartMain();
+            Panel tree = Ui.Field<Panel>(main, "panel_tree_view");
+            Ui.Click(Ui.Field<Sunny.UI.UISymbolButton>(main, "uiSymbolButton_hide_tree"));
+            Assert.False(tree.Visible);
+            Ui.Click(main.uiSymbolButton_control_panel);
+            Assert.Same(cf.form_communication, main.panel_show.Controls[0]);
+            Ui.Click(main.uiSymbolButton_func_code_panel);
+            Assert.True(tree.Visible);
+            Assert.Equal(270, tree.Width);
+            Assert.Same(cf.form_func_area, main.panel_show.Controls[0]);
+        }
+
+        [Fact]
+        public void J21_switching_the_version_rewrites_config_ini_and_reloads_the_table()
+        {
+            MainForm main = App.StartMain();
+            Ui.Answer<Form_selectDev>(dialog =>
+            {
+                Ui.Field<ComboBox>(dialog, "comboBox_version").SelectedItem = "1.1.0";
+                Ui.Click(dialog.uiButton_ok);
+            }, () => Ui.Click(main.uiSymbolButton_switch_device_type));
+            Assert.Matches(@"Version\s*=\s*1\.1\.0", File.ReadAllText(cf.MyProject.ConfigPath));
+            Assert.Equal("1.1.0", main.label_version_show.Text);
+            App.ClickNode(main, App.Node("P0"));
+            Assert.Contains("P0.23", App.Column("function_code"));
+        }
+
+        [Fact]
+        public void J26_J28_detail_view_and_search_by_name_or_unit()
+        {
+            MainForm main = App.StartMain();
+            App.ClickNode(main, App.Node("P0"));
+            string detail = null;
+            Ui.Answer<Form_func_desc>(desc => { detail = Ui.Field<TextBox>(desc, "textBox_info").Text; desc.Close(); },
+                () => CellClick("dataGridView1_CellDoubleClick", 2, App.Row("P0.19")));
+            Assert.Contains("F013", detail);
+            Assert.Contains("0: 1s; 1: 0.1s; 2: 0.01s", detail);
+
+            var search_box = Ui.Field<Sunny.UI.UITextBox>(cf.form_func_area, "uiTextBox_search");
+            var search_type = Ui.Field<Sunny.UI.UIComboBox>(cf.form_func_area, "uiComboBox_search");
+            search_type.SelectedItem = Text("name");
+            search_box.Text = "时间";
+            Ui.Click(Ui.Field<Control>(cf.form_func_area, "uiButton_search"));
+            Assert.Equal(new[] { "P0.17", "P0.18", "P0.19" }, App.Column("function_code").OrderBy(c => c));
+            search_type.SelectedItem = Text("unit");
+            search_box.Text = "hz";
+            Ui.Click(Ui.Field<Control>(cf.form_func_area, "uiButton_search"));
+            Assert.Contains("P0.03", App.Column("function_code"));
+            Assert.All(App.Column("unit"), unit => Assert.Equal("HZ", unit.ToUpper()));
+        }
+
+        [Fact]
+        public void J17_setting_panel_shows_and_saves_the_communication_values()
+        {
+            MainForm main = App.StartMain();
+            string[] shown = null;
+            string saved_message = null;
+            Ui.Answer<FormSetting>(setting =>
+            {
+                shown = new[] { "textBox_period", "textBox_timeout", "textBox_address_limit", "textBox_port" }.Select(f => Ui.Field<TextBox>(setting, f).Text).ToArray();
+                Ui.Field<TextBox>(setting, "textBox_period").Text = "150";
+                saved_message = Ui.MessageOk(() => Ui.Click(Ui.Field<Button>(setting, "button_confirm")));
+            }, () => Ui.Click(main.uiSymbolButton_setting_panel));
+            Assert.Equal(new[] { "100", "3", "10", "23334" }, shown);
+            Assert.Equal(Text("com_params_setting_success"), saved_message);
+            Assert.Matches(@"CommunicationPeriod\s*=\s*150", File.ReadAllText(Path.Combine(App.Root, "Config", "user.ini")));
+            Assert.Equal(150, bc.CommunicationPeriod);
+
+            // Out of its range, a value is refused and nothing is saved.
+            Ui.Answer<FormSetting>(setting =>
+            {
+                Ui.Field<TextBox>(setting, "textBox_address_limit").Text = "11";
+                saved_message = Ui.MessageOk(() => Ui.Click(Ui.Field<Button>(setting, "button_confirm")));
+                setting.Close();
+            }, () => Ui.Click(main.uiSymbolButton_setting_panel));
+            Assert.Equal(Text("please_enter_number1_10"), saved_message);
+            Assert.Equal(10, bc.CommunicationAddressLimit);
+        }
+
+        [Fact]
+        public void J24_exit_asks_to_confirm()
+        {
+            MainForm main = App.StartMain();
+            var stay = new FormClosingEventArgs(CloseReason.UserClosing, false);
+            Ui.Answer<Base.BaseMessageBox>(box => Ui.Click(box.button_cancel), () => Invoke(main, "Form_Closing", main, stay));
+            Assert.True(stay.Cancel);
+            var leave = new FormClosingEventArgs(CloseReason.UserClosing, false);
+            Assert.Equal(Text("messageBox_info_37"), Ui.MessageOk(() => Invoke(main, "Form_Closing", main, leave)));
+            Assert.False(leave.Cancel);
+        }
+
+        [Fact]
+        public void Debug_window_shows_the_running_log_by_its_check_boxes()
+        {
+            MainForm main = App.StartMain();
+            Ui.Answer<FormSetting>(setting => { Ui.Click(Ui.Field<Button>(setting, "button_debug")); setting.Close(); },
+                () => Ui.Click(main.uiSymbolButton_setting_panel));
+            Assert.True(cf.form_debug.Visible);
+            RichTextBox log = Ui.Field<RichTextBox>(cf.form_debug, "richTextBox_info");
+            cf.funcBase.SetRunningLog("main operation shown", 2);
+            cf.form_debug.checkBox_show_send.Checked = false;
+            cf.funcBase.SetRunningLog("send hidden", 0);
+            Assert.True(Ui.WaitFor(() => log.Text.Contains("main operation shown")));
+            Assert.DoesNotContain("send hidden", log.Text);
+        }
+
         internal static void EnterPassword(Form_checkUser check, string password)
         {
             Ui.Field<TextBox>(check, "textBox_password").Text = password;
