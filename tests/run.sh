@@ -16,6 +16,7 @@ make -s -C stubs/ptyshim || exit 1
 dotnet build stubs/DriveSim -nologo -v q || exit 1
 dotnet build tests/workStation2.Tests -nologo -v q || exit 1
 dotnet build stubs/BTL -nologo -v q -p:OutputPath="$out/BTL/" || exit 1
+dotnet build examples/FormWifiExample -nologo -v q || exit 1
 flock -u 8
 cd "$out" || exit 1
 LD_PRELOAD=$root/stubs/ptyshim/ptyshim.so MONO_IOMAP=all timeout 1800 \
