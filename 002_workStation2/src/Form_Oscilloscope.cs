@@ -853,7 +853,7 @@ namespace workStation2
             }
             else input_value_after_clear = CommonField.cf.funcBase.DecConvertHex(input_value.ToString(), 8);
 
-            CommonField.cf.func_can_new.AddFastCmd(CommonField.cf.func_can_new.CreateCmd(CAN_object.send_data_id_string, "60FF", "00", input_value_after_clear));
+            CommonField.cf.func_can_new.AddFastCmd(CommonField.cf.func_can_new.CreateCmd(CAN_object.send_data_id_string, "60FF", "00", input_value_after_clear, is_read: false));
         }
 
 
@@ -867,8 +867,8 @@ namespace workStation2
                 CAN.Object_CAN CAN_object = my_project.object_CAN;
 
                 // The two 6040 writes are queued in this order, ahead of the speed write.
-                CommonField.cf.func_can_new.AddFastCmd(CommonField.cf.func_can_new.CreateCmd(CAN_object.send_data_id_string, "6040", "00", "000007")); //remote run
-                CommonField.cf.func_can_new.AddFastCmd(CommonField.cf.func_can_new.CreateCmd(CAN_object.send_data_id_string, "6040", "00", "00000F")); //remote run
+                CommonField.cf.func_can_new.AddFastCmd(CommonField.cf.func_can_new.CreateCmd(CAN_object.send_data_id_string, "6040", "00", "000007", is_read: false)); //remote run
+                CommonField.cf.func_can_new.AddFastCmd(CommonField.cf.func_can_new.CreateCmd(CAN_object.send_data_id_string, "6040", "00", "00000F", is_read: false)); //remote run
 
                 string input_value_source = textBox_speed_manual_speed_adjustment.Text;
                 string input_value_after_clear = "";
@@ -880,7 +880,7 @@ namespace workStation2
                 }
                 else input_value_after_clear = CommonField.cf.funcBase.DecConvertHex(input_value.ToString(), 8);
 
-                CommonField.cf.func_can_new.AddFastCmd(CommonField.cf.func_can_new.CreateCmd(CAN_object.send_data_id_string, "60FF", "00", input_value_after_clear));
+                CommonField.cf.func_can_new.AddFastCmd(CommonField.cf.func_can_new.CreateCmd(CAN_object.send_data_id_string, "60FF", "00", input_value_after_clear, is_read: false));
                 // In AGV mode only one of start and stop is enabled at a time.
                 FuncControls.SetControlEnable(uiButton_motor_start, false);
                 FuncControls.SetControlEnable(uiButton_motor_stop, true);
@@ -900,8 +900,8 @@ namespace workStation2
                 CAN.Object_CAN CAN_object = my_project.object_CAN;
 
                 // Queues a 6040 write and then a speed of 0, and enables start again.
-                CommonField.cf.func_can_new.AddFastCmd(CommonField.cf.func_can_new.CreateCmd(CAN_object.send_data_id_string, "6040", "00", "7"));
-                CommonField.cf.func_can_new.AddFastCmd(CommonField.cf.func_can_new.CreateCmd(CAN_object.send_data_id_string, "60FF", "00", "0")); //送速度0
+                CommonField.cf.func_can_new.AddFastCmd(CommonField.cf.func_can_new.CreateCmd(CAN_object.send_data_id_string, "6040", "00", "7", is_read: false));
+                CommonField.cf.func_can_new.AddFastCmd(CommonField.cf.func_can_new.CreateCmd(CAN_object.send_data_id_string, "60FF", "00", "0", is_read: false)); //送速度0
                 FuncControls.SetControlEnable(uiButton_motor_start, true);
                 FuncControls.SetControlEnable(uiButton_motor_stop, false);
             }

@@ -144,8 +144,8 @@ namespace workStation2
             }
         }
         /// <summary>
-        /// recover only creates the outer dictionaries. The inner dictionary for display_name must
-        /// already exist, because both assignments below index it directly.
+        /// recover creates the dictionaries for display_name that both assignments below index
+        /// directly (MyProject.Version calls it before GetDevFunc has made them).
         /// </summary>
         public void GetFuncNode(string display_name = "Z2000", string dev_type = "Z2000", string device_version = "1.0.0", bool recover = false)
         {
@@ -153,6 +153,8 @@ namespace workStation2
             {
                 if (CommonField.cf.dict_func_node_object == null) CommonField.cf.dict_func_node_object = new Dictionary<string, Dictionary<string, MFC.FunCode>>();
                 if (CommonField.cf.dict_base_func_node_object == null) CommonField.cf.dict_base_func_node_object = new Dictionary<string, Dictionary<string, MFC.FunCode>>();
+                if (!CommonField.cf.dict_func_node_object.ContainsKey(display_name)) CommonField.cf.dict_func_node_object[display_name] = new Dictionary<string, MFC.FunCode>();
+                if (!CommonField.cf.dict_base_func_node_object.ContainsKey(display_name)) CommonField.cf.dict_base_func_node_object[display_name] = new Dictionary<string, MFC.FunCode>();
             }
             var company = CommonField.cf.User.company;
             var deviceType = dev_type;

@@ -256,7 +256,7 @@ namespace workStation2.CAN
                     string value_str = string.Join("", strArray.Skip(4).Reverse());  // 这个是地址处的原始16机制字符串值
                     string value_str_dec = CommonField.cf.funcBase.HexConvertDec(value_str);
                     // This flag is set from the raw value, before the sign conversion below.
-                    if (int.Parse(value_str_dec) > 100 && addr == "1016") flag_minus = "1";
+                    if (long.Parse(value_str_dec) > 100 && addr == "1016") flag_minus = "1";
                     value_str_dec = CommonField.cf.funcBase.CalculateNegative(value_str_dec, true, default_len);
                     //  此处地址 是上位机发送 再接收的地址   字符串   举例  1011
 
