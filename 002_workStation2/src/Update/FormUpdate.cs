@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using workStation2.CommonField;
 using workStation2.Language;
@@ -200,6 +201,11 @@ namespace workStation2
             {
                 // Decrypts unless checkBox_debug is ticked.
                 update.file_data = update.DecryptFile(file_path);
+                // The project's polling reads and writes the same port: it is stopped (its loop
+                // ends the exchange under way, then closes the link) and Update() opens the port
+                // again for the update alone. The wait runs off the UI thread, since the polling
+                // thread updates the window on its way out.
+                await Task.Run(() => cf.CommManager.Stop());
                 // The update starts at 9600: high-speed mode switches to 115200 inside
                 // DevicePreUpdate, and Update() goes back to 9600 at the end.
                 update.sp.BaudRate = 9600;
