@@ -81,7 +81,7 @@ namespace workStation2
             }
         }
 
-        private void UpdateConnectionUI(bool isConnected)
+        internal void UpdateConnectionUI(bool isConnected)
         {
             uiSymbolButton_connect.Text = bsl.GetProperty(isConnected ? "button_disconnect" : "button_connect");
             uiSymbolButton_connect.SymbolColor = isConnected ? ColorConnected : ColorDisconnected;

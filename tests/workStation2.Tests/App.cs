@@ -39,7 +39,8 @@ namespace workStation2.Tests
             }
             // A start's windows are hidden, not disposed: MainForm's Dispose closes every open
             // form, and its finalizer would do so on the finalizer thread.
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            // A window another thread opened (the no-data alarm's message box) is left alone.
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList())
             {
                 form.Hide();
                 GC.SuppressFinalize(form);

@@ -43,6 +43,9 @@ namespace workStation2.CommonMethod
             BaseLanguage bl = bc.SystemLanguageObject;
             string str_path = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
             _exe_path = str_path + "\\BTL\\ZALDEREL.exe";
+            // The port is taken from the settings each time the bridge is started, as the bridge
+            // takes it, so a port changed in FormSetting reaches both.
+            _port = bc.CommunicationBlueToothPort;
 
             // 启动进程
             process = new Process
