@@ -57,6 +57,7 @@ namespace workStation2.Communication
             if (mp.ConnType != null && uiComboBox_comm_type.Text != mp.ConnType && uiComboBox_comm_type.Items.Contains(mp.ConnType))
                 uiComboBox_comm_type.SelectedItem = mp.ConnType;
             cf.formComNew?.UpdateConnectionUI(mp.IsOpen);
+            cf.form_modbus_tcp?.UpdateConnectionUI(mp.IsOpen);
         }
 
         /// <summary>
