@@ -45,7 +45,10 @@ namespace workStation2.Tests
                 form.Hide();
                 GC.SuppressFinalize(form);
             }
+            bool had_link = cf.MyProject?.CommunicationChannel != null;
             cf.CommManager.Stop();
+            // The link's loop ends by updating the window on this thread: let it.
+            if (had_link) Ui.WaitFor(() => false, 1000);
             cf.User = null;
             cf.MyProject = null;
             cf.dict_my_project = null;
