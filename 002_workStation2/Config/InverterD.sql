@@ -6,7 +6,7 @@
 --   INVERTER  T200 (cn, versions 1.0.0 and 1.1.0), T200E (en, same versions)
 --   SERVO     SV200 (cn), SV200E (en)
 --   MULTI     T800_逆变 (cn), T800E_Inverter (en): the T200/T200E tables, version 1.0.0
---   BLDC      BL300 (cn), BL300E (en)
+--   BLDC      BL300 (cn), BL300E (en); BL3D (cn, the BL300 tables): four stations to switch between
 --   AGV       Agv_CAN (cn and en): inf_Mapping sends it to Agv_CAN (CN) or Agv_CAN_E (EN)
 --   VSMJ      DRAVEVIO's display model VSMJ: inf_Mapping sends it to T200 (CN) or T200E (EN)
 --   HMI declared with no model, so the entry dialog refuses it (when it is the saved group).
@@ -105,6 +105,7 @@ INSERT INTO PdGroup (DevType, ClassP, Language, VersionL) VALUES
     ('T800E_Inverter', 'MULTI',    'en', '1.0.0'),
     ('BL300',          'BLDC',     'cn', '1.0.0'),
     ('BL300E',         'BLDC',     'en', '1.0.0'),
+    ('BL3D',           'BLDC',     'cn', '1.0.0'),
     ('Agv_CAN',        'AGV',      'cn', '1.0.0'),
     ('Agv_CAN',        'AGV',      'en', '1.0.0'),
     -- Groups without a model: the empty DevType is left out of the group list.
@@ -225,9 +226,11 @@ INSERT INTO SpcGroup (DevType, Name, Address, Property) VALUES
     ('T200E', 'Motor rated speed',     0xF105, 0),
     ('T200E', 'Motor type selection',  0xF100, 0);
 
--- Protection: PF.02 is hidden under password protection, value 2 of PF.03 is protected.
+-- Protection: PF.02 is hidden under password protection, value 2 of PF.03 and value 9 (communication)
+-- of P0.02 are protected.
 UPDATE inf_Parameters SET Protected = 1 WHERE DevType IN ('T200', 'T200E') AND FunctNo = 'PF.02';
 UPDATE inf_Parameters SET Protected = 2, ProtectValue = '2' WHERE DevType IN ('T200', 'T200E') AND FunctNo = 'PF.03';
+UPDATE inf_Parameters SET Protected = 2, ProtectValue = '9' WHERE DevType IN ('T200', 'T200E') AND FunctNo = 'P0.02';
 
 -- T800 inverter axis (MULTI): the T200/T200E tables of version 1.0.0.
 INSERT INTO InvGroup (DevType, FunctNo, FunctGroup, AvailableVersion, Visible)
@@ -338,6 +341,15 @@ INSERT INTO inf_Grid (sType, Ind, Name, dot) VALUES
     ('BL300E', 0x2101, 'Actual speed',   0),
     ('BL300E', 0x2102, 'Output current', 1),
     ('BL300E', 0x2103, 'Bus voltage',    0);
+
+-- BL3D (Chinese): the BL300 tables; the function page offers its stations 1-4.
+INSERT INTO InvGroup (DevType, FunctNo, FunctGroup, AvailableVersion, Visible)
+    SELECT 'BL3D', FunctNo, FunctGroup, AvailableVersion, Visible FROM InvGroup WHERE DevType = 'BL300';
+INSERT INTO inf_Parameters
+    SELECT 'BL3D', Version, lang, FunctNo, ID, Name, Default1, MinValue, MaxValue, DotPosition, Unit, Length,
+           WriteProperty, Show, SpecialID, Protected, ProtectValue, DetailDesc
+    FROM inf_Parameters WHERE DevType = 'BL300';
+INSERT INTO inf_Grid SELECT 'BL3D', Ind, Name, dot FROM inf_Grid WHERE sType = 'BL300';
 
 -- ---------------------------------------------------------------------------------------------
 -- AGV Agv_CAN (Chinese) / Agv_CAN_E (English): CANopen objects (ID = index), sub-index 0

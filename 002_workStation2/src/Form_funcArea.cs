@@ -784,12 +784,11 @@ namespace workStation2
             string nowStation = mp.Station;
             if (mp.IsOpen)
             {
-                mp.IsOpen = false;                        //设备的开启状态先改变为false，以便跳出查询循环
                 mp.Station = cf.funcBase.DecConvertHex(uiComboBox_now_axis.Text, 2); //修改轴号
                 Console.WriteLine("comboBox_BL3_SelectedIndexChanged 当前站号: " + mp.Station);
-                mp.IsOpen = true;
-                Thread threadParameter = new Thread(() => cf.form_com.Send_jalvonor(mp));
-                threadParameter.Start();//执行查询循环
+                // CommunicationManager keeps polling; its commands carry the station, so they are
+                // built again for the new one.
+                if (cf.flag_show_monitor) cf.funcCom.GetRunningParams(mp);
             }
             else
             {

@@ -2572,9 +2572,11 @@ namespace workStation2
             MyProject mp = CommonField.cf.MyProject;
             foreach (MonitorParameter monitor in mp.ListMonitor)
             {
-                List<string> list_string = new List<string> { "1", "2" };
-                // The row is found by its localized name from CreateProjectMonitor. "1" or "2"
-                // means running, and anything else, including "", means not running.
+                // UpdateMonitor shows run states 1 and 2 as the language's words (over CAN as the
+                // numbers).
+                List<string> list_string = new List<string> { "1", "2", bsl.GetProperty("forward_rotation_operation"), bsl.GetProperty("reverse_operation") };
+                // The row is found by its localized name from CreateProjectMonitor. Forward or
+                // reverse running means running, and anything else, including "", means not running.
                 if (monitor.name == bsl.GetProperty("equipment_running_state") && list_string.Contains(monitor.value))
                 {
                     return true;

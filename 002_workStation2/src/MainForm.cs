@@ -570,6 +570,8 @@ namespace workStation2 {
                             SerialPort serialPort = cf.formComNew.CreateSerialPortFromUI();
                             var funcCom = new Communication.Modbus485.FuncComNew(mp);
                             funcCom.SetSerialPort(serialPort);
+                            // IsOpen's setter opens and closes mp.SerialPort, so it must be this port.
+                            mp.SerialPort = serialPort;
                             mp.CommunicationChannel = funcCom;
                             break;
                         }

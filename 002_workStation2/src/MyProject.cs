@@ -174,7 +174,8 @@ namespace workStation2
                 {
                     try
                     {
-                        if (ConnType == "COM")
+                        // The tree's Connect menu has already opened the port through the channel.
+                        if (ConnType == "COM" && !SerialPort.IsOpen)
                             SerialPort.Open();
                     }
                     catch

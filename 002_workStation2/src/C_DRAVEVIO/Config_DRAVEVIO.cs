@@ -5,6 +5,6 @@ namespace workStation2.C_DRAVEVIO
     /// </summary>
     public class Config_DRAVEVIO
     {
-        public int ProtectedTime { get; set; } = 300;
+        public int ProtectedTime { get; set; } = 30;
     }
 }

@@ -80,6 +80,7 @@ namespace workStation2.CommonMethod
 
         /// <summary>
         /// 把连续的地址分成组，每组可以用一条指令读完；组长不超过 bc.CommunicationAddressLimit。
+        /// 32位功能码（长度 2）的高字地址一起读（显示时由地址和地址+1拼出数值）。
         /// is_continue 为 false 时每个地址单独成组（CAN 一次只能读一个对象）
         /// </summary>
         public List<List<string>> GetContinueAddressList(List<string> address_list, bool is_continue = true)
@@ -91,7 +92,14 @@ namespace workStation2.CommonMethod
                 return result;
             }
             int limit = bc.CommunicationAddressLimit;
-            List<int> sorted = address_list.Select(a => int.Parse(cf.funcBase.HexConvertDec(a))).Distinct().OrderBy(a => a).ToList();
+            List<int> numbers = new List<int>();
+            foreach (string address in address_list)
+            {
+                int number = int.Parse(cf.funcBase.HexConvertDec(address));
+                numbers.Add(number);
+                if (IsDoubleWord(address)) numbers.Add(number + 1);
+            }
+            List<int> sorted = numbers.Distinct().OrderBy(a => a).ToList();
             List<string> group = null;
             int last = -2;
             foreach (int address in sorted)
@@ -105,6 +113,17 @@ namespace workStation2.CommonMethod
                 last = address;
             }
             return result;
+        }
+
+        /// <summary>
+        /// 地址是否属于当前型号的32位功能码
+        /// </summary>
+        private bool IsDoubleWord(string address)
+        {
+            MyProject mp = cf.MyProject;
+            return mp != null && cf.dict_func_address != null && cf.dict_func_address.ContainsKey(mp.DeviceType)
+                && cf.dict_func_address[mp.DeviceType].TryGetValue(address.ToUpper(), out string func_no)
+                && cf.dict_func_node_object[mp.DeviceType].TryGetValue(func_no, out MFC.FunCode fc) && fc.length == 2;
         }
 
         /// <summary>

@@ -445,6 +445,8 @@ namespace workStation2.Communication
 
 		private void OnCommunicationStopped(MyProject mp)
 		{
+			// The link has ended (disconnect, port gone or error): no timeout may fire for it later.
+			data_timer?.StopMonitor();
 			mp.IsOpen = false;
 			mp.FastCmd?.Clear();
 			mp.CommonCmd?.Clear();

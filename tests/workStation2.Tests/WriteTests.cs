@@ -1,0 +1,427 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using workStation2.CommonField;
+
+namespace workStation2.Tests
+{
+    /// <summary>
+    /// Issue 5: writing to the simulated drive (J25, J29, J30, J31, J38-J40, J33-J35, J37, J23, J42)
+    /// and the rules the writes rest on.
+    /// </summary>
+    public class WriteTests : IDisposable
+    {
+        const string Port = SerialLinkTests.Port;
+        const int TcpPort = SerialLinkTests.TcpPort;
+
+        public void Dispose() => SerialLinkTests.EndLink();
+
+        static string Text(string key) => bc.SystemLanguageObject.GetProperty(key);
+
+        static int Reg(Drive drive, int address) => drive.Read(address)[0];
+
+        static void DoubleClickValue(string code)
+        {
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(cf.form_func_area.dataGridView1, new object[] { new DataGridViewCellEventArgs(3, App.Row(code)) });
+        }
+
+        /// <summary>
+        /// Double-clicks the code's value cell, enters value in the edit dialog and presses OK.
+        /// Returns the message shown then (null when none); opened tells whether the dialog came up.
+        /// </summary>
+        static string Edit(string code, string value, out bool opened)
+        {
+            bool shown = false;
+            string message = Ui.MessageOk(() => shown = Ui.Answer<Form_edit>(edit =>
+            {
+                edit.uiTextBox_value.Text = value;
+                Ui.Click(Ui.Field<Button>(edit, "button_ok"));
+            }, () => DoubleClickValue(code)));
+            opened = shown;
+            return message;
+        }
+
+        static string Edit(string code, string value)
+        {
+            string message = Edit(code, value, out bool opened);
+            Assert.True(opened);
+            return message;
+        }
+
+        /// <summary>The project database's change history rows, as "code value old".</summary>
+        static List<string> History(MyProject mp)
+        {
+            var rows = new List<string>();
+            using (var connection = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + mp.DbPath))
+            {
+                connection.Open();
+                using (var cmd = new Mono.Data.Sqlite.SqliteCommand("SELECT FunctNo, Value, OldValue FROM changeDb", connection))
+                using (var reader = cmd.ExecuteReader())
+                    while (reader.Read()) rows.Add(reader[0] + " " + reader[1] + " " + reader[2]);
+            }
+            return rows;
+        }
+
+        /// <summary>Writes a holding register of the drive over its Modbus TCP port (function 06).</summary>
+        static void SetReg(int address, int value)
+        {
+            using (var client = new TcpClient("127.0.0.1", TcpPort))
+            {
+                NetworkStream stream = client.GetStream();
+                byte[] request = { 0, 1, 0, 0, 0, 6, 1, 6, (byte)(address >> 8), (byte)address, (byte)(value >> 8), (byte)value };
+                stream.Write(request, 0, request.Length);
+                stream.Read(new byte[12], 0, 12);
+            }
+        }
+
+        static T Control<T>(object owner, string name) => Ui.Field<T>(owner, name);
+
+        /// <summary>Opens the area from the tree and waits until its codes have been read.</summary>
+        static void OpenArea(MainForm main, string area)
+        {
+            App.ClickNode(main, App.Node(area));
+            Assert.True(Ui.WaitFor(() => cf.dict_progress_base_value.Count == 0 && cf.MyProject.FastCmd.Count == 0));
+        }
+
+        /// <summary>
+        /// Runs body and then pumps messages until until holds; every form that becomes visible
+        /// meanwhile is handed to answer once (modal dialogs included).
+        /// </summary>
+        static void Answering(Action<Form> answer, Action body, Func<bool> until, int ms = 15000)
+        {
+            var seen = new HashSet<Form>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                    if (seen.Add(form)) answer(form);
+            };
+            timer.Start();
+            try
+            {
+                body();
+                Assert.True(Ui.WaitFor(until, ms));
+            }
+            finally { timer.Stop(); timer.Dispose(); }
+        }
+
+        /// <summary>Mono's file dialog: types path as the file name and presses Open/Save.</summary>
+        static bool AnswerFile(Form form, string path)
+        {
+            if (form.GetType().FullName != "System.Windows.Forms.CommonDialog+DialogForm") return false;
+            object dialog = form.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            Ui.Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
+            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
+            return true;
+        }
+
+        /// <summary>A message box: its text is kept and OK pressed.</summary>
+        static bool AnswerMessage(Form form, List<string> messages)
+        {
+            if (!(form is Base.BaseMessageBox box)) return false;
+            messages.Add(box.label_message.Text);
+            Ui.Click(box.button_ok);
+            return true;
+        }
+
+        [Fact]
+        public void J25_edit_writes_16_and_32_bit_values_checks_the_range_and_logs_the_change()
+        {
+            using (var drive = new Drive(Port, TcpPort))
+            {
+                MainForm main = SerialLinkTests.StartConnected();
+                OpenArea(main, "P0");
+                Assert.Null(Edit("P0.04", "45.5"));
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0xF004) == 4550));
+                Assert.Equal("45.5", App.Column("now_value")[App.Row("P0.04")]);
+                Assert.Contains("P0.04 45.5 0", History(cf.MyProject));
+
+                Assert.Equal(Text("message_funcArea_warn4"), Edit("P0.04", "700"));
+                Assert.Null(Edit("P0.21", "100000"));
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0xF015) == 0x86A0 && Reg(drive, 0xF016) == 1));
+                Assert.True(drive.Logged("rx 01 10 F0 15 00 02 04 86 A0 00 01"));
+                Assert.Equal(4550, Reg(drive, 0xF004));
+
+                // Disconnected, a normal user is refused; level 3 changes the cached value only.
+                SerialLinkTests.ConnectButton(false);
+                Assert.Equal(Text("messageBox_info_16"), Edit("P0.04", "20"));
+                cf.funcBase.SetUserLevel(bc.level_super_admin);
+                Assert.Null(Edit("P0.04", "20"));
+                Assert.Equal("2000", cf.funcBase.GetDeviceAddressValue(cf.MyProject, "F004"));
+                Assert.Equal(4550, Reg(drive, 0xF004));
+            }
+        }
+
+        [Fact]
+        public void J25_a_stop_write_code_is_not_edited_while_the_drive_runs()
+        {
+            using (var drive = new Drive(Port, TcpPort, "--set", "0x3000=1"))
+            {
+                MainForm main = SerialLinkTests.StartConnected();
+                OpenArea(main, "P0");
+                Assert.True(Ui.WaitFor(() => cf.funcBase.CheckRunState()));
+                Edit("P0.03", "55", out bool opened);
+                Assert.False(opened);
+                SetReg(0x3000, 3);
+                Assert.True(Ui.WaitFor(() => !cf.funcBase.CheckRunState()));
+                Assert.Null(Edit("P0.03", "55"));
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0xF003) == 5500));
+            }
+        }
+
+        [Fact]
+        public void J29_refresh_reads_the_area_again()
+        {
+            using (var drive = new Drive(Port, TcpPort, "--set", "0xF004=4000"))
+            {
+                MainForm main = SerialLinkTests.StartConnected();
+                OpenArea(main, "P0");
+                Assert.True(Ui.WaitFor(() => App.Column("now_value")[App.Row("P0.04")] == "40.00"));
+                SetReg(0xF004, 3000);
+                Ui.Click(cf.form_func_area.uiButton_refresh);
+                Assert.True(Ui.WaitFor(() => App.Column("now_value")[App.Row("P0.04")] == "30.00"));
+            }
+        }
+
+        [Fact]
+        public void J38_J39_J40_control_panel_runs_stops_sets_the_frequency_and_resets()
+        {
+            using (var drive = new Drive(Port, TcpPort))
+            {
+                MainForm main = SerialLinkTests.StartConnected();
+                Ui.Click(main.uiSymbolButton_control_panel);
+                Form_communication panel = cf.form_communication;
+                Ui.Click(Control<Sunny.UI.UISymbolButton>(panel, "button1"));
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0x2000) == 1));
+                Ui.Click(Control<Sunny.UI.UISymbolButton>(panel, "button6"));
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0x2000) == 6));
+                Assert.Contains(Text("deceleration_shutdown"), Control<RichTextBox>(panel, "richTextBox_show_info").Text);
+
+                Control<NumericUpDown>(panel, "numericUpDown_tab2_set").Value = 50.25m;
+                Ui.Click(panel.uiButton_setting);
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0x1000) == 5025));
+
+                Ui.Click(Control<Sunny.UI.UISymbolButton>(panel, "uiSymbolButton_recover_factory_setting"));
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0xF019) == 1));
+
+                // Disconnected, a command only logs the not-connected message.
+                SerialLinkTests.ConnectButton(false);
+                Ui.Click(Control<Sunny.UI.UISymbolButton>(panel, "button1"));
+                Assert.EndsWith(Text("messageBox_info_16") + "\n", Control<RichTextBox>(panel, "richTextBox_show_info").Text);
+                Assert.Equal(6, Reg(drive, 0x2000));
+            }
+        }
+
+        [Fact]
+        public void J30_import_writes_the_rows_of_a_parameter_csv_and_refuses_a_bad_row()
+        {
+            using (var drive = new Drive(Port, TcpPort))
+            {
+                MainForm main = SerialLinkTests.StartConnected();
+                OpenArea(main, "P0");
+                string path = Path.Combine(App.Root, "import_test.csv");
+                File.WriteAllText(path, "功能码,名称,当前值,小数点,默认值,最大值,最小值,特殊组,\n"
+                    + "P0.04,上限频率,45.50,2,50.00,600.00,0.00,\n"
+                    + "P1.02,电机额定电压,400,0,380,2000,1,\n"
+                    + "P0.05,下限频率,700.00,2,0.00,600.00,0.00,\n");
+                var messages = new List<string>();
+                Answering(form => { if (!AnswerFile(form, path)) AnswerMessage(form, messages); },
+                    () => Ui.Click(cf.form_func_area.uiButton_import_params),
+                    () => Reg(drive, 0xF004) == 4550 && Reg(drive, 0xF102) == 400 && messages.Contains(Text("messageBox_info_20")));
+                Assert.Equal(new[] { "P0.05 " + Text("now_value") + ": 700.00 " + Text("message_funcArea_warn4"), Text("messageBox_info_22"), Text("messageBox_info_20") }, messages);
+                Assert.Equal(0, Reg(drive, 0xF005));
+            }
+        }
+
+        [Fact]
+        public void J31_export_reads_the_chosen_areas_and_saves_them_as_csv()
+        {
+            using (var drive = new Drive(Port, TcpPort, "--set", "0xF004=4000", "--set", "0xF102=380"))
+            {
+                MainForm main = SerialLinkTests.StartConnected();
+                OpenArea(main, "P0");
+                string path = Path.Combine(App.Root, "export_test.csv");
+                File.Delete(path);
+                var messages = new List<string>();
+                Answering(form =>
+                {
+                    if (form is Base.BaseDataGridView grid)
+                    {
+                        // P0 (the open area) is ticked; tick P1 too.
+                        grid.dataGridView1.Rows.Cast<DataGridViewRow>().First(r => r.Cells[1].Value.ToString().StartsWith("P1 ")).Cells[0].Value = true;
+                        Ui.Click(grid.button_ok);
+                    }
+                    else if (!AnswerFile(form, path)) AnswerMessage(form, messages);
+                }, () => Ui.Click(cf.form_func_area.uiButton_export_params), () => messages.Contains(Text("messageBox_info_9")));
+                string[] lines = File.ReadAllLines(path);
+                Assert.Equal("功能码,名称,当前值,小数点,默认值,最大值,最小值,特殊组,", lines[0]);
+                Assert.Contains("P0.04,上限频率,40.00,2,50.00,600.00,0.00,", lines);
+                Assert.Contains("P1.02,电机额定电压,380,0,380,2000,1,", lines);
+                Assert.DoesNotContain(lines, l => l.StartsWith("D0.") || l.StartsWith("PF."));
+            }
+        }
+
+        [Fact]
+        public void J33_J37_bldc_saves_to_eeprom_and_switches_its_station()
+        {
+            using (var drive = new Drive(Port, TcpPort))
+            {
+                MainForm main = SerialLinkTests.StartConnected(4, model: "BL3D");
+                OpenArea(main, "P0");
+                Ui.Click(cf.form_func_area.uiButton_save_params);
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0x0010) == 1));
+
+                Assert.Equal(4, cf.form_func_area.uiComboBox_now_axis.Items.Count);
+                int before = drive.Lines.Count;
+                cf.form_func_area.uiComboBox_now_axis.SelectedIndex = 1;
+                Assert.Equal("02", cf.MyProject.Station);
+                Assert.True(Ui.WaitFor(() => SerialLinkTests.Received(drive, "02 03 21 00", before)));
+            }
+        }
+
+        [Fact]
+        public void J34_J35_t800_switches_axis_and_assigns_axes_from_the_rectifier()
+        {
+            using (var drive = new Drive(Port, TcpPort))
+            {
+                MainForm main = SerialLinkTests.StartConnected(3);
+                OpenArea(main, "P0");
+                var axis = cf.form_func_area.uiComboBox_now_axis;
+                Assert.Equal(1, axis.SelectedIndex);
+                axis.SelectedIndex = 2;
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0x2011) == 2));
+                Assert.Equal(2, cf.MyProject.T800Axis);
+
+                // Auto-assign is refused on an inverter axis, then sent from the rectifier.
+                Assert.Equal(Text("message_funcArea_warn1"), Ui.MessageOk(() => Ui.Click(cf.form_func_area.uiButton_auto_axis)));
+                axis.SelectedIndex = 0;
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0x2011) == 0));
+                Assert.Equal(Text("messageBox_info_34"), Ui.MessageOk(() => Ui.Click(cf.form_func_area.uiButton_auto_axis)));
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0x1F06) == 0x0EB8));
+            }
+        }
+
+        /// <summary>The main window's password-protect button answered with password.</summary>
+        static string PasswordProtect(MainForm main, string password)
+        {
+            return Ui.MessageOk(() => Ui.Answer<Form_checkUser>(check => MainWindowTests.EnterPassword(check, password),
+                () => Ui.Click(main.uiSymbolButton_password_protect)));
+        }
+
+        [Fact]
+        public void J23_password_protect_needs_the_level_2_password_and_lifts_protection()
+        {
+            MainForm main = App.StartMain(0, "Chinese", "DRAVEVIO");
+            var company = cf.User.company_object;
+            Assert.True(company.enable_password_protected);
+            Assert.DoesNotContain(cf.TreeView.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>(), n => n.Text.StartsWith("PF"));
+            Assert.NotNull(PasswordProtect(main, "0"));
+            Assert.True(company.enable_password_protected);
+
+            Assert.Null(PasswordProtect(main, company.password_level2));
+            Assert.False(company.enable_password_protected);
+            Assert.Contains(cf.TreeView.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>(), n => n.Text.StartsWith("PF"));
+            App.ClickNode(main, App.Node("PF"));
+            Assert.Contains("PF.02", App.Column("function_code"));
+
+            // After ProtectedTime the protection is back and PF is hidden again.
+            int seconds = new C_DRAVEVIO.Config_DRAVEVIO().ProtectedTime;
+            Assert.True(Ui.WaitFor(() => company.enable_password_protected, seconds * 1000 + 5000));
+            Assert.True(Ui.WaitFor(() => !cf.TreeView.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Any(n => n.Text.StartsWith("PF"))));
+        }
+
+        [Fact]
+        public void J42_factory_test_tab_runs_the_drive_and_exports_the_record()
+        {
+            using (var drive = new Drive(Port, TcpPort, "--set", "0x7004=250"))
+            {
+                MainForm main = SerialLinkTests.StartConnected(0, "DRAVEVIO");
+                // Protection off (J23 lifts it with the password for a while).
+                cf.User.company_object.enable_password_protected = false;
+                Ui.Click(main.uiSymbolButton_control_panel);
+                TabControl tabs = Control<TabControl>(cf.form_communication, "tabControl");
+                Assert.True(tabs.TabPages.ContainsKey("tabPage_dravevio_test"));
+                Assert.False(tabs.TabPages.ContainsKey("tabPage_self_learn"));
+
+                var test = cf.form_dravevio_test;
+                Control<TextBox>(test, "textBox_bill_number").Text = "B1";
+                Control<TextBox>(test, "textBox_production_number").Text = "N1";
+                Ui.Click(Control<Button>(test, "button_start"));
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0x2000) == 1));
+                OpenArea(main, "D0");
+                string path = Path.Combine(App.Root, "factory_test.csv");
+                File.Delete(path);
+                var messages = new List<string>();
+                Answering(form => { if (!AnswerFile(form, path)) AnswerMessage(form, messages); },
+                    () => Ui.Click(Control<Button>(test, "button_finish")), () => messages.Count > 0);
+                Assert.Equal(6, Reg(drive, 0x2000));
+                Assert.Equal("2.50", Control<Label>(test, "label_current").Text);
+                Assert.Equal(new[] { Text("messageBox_info_9") }, messages);
+                Assert.Equal(Text("bill_number") + "," + Text("production_number") + "," + Text("current_e") + ",,", File.ReadAllText(path));
+            }
+        }
+
+        [Fact]
+        public void Csv_export_writes_the_columns_import_reads_and_a_short_row_fails_the_import()
+        {
+            MainForm main = App.StartMain();
+            MyProject mp = cf.MyProject;
+            cf.funcBase.SetDeviceAddressValue(mp, "F004", "4550");
+            cf.funcBase.SetDeviceAddressValue(mp, "7000", "1234");
+            string path = Path.Combine(App.Root, "columns_test.csv");
+            Assert.Equal(Text("messageBox_info_9"), Ui.MessageOk(() => cf.funcBase.ExportCSV(cf.form_func_area.dataGridView1, path, new List<string> { "P0", "D0" })));
+            string[] lines = File.ReadAllLines(path);
+            Assert.Equal(9, lines[0].Split(',').Length);
+            Assert.Contains("P0.04,上限频率,45.50,2,50.00,600.00,0.00,", lines);
+            // Read-only monitor codes are not exported; they could not be imported.
+            Assert.DoesNotContain(lines, l => l.StartsWith("D0."));
+
+            File.WriteAllText(path, lines[0] + "\nP0.04,上限频率,45.50,2\n");
+            Assert.Equal(Text("messageBox_info_21"), Ui.MessageOk(() => cf.funcBase.ImportCSV(cf.form_func_area.dataGridView1, path)));
+            File.WriteAllText(path, lines[0] + "\nP0.04,上限频率,45.50,2,50.00,600.00,0.00,\n");
+            Assert.Equal(Text("messageBox_info_16"), Ui.MessageOk(() => cf.funcBase.ImportCSV(cf.form_func_area.dataGridView1, path)));
+        }
+
+        [Fact]
+        public void Signed_16_bit_and_32_bit_values_are_written_as_the_drive_stores_them()
+        {
+            using (var drive = new Drive(Port, TcpPort))
+            {
+                // SV200: P0.06 speed command is signed, P0.02 gear numerator has 32 bits.
+                MainForm main = SerialLinkTests.StartConnected(1);
+                OpenArea(main, "P0");
+                Assert.Null(Edit("P0.06", "-100"));
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0xF006) == 0xFF9C));
+                Assert.Null(Edit("P0.02", "70000"));
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0xF002) == 0x1170 && Reg(drive, 0xF003) == 1));
+                Ui.Click(cf.form_func_area.uiButton_refresh);
+                Assert.True(Ui.WaitFor(() => App.Column("now_value")[App.Row("P0.06")] == "-100" && App.Column("now_value")[App.Row("P0.02")] == "70000"));
+            }
+        }
+
+        [Fact]
+        public void Range_and_protection_checks()
+        {
+            App.StartMain(0, "Chinese", "DRAVEVIO");
+            MyProject mp = cf.MyProject;
+            Assert.True(cf.funcBase.CheckValueIsLegal("P0.04", "0"));
+            Assert.True(cf.funcBase.CheckValueIsLegal("P0.04", "600.00"));
+            Assert.False(cf.funcBase.CheckValueIsLegal("P0.04", "600.01"));
+            Assert.False(cf.funcBase.CheckValueIsLegal("P0.04", "-1"));
+            // DRAVEVIO starts protected: P0.02's value 9 and the whole PF.02 are refused.
+            Assert.True(cf.funcBase.FuncCodeValueIsProtected(mp, "P0.02", "9"));
+            Assert.False(cf.funcBase.FuncCodeValueIsProtected(mp, "P0.02", "0"));
+            Assert.True(cf.funcBase.FuncCodeIsProtected(mp, "PF.02"));
+            Assert.True(cf.funcBase.FuncAreaIsProtected(mp, "PF"));
+            cf.User.company_object.enable_password_protected = false;
+            Assert.False(cf.funcBase.FuncCodeValueIsProtected(mp, "P0.02", "9"));
+            Assert.False(cf.funcBase.FuncCodeIsProtected(mp, "PF.02"));
+        }
+    }
+}
