@@ -45,6 +45,9 @@ namespace workStation2.Tests
                 form.Hide();
                 GC.SuppressFinalize(form);
             }
+            // A running oscilloscope redraws every 100 ms even hidden: stop it as its stop button does.
+            if (cf.flag_show_oscilloscope && cf.MyProject != null)
+                Ui.Click(Ui.Field<Control>(cf.MyProject.Form_ShiBoQi, "button_stop"));
             bool had_link = cf.MyProject?.CommunicationChannel != null;
             cf.CommManager.Stop();
             // The link's loop ends by updating the window on this thread: let it.
