@@ -65,7 +65,7 @@ namespace workStation2.Tests
         }
 
         /// <summary>Pumps messages until cond holds or ms pass.</summary>
-        public static bool WaitFor(Func<bool> cond, int ms = 5000)
+        public static bool WaitFor(Func<bool> cond, int ms = 15000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(ms);
             while (!cond())

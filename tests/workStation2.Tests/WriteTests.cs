@@ -295,13 +295,14 @@ namespace workStation2.Tests
                 var axis = cf.form_func_area.uiComboBox_now_axis;
                 Assert.Equal(1, axis.SelectedIndex);
                 axis.SelectedIndex = 2;
-                Assert.True(Ui.WaitFor(() => Reg(drive, 0x2011) == 2));
+                // The next switch clears the fast queue: the exchange under way ends first.
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0x2011) == 2 && cf.MyProject.FastCmd.Count == 0));
                 Assert.Equal(2, cf.MyProject.T800Axis);
 
                 // Auto-assign is refused on an inverter axis, then sent from the rectifier.
                 Assert.Equal(Text("message_funcArea_warn1"), Ui.MessageOk(() => Ui.Click(cf.form_func_area.uiButton_auto_axis)));
                 axis.SelectedIndex = 0;
-                Assert.True(Ui.WaitFor(() => Reg(drive, 0x2011) == 0));
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0x2011) == 0 && cf.MyProject.FastCmd.Count == 0));
                 Assert.Equal(Text("messageBox_info_34"), Ui.MessageOk(() => Ui.Click(cf.form_func_area.uiButton_auto_axis)));
                 Assert.True(Ui.WaitFor(() => Reg(drive, 0x1F06) == 0x0EB8));
             }
