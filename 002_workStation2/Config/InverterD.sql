@@ -5,7 +5,8 @@
 -- Models (PdGroup.DevType; cn rows are listed under Chinese, en rows under English):
 --   INVERTER  T200 (cn, versions 1.0.0 and 1.1.0), T200E (en, same versions)
 --   SERVO     SV200 (cn), SV200E (en)
---   MULTI     T800_逆变 (cn), T800E_Inverter (en): the T200/T200E tables, version 1.0.0
+--   MULTI     T800_逆变 (cn), T800E_Inversion (en), and the rectifier axis the axis switch turns a
+--             project into, T800_整流/T800E_Rectification: the T200/T200E tables, version 1.0.0
 --   BLDC      BL300 (cn), BL300E (en); BL3D (cn, the BL300 tables): four stations to switch between
 --   AGV       Agv_CAN (cn and en): inf_Mapping sends it to Agv_CAN (CN) or Agv_CAN_E (EN)
 --   VSMJ      DRAVEVIO's display model VSMJ: inf_Mapping sends it to T200 (CN) or T200E (EN)
@@ -102,7 +103,7 @@ INSERT INTO PdGroup (DevType, ClassP, Language, VersionL) VALUES
     ('SV200',          'SERVO',    'cn', '1.0.0'),
     ('SV200E',         'SERVO',    'en', '1.0.0'),
     ('T800_逆变',      'MULTI',    'cn', '1.0.0'),
-    ('T800E_Inverter', 'MULTI',    'en', '1.0.0'),
+    ('T800E_Inversion', 'MULTI',    'en', '1.0.0'),
     ('BL300',          'BLDC',     'cn', '1.0.0'),
     ('BL300E',         'BLDC',     'en', '1.0.0'),
     ('BL3D',           'BLDC',     'cn', '1.0.0'),
@@ -232,19 +233,31 @@ UPDATE inf_Parameters SET Protected = 1 WHERE DevType IN ('T200', 'T200E') AND F
 UPDATE inf_Parameters SET Protected = 2, ProtectValue = '2' WHERE DevType IN ('T200', 'T200E') AND FunctNo = 'PF.03';
 UPDATE inf_Parameters SET Protected = 2, ProtectValue = '9' WHERE DevType IN ('T200', 'T200E') AND FunctNo = 'P0.02';
 
--- T800 inverter axis (MULTI): the T200/T200E tables of version 1.0.0.
+-- T800 inverter and rectifier axes (MULTI; the names are the language texts T800_inversion and
+-- T800_rectification, which the axis switch sets; a project is made as the inverter): the
+-- T200/T200E tables of version 1.0.0.
 INSERT INTO InvGroup (DevType, FunctNo, FunctGroup, AvailableVersion, Visible)
-    SELECT CASE DevType WHEN 'T200' THEN 'T800_逆变' ELSE 'T800E_Inverter' END, FunctNo, FunctGroup, '1.0.0', Visible
+    SELECT CASE DevType WHEN 'T200' THEN 'T800_逆变' ELSE 'T800E_Inversion' END, FunctNo, FunctGroup, '1.0.0', Visible
+    FROM InvGroup WHERE DevType IN ('T200', 'T200E');
+INSERT INTO InvGroup (DevType, FunctNo, FunctGroup, AvailableVersion, Visible)
+    SELECT CASE DevType WHEN 'T200' THEN 'T800_整流' ELSE 'T800E_Rectification' END, FunctNo, FunctGroup, '1.0.0', Visible
     FROM InvGroup WHERE DevType IN ('T200', 'T200E');
 INSERT INTO inf_Parameters
-    SELECT CASE DevType WHEN 'T200' THEN 'T800_逆变' ELSE 'T800E_Inverter' END, Version, lang, FunctNo, ID, Name, Default1,
+    SELECT CASE DevType WHEN 'T200' THEN 'T800_逆变' ELSE 'T800E_Inversion' END, Version, lang, FunctNo, ID, Name, Default1,
            MinValue, MaxValue, DotPosition, Unit, Length, WriteProperty, Show, SpecialID, Protected, ProtectValue, DetailDesc
     FROM inf_Parameters WHERE DevType IN ('T200', 'T200E');
+INSERT INTO inf_Parameters
+    SELECT CASE DevType WHEN 'T200' THEN 'T800_整流' ELSE 'T800E_Rectification' END, Version, lang, FunctNo, ID, Name, Default1,
+           MinValue, MaxValue, DotPosition, Unit, Length, WriteProperty, Show, SpecialID, Protected, ProtectValue, DetailDesc
+    FROM inf_Parameters WHERE DevType IN ('T200', 'T200E') AND Version = '1.0.0';
 INSERT INTO inf_Grid
-    SELECT CASE sType WHEN 'T200' THEN 'T800_逆变' ELSE 'T800E_Inverter' END, Ind, Name, dot
+    SELECT CASE sType WHEN 'T200' THEN 'T800_逆变' ELSE 'T800E_Inversion' END, Ind, Name, dot
+    FROM inf_Grid WHERE sType IN ('T200', 'T200E');
+INSERT INTO inf_Grid
+    SELECT CASE sType WHEN 'T200' THEN 'T800_整流' ELSE 'T800E_Rectification' END, Ind, Name, dot
     FROM inf_Grid WHERE sType IN ('T200', 'T200E');
 INSERT INTO SpcGroup
-    SELECT CASE DevType WHEN 'T200' THEN 'T800_逆变' ELSE 'T800E_Inverter' END, Name, Address, Property
+    SELECT CASE DevType WHEN 'T200' THEN 'T800_逆变' ELSE 'T800E_Inversion' END, Name, Address, Property
     FROM SpcGroup WHERE DevType IN ('T200', 'T200E');
 
 -- T200/T200E version 1.1.0: version 1.0.0 plus P0.23 jog frequency.
@@ -402,8 +415,8 @@ INSERT INTO os_Parameters (FunctNo, Name, OriginalPara, DevType) VALUES
     ('D0.04', 'Output current',    1, 'WK-T200'),
     ('D0.00', '运行频率',          1, 'T800_逆变'),
     ('D0.04', '输出电流',          1, 'T800_逆变'),
-    ('D0.00', 'Running frequency', 1, 'T800E_Inverter'),
-    ('D0.04', 'Output current',    1, 'T800E_Inverter'),
+    ('D0.00', 'Running frequency', 1, 'T800E_Inversion'),
+    ('D0.04', 'Output current',    1, 'T800E_Inversion'),
     ('D0.00', '电机转速',          1, 'SV200'),
     ('D0.01', '转矩指令',          1, 'SV200'),
     ('D0.00', 'Motor speed',       1, 'SV200E'),

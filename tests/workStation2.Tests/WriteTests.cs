@@ -303,6 +303,8 @@ namespace workStation2.Tests
                 Assert.Equal(Text("message_funcArea_warn1"), Ui.MessageOk(() => Ui.Click(cf.form_func_area.uiButton_auto_axis)));
                 axis.SelectedIndex = 0;
                 Assert.True(Ui.WaitFor(() => Reg(drive, 0x2011) == 0 && cf.MyProject.FastCmd.Count == 0));
+                Assert.Equal(Text("T800_rectification"), cf.MyProject.DeviceType);
+                Assert.True(Ui.WaitFor(() => cf.MyProject.TreeNode.Nodes[0].Nodes.Count > 0));
                 Assert.Equal(Text("messageBox_info_34"), Ui.MessageOk(() => Ui.Click(cf.form_func_area.uiButton_auto_axis)));
                 Assert.True(Ui.WaitFor(() => Reg(drive, 0x1F06) == 0x0EB8));
             }
