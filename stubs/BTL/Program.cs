@@ -136,7 +136,7 @@ namespace ZALDEREL
                 byte[] reply = new byte[pdu.Length + 3];
                 reply[0] = head[6];
                 Array.Copy(pdu, 0, reply, 1, pdu.Length);
-                ushort crc = Crc16(reply, reply.Length - 2);
+                ushort crc = DriveSim.ModbusCrc.Crc16(reply, reply.Length - 2);
                 reply[reply.Length - 2] = (byte)crc;
                 reply[reply.Length - 1] = (byte)(crc >> 8);
                 return reply;
@@ -171,21 +171,6 @@ namespace ZALDEREL
             for (int i = 0; i < data.Length; i++)
                 data[i] = Convert.ToByte(hex.Substring(i * 2, 2), 16);
             return data;
-        }
-
-        /// <summary>
-        /// Modbus CRC-16 (初值 FFFF, 多项式 A001, 低字节在前)
-        /// </summary>
-        private static ushort Crc16(byte[] data, int count)
-        {
-            ushort crc = 0xFFFF;
-            for (int i = 0; i < count; i++)
-            {
-                crc ^= data[i];
-                for (int k = 0; k < 8; k++)
-                    crc = (crc & 1) != 0 ? (ushort)((crc >> 1) ^ 0xA001) : (ushort)(crc >> 1);
-            }
-            return crc;
         }
     }
 }

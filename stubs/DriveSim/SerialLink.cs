@@ -199,7 +199,7 @@ namespace DriveSim
             {
                 if (buffer.Count < 8)
                     return 0;
-                if (buffer.Count >= 10 && Crc16(buffer, 8) == (buffer[8] | buffer[9] << 8))
+                if (buffer.Count >= 10 && ModbusCrc.Crc16(buffer, 8) == (buffer[8] | buffer[9] << 8))
                     return 10;
                 return 8;
             }
@@ -245,7 +245,7 @@ namespace DriveSim
         private void OnModbus(byte[] frame)
         {
             string text = "RTU rx " + Program.Hex(frame);
-            if (frame.Length < 4 || Crc16(frame, frame.Length - 2) != (frame[frame.Length - 2] | frame[frame.Length - 1] << 8))
+            if (frame.Length < 4 || ModbusCrc.Crc16(frame, frame.Length - 2) != (frame[frame.Length - 2] | frame[frame.Length - 1] << 8))
             {
                 Program.Log(text + "  (bad CRC: no answer)");
                 return;
@@ -262,7 +262,7 @@ namespace DriveSim
             byte[] rtu = new byte[reply.Length + 3];
             rtu[0] = Program.station;
             Array.Copy(reply, 0, rtu, 1, reply.Length);
-            ushort crc = Crc16(rtu, rtu.Length - 2);
+            ushort crc = ModbusCrc.Crc16(rtu, rtu.Length - 2);
             rtu[rtu.Length - 2] = (byte)crc;
             rtu[rtu.Length - 1] = (byte)(crc >> 8);
             Send(rtu);
@@ -400,21 +400,6 @@ namespace DriveSim
             speed = now;
             string baud = now == 13 ? "9600" : now == 14 ? "19200" : now == 15 ? "38400" : now == 4097 ? "57600" : now == 4098 ? "115200" : "code " + now;
             Program.Log("serial: port user set " + baud + " baud");
-        }
-
-        /// <summary>
-        /// Modbus CRC-16 (初值 FFFF, 多项式 A001, 低字节在前)
-        /// </summary>
-        private static ushort Crc16(IList<byte> data, int count)
-        {
-            ushort crc = 0xFFFF;
-            for (int i = 0; i < count; i++)
-            {
-                crc ^= data[i];
-                for (int k = 0; k < 8; k++)
-                    crc = (crc & 1) != 0 ? (ushort)((crc >> 1) ^ 0xA001) : (ushort)(crc >> 1);
-            }
-            return crc;
         }
 
         /// <summary>
