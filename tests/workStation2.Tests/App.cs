@@ -107,6 +107,9 @@ namespace workStation2.Tests
         /// <summary>The entry dialog, shown (not modal), as the program's start opens it.</summary>
         public static MainEntrance Entrance(string language = "Chinese", string company = "DEFAULT", int group_index = 0)
         {
+            // The program's handlers await on its UI thread and go on there, as under WinForms'
+            // own context; the test runner's context would move them to other threads.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             WriteUserIni(language, company, group_index);
             var entrance = new MainEntrance();
             entrance.Show();
