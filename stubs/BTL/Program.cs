@@ -133,13 +133,7 @@ namespace ZALDEREL
                 stream.Write(request, 0, request.Length);
                 byte[] head = ReadExactly(stream, 7);
                 byte[] pdu = ReadExactly(stream, (head[4] << 8 | head[5]) - 1);
-                byte[] reply = new byte[pdu.Length + 3];
-                reply[0] = head[6];
-                Array.Copy(pdu, 0, reply, 1, pdu.Length);
-                ushort crc = DriveSim.ModbusCrc.Crc16(reply, reply.Length - 2);
-                reply[reply.Length - 2] = (byte)crc;
-                reply[reply.Length - 1] = (byte)(crc >> 8);
-                return reply;
+                return DriveSim.ModbusCrc.Frame(head[6], pdu);
             }
             catch (Exception ex)
             {

@@ -199,7 +199,7 @@ namespace DriveSim
             {
                 if (buffer.Count < 8)
                     return 0;
-                if (buffer.Count >= 10 && ModbusCrc.Crc16(buffer, 8) == (buffer[8] | buffer[9] << 8))
+                if (buffer.Count >= 10 && ModbusCrc.Check(buffer, 10))
                     return 10;
                 return 8;
             }
@@ -245,7 +245,7 @@ namespace DriveSim
         private void OnModbus(byte[] frame)
         {
             string text = "RTU rx " + Program.Hex(frame);
-            if (frame.Length < 4 || ModbusCrc.Crc16(frame, frame.Length - 2) != (frame[frame.Length - 2] | frame[frame.Length - 1] << 8))
+            if (frame.Length < 4 || !ModbusCrc.Check(frame, frame.Length))
             {
                 Program.Log(text + "  (bad CRC: no answer)");
                 return;
@@ -258,14 +258,7 @@ namespace DriveSim
             Program.Log(text);
             byte[] pdu = new byte[frame.Length - 3];
             Array.Copy(frame, 1, pdu, 0, pdu.Length);
-            byte[] reply = Program.HandlePdu(pdu);
-            byte[] rtu = new byte[reply.Length + 3];
-            rtu[0] = Program.station;
-            Array.Copy(reply, 0, rtu, 1, reply.Length);
-            ushort crc = ModbusCrc.Crc16(rtu, rtu.Length - 2);
-            rtu[rtu.Length - 2] = (byte)crc;
-            rtu[rtu.Length - 1] = (byte)(crc >> 8);
-            Send(rtu);
+            Send(ModbusCrc.Frame(Program.station, Program.HandlePdu(pdu)));
         }
 
         /// <summary>
