@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using workStation2.CommonField;
 
@@ -6,6 +7,12 @@ namespace workStation2.Tests
 {
     static partial class App
     {
+        /// <summary>A text of the current language.</summary>
+        public static string Text(string key) => bc.SystemLanguageObject.GetProperty(key);
+
+        /// <summary>Whether the main window's status bar shows the link as connected.</summary>
+        public static bool Connected => cf.MainForm.label_conn_status_show.Text == Text("Connected_show");
+
         /// <summary>The tree node under the first project whose text starts with text, at any depth.</summary>
         public static TreeNode Node(string text)
         {
@@ -30,17 +37,31 @@ namespace workStation2.Tests
         /// <summary>The tree's right-click menu item with this text (in the current language).</summary>
         public static ToolStripItem Menu(string key)
         {
-            string text = bc.SystemLanguageObject.GetProperty(key);
+            string text = Text(key);
             return cf.TreeView.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == text);
         }
 
         /// <summary>The rows of the function-code grid, as (column name -> text) for one column.</summary>
         public static string[] Column(string key)
         {
-            string name = bc.SystemLanguageObject.GetProperty(key);
+            string name = Text(key);
             return cf.form_func_area.dataGridView1.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[name].Value?.ToString()).ToArray();
         }
 
         public static int Row(string func_code) => System.Array.IndexOf(Column("function_code"), func_code);
+
+        /// <summary>
+        /// Double-clicks the code's value cell in the open area, enters value in Form_edit and
+        /// presses OK. Returns whether the dialog came up.
+        /// </summary>
+        public static bool EditValue(string func_code, string value)
+        {
+            return Ui.Answer<Form_edit>(edit =>
+            {
+                edit.uiTextBox_value.Text = value;
+                Ui.Click(Ui.Field<Button>(edit, "button_ok"));
+            }, () => typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(cf.form_func_area.dataGridView1, new object[] { new DataGridViewCellEventArgs(3, Row(func_code)) }));
+        }
     }
 }

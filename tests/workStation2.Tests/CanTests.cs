@@ -1,12 +1,12 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using workStation2.CAN;
 using workStation2.CommonField;
 using workStation2.Communication.CAN;
 
+using static workStation2.Tests.App;
 namespace workStation2.Tests
 {
     /// <summary>
@@ -41,8 +41,6 @@ namespace workStation2.Tests
             Ui.WaitFor(() => !Ui.Field<bool>(cf.CommManager, "_isRunning"));
             App.Reset();
         }
-
-        static string Text(string key) => bc.SystemLanguageObject.GetProperty(key);
 
         /// <summary>The AGV group from the program's start, with CAN chosen on the control panel.</summary>
         static MainForm StartCan()
@@ -116,12 +114,7 @@ namespace workStation2.Tests
             // P0.04 is the node's heartbeat period (1017), 500 ms in this process.
             Assert.True(Ui.WaitFor(() => App.Column("now_value")[App.Row("P0.04")] == "500"));
 
-            Ui.Answer<Form_edit>(edit =>
-            {
-                edit.uiTextBox_value.Text = "4";
-                Ui.Click(Ui.Field<Button>(edit, "button_ok"));
-            }, () => typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(cf.form_func_area.dataGridView1, new object[] { new DataGridViewCellEventArgs(3, App.Row("P0.01")) }));
+            App.EditValue("P0.01", "4");
 
             // The area's refresh reads it again, with the cached value spoiled first.
             cf.funcBase.SetDeviceAddressValue(cf.MyProject, "6060", "12345");

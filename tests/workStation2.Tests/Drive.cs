@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 
@@ -54,9 +55,22 @@ namespace workStation2.Tests
             }
         }
 
-        public bool Logged(string text)
+        /// <summary>Writes a holding register over Modbus TCP (function 06, unit 1).</summary>
+        public void Write(int address, int value)
         {
-            lock (Lines) return Lines.Exists(l => l.Contains(text));
+            using (var client = new TcpClient("127.0.0.1", TcpPort))
+            {
+                NetworkStream stream = client.GetStream();
+                byte[] request = { 0, 1, 0, 0, 0, 6, 1, 6, (byte)(address >> 8), (byte)address, (byte)(value >> 8), (byte)value };
+                stream.Write(request, 0, request.Length);
+                stream.Read(new byte[12], 0, 12);
+            }
+        }
+
+        /// <summary>Whether a line of the frame log, after the first skip lines, holds text.</summary>
+        public bool Logged(string text, int skip = 0)
+        {
+            lock (Lines) return Lines.Skip(skip).Any(l => l.Contains(text));
         }
 
         public void Dispose()

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
@@ -13,6 +12,7 @@ using workStation2.CommonField;
 using workStation2.CommonMethod;
 using workStation2.Communication.MosbusTcp;
 
+using static workStation2.Tests.App;
 namespace workStation2.Tests
 {
     /// <summary>Issue 6: the Modbus TCP (J57) and Bluetooth bridge (J-BT) links with the simulated drive, and their framing.</summary>
@@ -22,10 +22,6 @@ namespace workStation2.Tests
         const int BtPort = 23342;
 
         public void Dispose() => App.Reset();
-
-        static string Text(string key) => bc.SystemLanguageObject.GetProperty(key);
-
-        static bool Connected => cf.MainForm.label_conn_status_show.Text == Text("Connected_show");
 
         /// <summary>Picks the link type in the control panel's communication tab.</summary>
         static void ChooseLink(MainForm main, string link)
@@ -42,18 +38,6 @@ namespace workStation2.Tests
         {
             App.ClickNode(main, App.Node("P0"));
             Assert.True(Ui.WaitFor(() => App.Column("now_value")[App.Row("P0.03")] == shown));
-        }
-
-        /// <summary>Double-clicks the code's value cell and enters value in Form_edit.</summary>
-        static void EditValue(string code, string value)
-        {
-            DataGridView grid = cf.form_func_area.dataGridView1;
-            Ui.Answer<Form_edit>(edit =>
-            {
-                edit.uiTextBox_value.Text = value;
-                Ui.Click(Ui.Field<Button>(edit, "button_ok"));
-            }, () => typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(3, App.Row(code)) }));
         }
 
         [Fact]

@@ -6,14 +6,13 @@ using Xunit;
 using workStation2.CommonField;
 using workStation2.CommonMethod;
 
+using static workStation2.Tests.App;
 namespace workStation2.Tests
 {
     /// <summary>Issue 3: projects, the function tree and the parameter tables, with no device.</summary>
     public class MainWindowTests : IDisposable
     {
         public void Dispose() => App.Reset();
-
-        static string Text(string key) => bc.SystemLanguageObject.GetProperty(key);
 
         [Fact]
         public void J61_model_dialog_keeps_asking_until_a_model_is_chosen()
@@ -119,13 +118,6 @@ namespace workStation2.Tests
         static void CellClick(string handler, int column, int row) =>
             Invoke(cf.form_func_area, handler, cf.form_func_area, new DataGridViewCellEventArgs(column, row));
 
-        /// <summary>Double-clicks the code's current value and enters value in Form_edit.</summary>
-        static void EditOffline(string func_code, string value)
-        {
-            Ui.Answer<Form_edit>(edit => { edit.uiTextBox_value.Text = value; Ui.Click(Ui.Field<Button>(edit, "button_ok")); },
-                () => CellClick("dataGridView1_CellDoubleClick", 3, App.Row(func_code)));
-        }
-
         /// <summary>The list shown for a tree view node (a Form_baseFunc2 page), as the row objects.</summary>
         static object[] ListView(MainForm main, string node_key)
         {
@@ -159,10 +151,10 @@ namespace workStation2.Tests
             // Disconnected, only the top level may change the cached value.
             cf.funcBase.SetUserLevel(bc.level_super_admin);
             App.ClickNode(main, App.Node("P0"));
-            EditOffline("P0.03", "60.00");
-            EditOffline("P0.03", "70.00");
-            EditOffline("P0.03", "80.00");
-            EditOffline("P0.04", "50.00");
+            App.EditValue("P0.03", "60.00");
+            App.EditValue("P0.03", "70.00");
+            App.EditValue("P0.03", "80.00");
+            App.EditValue("P0.04", "50.00");
 
             main = App.StartMain(keep_projects: true);
             object[] history = ListView(main, "modify_record");

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -15,6 +14,7 @@ using OxyPlot.WindowsForms;
 using Xunit;
 using workStation2.CommonField;
 
+using static workStation2.Tests.App;
 namespace workStation2.Tests
 {
     /// <summary>Issue 8: the oscilloscope (J44-J49, J32) and the measurement window (J50), with the simulated drive.</summary>
@@ -38,14 +38,11 @@ namespace workStation2.Tests
             drive?.Dispose();
         }
 
-        static string Text(string key) => bc.SystemLanguageObject.GetProperty(key);
-
         /// <summary>Picks COM and the drive's port in the control panel's communication tab and connects.</summary>
         static void Connect(MainForm main)
         {
             Ui.Click(main.uiSymbolButton_control_panel);
-            Ui.Field<Sunny.UI.UIComboBox>(cf.form_com, "uiComboBox_comm_type").SelectedItem = "COM";
-            Ui.Field<ComboBox>(cf.formComNew, "comboBox_com").Text = Port;
+            SerialLinkTests.ChooseCom(Port);
             Ui.Click(cf.formComNew.uiSymbolButton_connect);
             Assert.True(Ui.WaitFor(() => cf.MyProject.IsOpen));
         }
@@ -132,18 +129,6 @@ namespace workStation2.Tests
             timer.Start();
             try { body(); }
             finally { timer.Stop(); timer.Dispose(); }
-        }
-
-        /// <summary>Writes a holding register of the drive over its Modbus TCP port (function 06).</summary>
-        static void Write(int address, int value)
-        {
-            using (var client = new TcpClient("127.0.0.1", TcpPort))
-            {
-                NetworkStream stream = client.GetStream();
-                byte[] request = { 0, 1, 0, 0, 0, 6, 1, 6, (byte)(address >> 8), (byte)address, (byte)(value >> 8), (byte)value };
-                stream.Write(request, 0, request.Length);
-                stream.Read(new byte[12], 0, 12);
-            }
         }
 
         /// <summary>The T200 rows of os_Parameters in the device database, as "code|name|original".</summary>
@@ -241,7 +226,7 @@ namespace workStation2.Tests
             List<DataPoint> points = osc.lineSeries[0].Points;
             Assert.True(points.Last().X > points.First().X);
 
-            Write(0x7000, 3000);
+            drive.Write(0x7000, 3000);
             Assert.True(Ui.WaitFor(() => osc.lineSeries[0].Points.Last().Y == 30));
         }
 
@@ -259,7 +244,7 @@ namespace workStation2.Tests
             Assert.Empty(cf.MyProject.TopCmd);
             int count = osc.lineSeries[0].Points.Count;
             // The monitor's reads come back to the device values: a new bus voltage shows.
-            Write(0x7002, 5432);
+            drive.Write(0x7002, 5432);
             Assert.True(Ui.WaitFor(() => cf.funcBase.GetDeviceAddressValue(cf.MyProject, "7002") == "5432"));
             Assert.InRange(osc.lineSeries[0].Points.Count, count, count + 1);
         }

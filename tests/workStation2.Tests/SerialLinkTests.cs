@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Xunit;
 using workStation2.CommonField;
 
+using static workStation2.Tests.App;
 namespace workStation2.Tests
 {
     /// <summary>Issue 4: the serial Modbus RTU link with the simulated drive (J10-J12, J19, J56) and its rules.</summary>
@@ -14,8 +15,6 @@ namespace workStation2.Tests
         internal const int TcpPort = 15021;
 
         public void Dispose() => EndLink();
-
-        static string Text(string key) => bc.SystemLanguageObject.GetProperty(key);
 
         /// <summary>
         /// Ends a test: the link's loop is stopped while messages are pumped (it updates the window
@@ -28,13 +27,11 @@ namespace workStation2.Tests
             App.Reset();
         }
 
-        internal static bool Connected => cf.MainForm.label_conn_status_show.Text == Text("Connected_show");
-
         /// <summary>Picks COM in the communication tab's link type and the drive's port in the serial settings.</summary>
-        internal static void ChooseCom()
+        internal static void ChooseCom(string port = Port)
         {
             Ui.Field<Sunny.UI.UIComboBox>(cf.form_com, "uiComboBox_comm_type").SelectedItem = "COM";
-            Ui.Field<ComboBox>(cf.formComNew, "comboBox_com").Text = Port;
+            Ui.Field<ComboBox>(cf.formComNew, "comboBox_com").Text = port;
         }
 
         /// <summary>The program from its start, connected to the drive with the communication tab's button.</summary>
@@ -51,12 +48,6 @@ namespace workStation2.Tests
         {
             Ui.Click(cf.formComNew.uiSymbolButton_connect);
             Assert.True(Ui.WaitFor(() => Connected == connected));
-        }
-
-        /// <summary>Whether the drive received a frame starting with these bytes (hex) after line skip of its log.</summary>
-        internal static bool Received(Drive drive, string frame, int skip = 0)
-        {
-            lock (drive.Lines) return drive.Lines.Skip(skip).Any(l => l.Contains("rx " + frame));
         }
 
         /// <summary>
@@ -94,7 +85,7 @@ namespace workStation2.Tests
                 StartConnected();
                 Assert.True(cf.MyProject.IsOpen);
                 Assert.Equal(Text("button_disconnect"), cf.formComNew.uiSymbolButton_connect.Text);
-                Assert.True(Ui.WaitFor(() => Received(drive, "01 03 30 00")));
+                Assert.True(Ui.WaitFor(() => drive.Logged("rx 01 03 30 00")));
                 Assert.Equal(Text("com_state_open"), Ui.MessageOk(() => App.Menu("menu_connect_com").PerformClick()));
 
                 ConnectButton(false);
@@ -104,7 +95,7 @@ namespace workStation2.Tests
                 Assert.True(Ui.WaitFor(() => Connected));
                 Assert.True(cf.MyProject.IsOpen);
                 int polled = drive.Lines.Count;
-                Assert.True(Ui.WaitFor(() => Received(drive, "01 03 30 00", polled)));
+                Assert.True(Ui.WaitFor(() => drive.Logged("rx 01 03 30 00", polled)));
             }
         }
 
@@ -156,7 +147,7 @@ namespace workStation2.Tests
                 App.ClickNode(main, App.Node("P0"));
                 Assert.True(Ui.WaitFor(() => App.Column("now_value")[App.Row("P0.03")] == "55.00"));
                 Assert.True(Ui.WaitFor(() => App.Column("now_value")[App.Row("P0.21")] == "100000"));
-                Assert.True(Received(drive, "01 03 F0 15 00 02"));
+                Assert.True(drive.Logged("rx 01 03 F0 15 00 02"));
             }
         }
 

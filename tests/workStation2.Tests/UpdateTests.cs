@@ -8,6 +8,7 @@ using Xunit;
 using workStation2.CommonField;
 using workStation2.Update;
 
+using static workStation2.Tests.App;
 namespace workStation2.Tests
 {
     /// <summary>Issue 9: the firmware update (J22) over the serial link, and its YMODEM rules.</summary>
@@ -30,8 +31,6 @@ namespace workStation2.Tests
             App.Reset();
         }
 
-        static string Text(string key) => bc.SystemLanguageObject.GetProperty(key);
-
         /// <summary>A plain firmware image of the given size (a fixed byte pattern).</summary>
         string Firmware(int size)
         {
@@ -47,8 +46,7 @@ namespace workStation2.Tests
         /// </summary>
         static FormUpdate UpdateWindow(MainForm main, Drive drive, Action<FormUpdate> act)
         {
-            Ui.Field<Sunny.UI.UIComboBox>(cf.form_com, "uiComboBox_comm_type").SelectedItem = "COM";
-            Ui.Field<ComboBox>(cf.formComNew, "comboBox_com").Text = Port;
+            SerialLinkTests.ChooseCom(Port);
             Ui.Click(cf.formComNew.uiSymbolButton_connect);
             Assert.True(Ui.WaitFor(() => drive.Logged("RTU rx 01 03")));
             Control burn = Ui.Field<Control>(main, "uiSymbolButton_burn_update");

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using workStation2.CommonField;
 
+using static workStation2.Tests.App;
 namespace workStation2.Tests
 {
     /// <summary>
@@ -21,15 +21,7 @@ namespace workStation2.Tests
 
         public void Dispose() => SerialLinkTests.EndLink();
 
-        static string Text(string key) => bc.SystemLanguageObject.GetProperty(key);
-
         static int Reg(Drive drive, int address) => drive.Read(address)[0];
-
-        static void DoubleClickValue(string code)
-        {
-            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(cf.form_func_area.dataGridView1, new object[] { new DataGridViewCellEventArgs(3, App.Row(code)) });
-        }
 
         /// <summary>
         /// Double-clicks the code's value cell, enters value in the edit dialog and presses OK.
@@ -38,11 +30,7 @@ namespace workStation2.Tests
         static string Edit(string code, string value, out bool opened)
         {
             bool shown = false;
-            string message = Ui.MessageOk(() => shown = Ui.Answer<Form_edit>(edit =>
-            {
-                edit.uiTextBox_value.Text = value;
-                Ui.Click(Ui.Field<Button>(edit, "button_ok"));
-            }, () => DoubleClickValue(code)));
+            string message = Ui.MessageOk(() => shown = App.EditValue(code, value));
             opened = shown;
             return message;
         }
@@ -67,20 +55,6 @@ namespace workStation2.Tests
             }
             return rows;
         }
-
-        /// <summary>Writes a holding register of the drive over its Modbus TCP port (function 06).</summary>
-        static void SetReg(int address, int value)
-        {
-            using (var client = new TcpClient("127.0.0.1", TcpPort))
-            {
-                NetworkStream stream = client.GetStream();
-                byte[] request = { 0, 1, 0, 0, 0, 6, 1, 6, (byte)(address >> 8), (byte)address, (byte)(value >> 8), (byte)value };
-                stream.Write(request, 0, request.Length);
-                stream.Read(new byte[12], 0, 12);
-            }
-        }
-
-        static T Control<T>(object owner, string name) => Ui.Field<T>(owner, name);
 
         /// <summary>Opens the area from the tree and waits until its codes have been read.</summary>
         static void OpenArea(MainForm main, string area)
@@ -168,7 +142,7 @@ namespace workStation2.Tests
                 Assert.True(Ui.WaitFor(() => cf.funcBase.CheckRunState()));
                 Edit("P0.03", "55", out bool opened);
                 Assert.False(opened);
-                SetReg(0x3000, 3);
+                drive.Write(0x3000, 3);
                 Assert.True(Ui.WaitFor(() => !cf.funcBase.CheckRunState()));
                 Assert.Null(Edit("P0.03", "55"));
                 Assert.True(Ui.WaitFor(() => Reg(drive, 0xF003) == 5500));
@@ -183,7 +157,7 @@ namespace workStation2.Tests
                 MainForm main = SerialLinkTests.StartConnected();
                 OpenArea(main, "P0");
                 Assert.True(Ui.WaitFor(() => App.Column("now_value")[App.Row("P0.04")] == "40.00"));
-                SetReg(0xF004, 3000);
+                drive.Write(0xF004, 3000);
                 Ui.Click(cf.form_func_area.uiButton_refresh);
                 Assert.True(Ui.WaitFor(() => App.Column("now_value")[App.Row("P0.04")] == "30.00"));
             }
@@ -197,23 +171,23 @@ namespace workStation2.Tests
                 MainForm main = SerialLinkTests.StartConnected();
                 Ui.Click(main.uiSymbolButton_control_panel);
                 Form_communication panel = cf.form_communication;
-                Ui.Click(Control<Sunny.UI.UISymbolButton>(panel, "button1"));
+                Ui.Click(Ui.Field<Sunny.UI.UISymbolButton>(panel, "button1"));
                 Assert.True(Ui.WaitFor(() => Reg(drive, 0x2000) == 1));
-                Ui.Click(Control<Sunny.UI.UISymbolButton>(panel, "button6"));
+                Ui.Click(Ui.Field<Sunny.UI.UISymbolButton>(panel, "button6"));
                 Assert.True(Ui.WaitFor(() => Reg(drive, 0x2000) == 6));
-                Assert.Contains(Text("deceleration_shutdown"), Control<RichTextBox>(panel, "richTextBox_show_info").Text);
+                Assert.Contains(Text("deceleration_shutdown"), Ui.Field<RichTextBox>(panel, "richTextBox_show_info").Text);
 
-                Control<NumericUpDown>(panel, "numericUpDown_tab2_set").Value = 50.25m;
+                Ui.Field<NumericUpDown>(panel, "numericUpDown_tab2_set").Value = 50.25m;
                 Ui.Click(panel.uiButton_setting);
                 Assert.True(Ui.WaitFor(() => Reg(drive, 0x1000) == 5025));
 
-                Ui.Click(Control<Sunny.UI.UISymbolButton>(panel, "uiSymbolButton_recover_factory_setting"));
+                Ui.Click(Ui.Field<Sunny.UI.UISymbolButton>(panel, "uiSymbolButton_recover_factory_setting"));
                 Assert.True(Ui.WaitFor(() => Reg(drive, 0xF019) == 1));
 
                 // Disconnected, a command only logs the not-connected message.
                 SerialLinkTests.ConnectButton(false);
-                Ui.Click(Control<Sunny.UI.UISymbolButton>(panel, "button1"));
-                Assert.EndsWith(Text("messageBox_info_16") + "\n", Control<RichTextBox>(panel, "richTextBox_show_info").Text);
+                Ui.Click(Ui.Field<Sunny.UI.UISymbolButton>(panel, "button1"));
+                Assert.EndsWith(Text("messageBox_info_16") + "\n", Ui.Field<RichTextBox>(panel, "richTextBox_show_info").Text);
                 Assert.Equal(6, Reg(drive, 0x2000));
             }
         }
@@ -281,7 +255,7 @@ namespace workStation2.Tests
                 int before = drive.Lines.Count;
                 cf.form_func_area.uiComboBox_now_axis.SelectedIndex = 1;
                 Assert.Equal("02", cf.MyProject.Station);
-                Assert.True(Ui.WaitFor(() => SerialLinkTests.Received(drive, "02 03 21 00", before)));
+                Assert.True(Ui.WaitFor(() => drive.Logged("rx 02 03 21 00", before)));
             }
         }
 
@@ -348,23 +322,23 @@ namespace workStation2.Tests
                 // Protection off (J23 lifts it with the password for a while).
                 cf.User.company_object.enable_password_protected = false;
                 Ui.Click(main.uiSymbolButton_control_panel);
-                TabControl tabs = Control<TabControl>(cf.form_communication, "tabControl");
+                TabControl tabs = Ui.Field<TabControl>(cf.form_communication, "tabControl");
                 Assert.True(tabs.TabPages.ContainsKey("tabPage_dravevio_test"));
                 Assert.False(tabs.TabPages.ContainsKey("tabPage_self_learn"));
 
                 var test = cf.form_dravevio_test;
-                Control<TextBox>(test, "textBox_bill_number").Text = "B1";
-                Control<TextBox>(test, "textBox_production_number").Text = "N1";
-                Ui.Click(Control<Button>(test, "button_start"));
+                Ui.Field<TextBox>(test, "textBox_bill_number").Text = "B1";
+                Ui.Field<TextBox>(test, "textBox_production_number").Text = "N1";
+                Ui.Click(Ui.Field<Button>(test, "button_start"));
                 Assert.True(Ui.WaitFor(() => Reg(drive, 0x2000) == 1));
                 OpenArea(main, "D0");
                 string path = Path.Combine(App.Root, "factory_test.csv");
                 File.Delete(path);
                 var messages = new List<string>();
                 Answering(form => { if (!AnswerFile(form, path)) AnswerMessage(form, messages); },
-                    () => Ui.Click(Control<Button>(test, "button_finish")), () => messages.Count > 0);
+                    () => Ui.Click(Ui.Field<Button>(test, "button_finish")), () => messages.Count > 0);
                 Assert.Equal(6, Reg(drive, 0x2000));
-                Assert.Equal("2.50", Control<Label>(test, "label_current").Text);
+                Assert.Equal("2.50", Ui.Field<Label>(test, "label_current").Text);
                 Assert.Equal(new[] { Text("messageBox_info_9") }, messages);
                 Assert.Equal(Text("bill_number") + "," + Text("production_number") + "," + Text("current_e") + ",,", File.ReadAllText(path));
             }
