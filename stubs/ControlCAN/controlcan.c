@@ -75,7 +75,6 @@ typedef struct
 {
     int inited;
     int started;
-    VCI_INIT_CONFIG config;
     VCI_CAN_OBJ queue[QUEUE_LEN];
     int head;
     int count;
@@ -270,9 +269,14 @@ static void heartbeat(void)
     next_heartbeat_ms = now + period;
 }
 
+static int valid_channel(uint32_t type, uint32_t dev, uint32_t channel)
+{
+    return device_open && type == VCI_USBCAN2 && dev == 0 && channel < CHANNELS;
+}
+
 static channel_state *started_channel(uint32_t type, uint32_t dev, uint32_t channel)
 {
-    if (!device_open || type != VCI_USBCAN2 || dev != 0 || channel >= CHANNELS || !channels[channel].started)
+    if (!valid_channel(type, dev, channel) || !channels[channel].started)
         return NULL;
     return &channels[channel];
 }
@@ -312,12 +316,9 @@ uint32_t VCI_InitCAN(uint32_t DevType, uint32_t DevIndex, uint32_t CANIndex, VCI
 {
     pthread_once(&once, setup);
     pthread_mutex_lock(&mu);
-    uint32_t ok = device_open && DevType == VCI_USBCAN2 && DevIndex == 0 && CANIndex < CHANNELS;
+    uint32_t ok = valid_channel(DevType, DevIndex, CANIndex);
     if (ok)
-    {
-        channels[CANIndex].config = *pInitConfig;
         channels[CANIndex].inited = 1;
-    }
     pthread_mutex_unlock(&mu);
     return ok;
 }
@@ -326,8 +327,7 @@ uint32_t VCI_StartCAN(uint32_t DevType, uint32_t DevIndex, uint32_t CANIndex)
 {
     pthread_once(&once, setup);
     pthread_mutex_lock(&mu);
-    uint32_t ok = device_open && DevType == VCI_USBCAN2 && DevIndex == 0 && CANIndex < CHANNELS
-        && channels[CANIndex].inited;
+    uint32_t ok = valid_channel(DevType, DevIndex, CANIndex) && channels[CANIndex].inited;
     if (ok)
     {
         channels[CANIndex].started = 1;
