@@ -60,6 +60,7 @@ namespace workStation2.Tests
             cf.dict_protect_func_area = null;
             cf.dict_protect_func_code = null;
             cf.dict_protect_func_code_value = null;
+            cf.ini_tree_node = null;
             cf.form_shi_bo_qi = null;
             cf.form_update = null;
             cf.form_main_can = null;
@@ -110,6 +111,9 @@ namespace workStation2.Tests
             // The program's handlers await on its UI thread and go on there, as under WinForms'
             // own context; the test runner's context would move them to other threads.
             System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            // Xvfb's pointer starts mid-screen, over the program's windows, where it would feed
+            // them mouse moves of its own: it is parked in the corner.
+            Cursor.Position = System.Drawing.Point.Empty;
             WriteUserIni(language, company, group_index);
             var entrance = new MainEntrance();
             entrance.Show();
