@@ -7,7 +7,8 @@
 --   SERVO     SV200 (cn), SV200E (en)
 --   MULTI     T800_逆变 (cn), T800E_Inversion (en), and the rectifier axis the axis switch turns a
 --             project into, T800_整流/T800E_Rectification: the T200/T200E tables, version 1.0.0
---   BLDC      BL300 (cn), BL300E (en); BL3D (cn, the BL300 tables): four stations to switch between
+--   BLDC      BL300 (cn), BL300E (en); BL3D (cn and en: inf_Mapping sends it to BL3D, the BL300
+--             tables, or to BL300E): four stations to switch between
 --   AGV       Agv_CAN (cn and en): inf_Mapping sends it to Agv_CAN (CN) or Agv_CAN_E (EN)
 --   VSMJ      DRAVEVIO's display model VSMJ: inf_Mapping sends it to T200 (CN) or T200E (EN)
 --   HMI declared with no model, so the entry dialog refuses it (when it is the saved group).
@@ -90,6 +91,10 @@ INSERT INTO inf_Mapping (CorpName, DisplayModel, Language, ActualModel) VALUES
     ('DEFAULT',  'Agv_CAN', 'EN', 'Agv_CAN_E'),
     ('PELRETO',  'Agv_CAN', 'CN', 'Agv_CAN'),
     ('PELRETO',  'Agv_CAN', 'EN', 'Agv_CAN_E'),
+    ('DEFAULT',  'BL3D',    'CN', 'BL3D'),
+    ('DEFAULT',  'BL3D',    'EN', 'BL300E'),
+    ('PELRETO',  'BL3D',    'CN', 'BL3D'),
+    ('PELRETO',  'BL3D',    'EN', 'BL300E'),
     ('WELLAVIK', 'WK-T200', 'CN', 'T200'),
     ('WELLAVIK', 'WK-T200', 'EN', 'T200E'),
     ('DRAVEVIO', 'VSMJ',    'CN', 'T200'),
@@ -107,6 +112,7 @@ INSERT INTO PdGroup (DevType, ClassP, Language, VersionL) VALUES
     ('BL300',          'BLDC',     'cn', '1.0.0'),
     ('BL300E',         'BLDC',     'en', '1.0.0'),
     ('BL3D',           'BLDC',     'cn', '1.0.0'),
+    ('BL3D',           'BLDC',     'en', '1.0.0'),
     ('Agv_CAN',        'AGV',      'cn', '1.0.0'),
     ('Agv_CAN',        'AGV',      'en', '1.0.0'),
     -- Groups without a model: the empty DevType is left out of the group list.

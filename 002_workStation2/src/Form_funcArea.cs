@@ -756,14 +756,14 @@ namespace workStation2
                         bsl.GetProperty("inversion") + "9", bsl.GetProperty("inversion") + "10", bsl.GetProperty("inversion")  + "11", bsl.GetProperty("inversion") + "12",
                         bsl.GetProperty("inversion") + "13", bsl.GetProperty("inversion") + "14", bsl.GetProperty("inversion") + "15", bsl.GetProperty("inversion") +"16"
                 });
-                // Count − 1 is 16, so indices 0 to 15 are probed.
-                for (int i = 0; i < uiComboBox_now_axis.Items.Count - 1; i++)
+                // Every entry is probed, 0 to 16, each write waiting for its echo.
+                for (int i = 0; i < uiComboBox_now_axis.Items.Count; i++)
                 {
                     string sendJalvonor = cf.funcCom.ChangeT800Axis(mp, i);
                     byte_cmd = cf.funcCom.HandleSendJalvonor(sendJalvonor, true);
                     if (!mp.IsOpen)
                         mp.IsOpen = true;
-                    new System.Threading.Thread(() => cf.funcCom.SerialPortSend(mp, byte_cmd)); //异步端口发送数据
+                    cf.funcCom.SerialPortSend(mp, byte_cmd); //端口发送数据
                 }
                 mp.IsOpen = false;
                 int num = uiComboBox_now_axis.Items.Count;
@@ -774,6 +774,9 @@ namespace workStation2
                 {
                     uiComboBox_now_axis.Items.RemoveAt(uiComboBox_now_axis.Items.Count - 1);
                 }
+                // This selection is the program's, made with the port closed again: the axis
+                // handler swallows it instead of refusing it as a user's switch.
+                system_auto_change = false;
                 cf.funcBase.ComboBoxSelect(cf.form_func_area.uiComboBox_now_axis, 0);   //默认选中index为0的项
             }
         }

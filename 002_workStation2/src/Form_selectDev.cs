@@ -169,27 +169,22 @@ namespace workStation2
         private void uiButton_ok_Click(object sender, EventArgs e)
         {
             // The public fields are set before validation, so a rejected OK still leaves them
-            // holding the attempted values.
+            // holding the attempted values. Text is kept, not SelectedItem, so text typed into
+            // the box is kept as well. The caller decides where the choice goes: a new project,
+            // or the current one (FuncBase.SelectDevice).
             choose_device_type = comboBox_device_type.Text;
             choose_device_version = comboBox_version.Text;
             MyProject proj = CommonField.cf.MyProject;
-            // Without a project, OK closes with no checks and stores nothing.
+            // Without a project, OK closes with no checks.
             if (proj != null)
             {
                 if (!String.IsNullOrEmpty(choose_device_type))
                 {
-                    if (!String.IsNullOrEmpty(choose_device_version))
-                    {
-                        proj.Version = choose_device_version;
-                    }
-                    else
+                    if (String.IsNullOrEmpty(choose_device_version))
                     {
                         CommonField.cf.funcBase.ShowMessageBox(bsl.GetProperty("message_title_warn"), bsl.GetProperty("messageBox_info_54"));//请选中设备类型所对应的版本号
                         return;
                     }
-                    // Text is stored, not SelectedItem, so text typed into the box is stored as
-                    // well.
-                    proj.DeviceType = comboBox_device_type.Text;
                 }
                 else
                 {

@@ -1,4 +1,4 @@
-using BrightIdeasSoftware;
+﻿using BrightIdeasSoftware;
 using IniParser;
 using IniParser.Model;
 using Sunny.UI;
@@ -353,12 +353,14 @@ namespace workStation2
         /// <param name="node"></param>
         public void SelectDevice(TreeNode node)
         {
-            // The list dialog is preset to the current device first. Child nodes are rebuilt only
-            // on OK, for the device type the dialog left on the current project.
+            // The list dialog is preset to the current device first. Only on OK is the choice
+            // put on the current project and its child nodes rebuilt for it.
             CommonField.cf.form_select_dev.SelectCurrent();
             if (CommonField.cf.form_select_dev.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 MyProject mp = CommonField.cf.MyProject;
+                mp.Version = CommonField.cf.form_select_dev.choose_device_version;
+                mp.DeviceType = CommonField.cf.form_select_dev.choose_device_type;
                 AddChildNode(node, mp.DeviceType);
             }
         }
@@ -1429,6 +1431,10 @@ namespace workStation2
 
                     //根据地址获取值  Value
                     string str_value_long = CommonField.cf.funcBase.GetDeviceAddressValue(mp, address, func_name);
+                    // A 32-bit code joins its two words as Form_funcArea.InsertData does: the word
+                    // at address+1 is the high word.
+                    if (fc.length == 2)
+                        str_value_long = HexConvertDec(GetDeviceAddressValue(mp, AddHexStrings(address, "1"), func_name, true) + GetDeviceAddressValue(mp, address, func_name, true));
                     string str = "";
                     // On AGV, address 1016 holds one 32-bit value stored under special address "1"
                     // and shown as two codes. For example, 1179700 (hex 00120034) exports "18" for
@@ -1605,9 +1611,12 @@ namespace workStation2
                         //生成写入指令
                         byte[] cmd;
                         // The value goes out as four hex digits, so "12.34" with dot 2 gives 1234,
-                        // then "04D2". The serial path uses function 6 with the address. The CAN
+                        // then "04D2". The serial path uses function 6 with the address, or 0x10
+                        // with both words for a 32-bit code, as the value edit writes it. The CAN
                         // path adds the special group as two hex digits.
-                        if (mp.ConnType != "CAN")
+                        if (mp.ConnType != "CAN" && funCode.length == 2)
+                            cmd = CommonField.cf.funcCom.create_com_cmd_32(mp, address_n1, long_value);
+                        else if (mp.ConnType != "CAN")
                             cmd = CommonField.cf.funcCom.create_com_cmd(mp, 6, address_n1, str_address_value);
                         else
                         {
@@ -2030,14 +2039,14 @@ namespace workStation2
         }
 
         /// <summary>
-        /// 提升用户等级
+        /// 设置用户等级
         /// </summary>
         /// <param name="level"></param>
         public void SetUserLevel(int level)
         {
-            // Only raises the level and never lowers it.
-            if (CommonField.cf.User.level < level)
-                CommonField.cf.User.level = level;
+            // Sets the level given, lower or higher: the protection's end and the start reset it
+            // to 1, the password check raises it.
+            CommonField.cf.User.level = level;
         }
 
         /// <summary>
@@ -2449,8 +2458,8 @@ namespace workStation2
                             string address = fc.address;
                             string name = fc.name;
                             string str_value_long = GetDeviceAddressValue(mp, address, name);
-                            // This shows the raw cached decimal, without dot scaling.
-                            care.value = str_value_long;
+                            // Shown scaled by the dot position, as the other views show it.
+                            care.value = CalculateDot(long.TryParse(str_value_long, out long raw) ? raw : 0, fc.dot_position);
                             care.name = name;
                             care.min_value = fc.min_value;
                             care.max_value = fc.max_value;
@@ -2482,35 +2491,11 @@ namespace workStation2
 
                             modify.change_time = _dict["ChangeTime"];
                             modify.modify_item = _dict["modify_item"];
+                            // Values are shown as stored: the value edit stores display values
+                            // ("50", "12.34"). Entries with unknown codes or missing keys are
+                            // skipped.
                             modify.old_value = _dict["old_value"];
                             modify.value = _dict["value"];
-                            string value = _dict["value"];
-                            string old_value = _dict["old_value"];
-                            // Integer values are scaled by the code's dot position, so "1234" with
-                            // dot 2 shows "12.34". Other text is shown as stored. Entries with
-                            // unknown codes or missing keys are skipped.
-                            if (int.TryParse(value, out int result))
-                            {
-                                int dot_point = int.TryParse(fc.dot_position.ToString(), out int dot) ? dot : 0;
-                                try
-                                {
-                                    modify.value = ((double.TryParse(value, out double result_value) ? result_value : 0.0) / Math.Pow(10, dot_point)).ToString();
-                                }
-                                catch
-                                {
-                                    modify.value = value;
-                                }
-
-                                try
-                                {
-                                    modify.old_value = ((double.TryParse(old_value, out double old_result_value) ? old_result_value : 0.0) / Math.Pow(10, dot_point)).ToString();
-                                }
-                                catch
-                                {
-                                    modify.old_value = old_value;
-                                }
-
-                            }
                             df1.Add(modify);
                         }
                         catch

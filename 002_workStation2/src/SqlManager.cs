@@ -144,8 +144,9 @@ namespace workStation2
             }
         }
         /// <summary>
-        /// recover creates the dictionaries for display_name that both assignments below index
-        /// directly (MyProject.Version calls it before GetDevFunc has made them).
+        /// recover starts the code tables of display_name afresh, so a version switch
+        /// (MyProject.Version, which may run before GetDevFunc has made them) lists only the codes
+        /// of the new version.
         /// </summary>
         public void GetFuncNode(string display_name = "Z2000", string dev_type = "Z2000", string device_version = "1.0.0", bool recover = false)
         {
@@ -153,8 +154,8 @@ namespace workStation2
             {
                 if (CommonField.cf.dict_func_node_object == null) CommonField.cf.dict_func_node_object = new Dictionary<string, Dictionary<string, MFC.FunCode>>();
                 if (CommonField.cf.dict_base_func_node_object == null) CommonField.cf.dict_base_func_node_object = new Dictionary<string, Dictionary<string, MFC.FunCode>>();
-                if (!CommonField.cf.dict_func_node_object.ContainsKey(display_name)) CommonField.cf.dict_func_node_object[display_name] = new Dictionary<string, MFC.FunCode>();
-                if (!CommonField.cf.dict_base_func_node_object.ContainsKey(display_name)) CommonField.cf.dict_base_func_node_object[display_name] = new Dictionary<string, MFC.FunCode>();
+                CommonField.cf.dict_func_node_object[display_name] = new Dictionary<string, MFC.FunCode>();
+                CommonField.cf.dict_base_func_node_object[display_name] = new Dictionary<string, MFC.FunCode>();
             }
             var company = CommonField.cf.User.company;
             var deviceType = dev_type;

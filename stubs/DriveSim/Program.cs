@@ -13,6 +13,8 @@
 //   --tcp <port>         Modbus TCP server on 127.0.0.1:<port>
 //   --station <n>        station number / unit id answered (default 1)
 //   --set <addr>=<value> preset a holding register, repeatable, e.g. --set 0x2000=1500
+//   --axes <n>           on the serial port only the T800 axis selects 0..n-1 (writes to 2011) are
+//                        answered; a higher axis gets no answer
 //   --image-out <path>   where the firmware received by YMODEM is written (trimmed to the sent size)
 using System;
 using System.Net;
@@ -40,6 +42,11 @@ namespace DriveSim
         /// </summary>
         public static string image_out;
 
+        /// <summary>
+        /// 应答的选轴数 (--axes): 串口上写 2011 的轴号不小于它时不应答
+        /// </summary>
+        public static int axes = int.MaxValue;
+
         private static int Main(string[] args)
         {
             string port = null;
@@ -53,13 +60,14 @@ namespace DriveSim
                     case "--tcp": tcp_port = ParseNumber(value); i++; break;
                     case "--station": station = (byte)ParseNumber(value); i++; break;
                     case "--image-out": image_out = value; i++; break;
+                    case "--axes": axes = ParseNumber(value); i++; break;
                     case "--set":
                         string[] pair = value.Split('=');
                         registers[ParseNumber(pair[0])] = (ushort)ParseNumber(pair[1]);
                         i++;
                         break;
                     default:
-                        Console.Error.WriteLine("usage: DriveSim.exe [--port /dev/ttyUSB9] [--tcp 5020] [--station 1] [--set 0x2000=1500]... [--image-out fw.bin]");
+                        Console.Error.WriteLine("usage: DriveSim.exe [--port /dev/ttyUSB9] [--tcp 5020] [--station 1] [--set 0x2000=1500]... [--axes 4] [--image-out fw.bin]");
                         return 2;
                 }
             }

@@ -2,7 +2,8 @@
 // Program.cs). A pseudo-terminal stands in for the cable: the master side is kept here in raw
 // mode, the slave side is linked as the port name given with --port. On it the drive answers:
 //   - Modbus RTU frames (03, 06, 10; another function gets exception 01), framed by expected length,
-//     or by a 20 ms gap when the length is not known; a bad CRC or another station gets no answer;
+//     or by a 20 ms gap when the length is not known; a bad CRC, another station or the select of
+//     an axis beyond --axes gets no answer;
 //   - bootloader commands 40 41 42 <axis> <cmd> 59 5A 5B (optionally followed by their CRC), which
 //     it acknowledges by echoing the 8 command bytes (01 boot, 04 high speed, 02 update mode);
 //   - the key '1' (one or more 0x31 bytes, then a gap): starts a YMODEM receive and sends one 'C'
@@ -253,6 +254,11 @@ namespace DriveSim
             if (frame[0] != Program.station)
             {
                 Program.Log(text + $"  (station {frame[0]}: no answer)");
+                return;
+            }
+            if (frame[1] == 0x06 && (frame[2] << 8 | frame[3]) == 0x2011 && (frame[4] << 8 | frame[5]) >= Program.axes)
+            {
+                Program.Log(text + "  (no such axis: no answer)");
                 return;
             }
             Program.Log(text);

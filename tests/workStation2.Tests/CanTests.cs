@@ -96,6 +96,10 @@ namespace workStation2.Tests
             FormMainCAN can = cf.form_main_can;
             Assert.Equal(Text("messageBox_info_16"), Ui.MessageOk(() => Ui.Click(can.uiButton_scan)));
             Assert.Null(Station(node));
+            // The monitor hidden and shown again before a node is chosen: nothing to read yet.
+            Ui.Click(main.uiSymbolButton_monitor_params);
+            Ui.Click(main.uiSymbolButton_monitor_params);
+            Assert.Empty(cf.MyProject.CommonCmd);
 
             Ui.Click(can.uiButton_open_can);
             Assert.True(Ui.WaitFor(() => cf.MyProject.IsOpen));
@@ -104,6 +108,9 @@ namespace workStation2.Tests
             Assert.True(Ui.WaitFor(() => can.uiButton_scan.Enabled && !can.flag_scan_station));
             Assert.Equal(new uint[] { node }, can.list_scanned_station);
             Assert.NotNull(Station(node));
+            // The node chosen, the monitor reads it.
+            Ui.Click(Station(node).uiButton_connect);
+            Assert.True(Ui.WaitFor(() => cf.MyProject.CommonCmd.Count > 0));
         }
 
         [Fact]

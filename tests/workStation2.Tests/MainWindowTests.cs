@@ -49,9 +49,14 @@ namespace workStation2.Tests
             Assert.Equal(new[] { "P0 基本功能参数", "P1 电机参数", "PF 厂家参数", "D0 监视参数" },
                 project.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
 
-            // The tree's New menu adds the next project.
-            Ui.Answer<Form_selectDev>(d => App.ChooseModel(d, "T200"), () => App.Menu("menu_new_create").PerformClick());
-            Assert.True(Directory.Exists(Path.Combine(App.Root, "IProject", "InverterProject_2")));
+            // The tree's New menu adds the next project, at the version chosen; the open one keeps its own.
+            Ui.Answer<Form_selectDev>(d =>
+            {
+                Ui.Field<ComboBox>(d, "comboBox_version").SelectedItem = "1.1.0";
+                Ui.Click(d.uiButton_ok);
+            }, () => App.Menu("menu_new_create").PerformClick());
+            Assert.Matches(@"Version\s*=\s*1\.1\.0", File.ReadAllText(Path.Combine(App.Root, "IProject", "InverterProject_2", "config.ini")));
+            Assert.Matches(@"Version\s*=\s*1\.0\.0", File.ReadAllText(Path.Combine(dir, "config.ini")));
             Assert.Equal(2, cf.TreeView.Nodes.Count);
         }
 
@@ -153,23 +158,25 @@ namespace workStation2.Tests
             App.ClickNode(main, App.Node("P0"));
             App.EditValue("P0.03", "60.00");
             App.EditValue("P0.03", "70.00");
-            App.EditValue("P0.03", "80.00");
+            App.EditValue("P0.03", "80");
             App.EditValue("P0.04", "50.00");
 
             main = App.StartMain(keep_projects: true);
             object[] history = ListView(main, "modify_record");
             Assert.Equal(4, history.Length);
             Assert.Equal(3, history.Count(r => Aspect(r, "id") == "P0.03"));
-            Assert.Contains(history, r => Aspect(r, "id") == "P0.03" && Aspect(r, "value").StartsWith("80"));
-            object[] frequent = ListView(main, "frequently_modify_function_codes");
-            Assert.Equal("P0.03", Aspect(frequent.Single(), "id"));
-            Assert.Equal("3", Aspect(frequent.Single(), "change_count"));
+            // Shown as entered and as shown before, not scaled again.
+            Assert.Contains(history, r => Aspect(r, "id") == "P0.03" && Aspect(r, "value") == "80" && Aspect(r, "old_value") == "70");
 
             // The cached values were changed in memory only; after a restart nothing differs from
             // its default except what is cached again.
             App.ClickNode(main, App.Node("P0"));
             cf.funcBase.SetDeviceAddressValue(cf.MyProject, "F003", "8000");
             cf.funcBase.SetDeviceAddressValue(cf.MyProject, "F004", "5000");
+            object[] frequent = ListView(main, "frequently_modify_function_codes");
+            Assert.Equal("P0.03", Aspect(frequent.Single(), "id"));
+            Assert.Equal("3", Aspect(frequent.Single(), "change_count"));
+            Assert.Equal("80.00", Aspect(frequent.Single(), "value"));
             object[] compare = ListView(main, "compare_default");
             Assert.Contains(compare, r => Aspect(r, "id") == "P0.03" && Aspect(r, "value") == "80.00" && Aspect(r, "default_value") == "50.00");
             Assert.DoesNotContain(compare, r => Aspect(r, "id") == "P0.04");
@@ -203,6 +210,15 @@ namespace workStation2.Tests
             Assert.Equal("1.1.0", main.label_version_show.Text);
             App.ClickNode(main, App.Node("P0"));
             Assert.Contains("P0.23", App.Column("function_code"));
+
+            // Back to 1.0.0: the 1.1.0-only code is gone.
+            Ui.Answer<Form_selectDev>(dialog =>
+            {
+                Ui.Field<ComboBox>(dialog, "comboBox_version").SelectedItem = "1.0.0";
+                Ui.Click(dialog.uiButton_ok);
+            }, () => Ui.Click(main.uiSymbolButton_switch_device_type));
+            App.ClickNode(main, App.Node("P0"));
+            Assert.DoesNotContain("P0.23", App.Column("function_code"));
         }
 
         [Fact]

@@ -41,6 +41,11 @@ namespace workStation2.Tests
             Assert.Equal(DialogResult.OK, entrance.DialogResult);
             Assert.Matches(@"language\s*=\s*English", UserIni);
             Assert.Equal("English", cf.User.language_name);
+
+            // The main window that follows is in English too, its link tab included.
+            App.StartMain(0, "English");
+            Assert.Equal(new[] { "Equipment Model:", "Connect Type:", "Confirm Setting" },
+                new[] { "label_device_type", "label_comm_type", "uiSymbolButton_confirm_config" }.Select(f => Ui.Field<Control>(cf.form_com, f).Text));
         }
 
         [Fact]

@@ -203,11 +203,14 @@ namespace workStation2.Tests
                 File.WriteAllText(path, "功能码,名称,当前值,小数点,默认值,最大值,最小值,特殊组,\n"
                     + "P0.04,上限频率,45.50,2,50.00,600.00,0.00,\n"
                     + "P1.02,电机额定电压,400,0,380,2000,1,\n"
+                    + "P0.21,设定计数值,100000,0,1000,1000000,1,\n"
                     + "P0.05,下限频率,700.00,2,0.00,600.00,0.00,\n");
                 var messages = new List<string>();
                 Answering(form => { if (!AnswerFile(form, path)) AnswerMessage(form, messages); },
                     () => Ui.Click(cf.form_func_area.uiButton_import_params),
                     () => Reg(drive, 0xF004) == 4550 && Reg(drive, 0xF102) == 400 && messages.Contains(Text("messageBox_info_20")));
+                // The 32-bit code is written whole, both words.
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0xF015) == 0x86A0 && Reg(drive, 0xF016) == 1));
                 Assert.Equal(new[] { "P0.05 " + Text("now_value") + ": 700.00 " + Text("message_funcArea_warn4"), Text("messageBox_info_22"), Text("messageBox_info_20") }, messages);
                 Assert.Equal(0, Reg(drive, 0xF005));
             }
@@ -216,7 +219,7 @@ namespace workStation2.Tests
         [Fact]
         public void J31_export_reads_the_chosen_areas_and_saves_them_as_csv()
         {
-            using (var drive = new Drive(Port, TcpPort, "--set", "0xF004=4000", "--set", "0xF102=380"))
+            using (var drive = new Drive(Port, TcpPort, "--set", "0xF004=4000", "--set", "0xF102=380", "--set", "0xF015=0x86A0", "--set", "0xF016=1"))
             {
                 MainForm main = SerialLinkTests.StartConnected();
                 OpenArea(main, "P0");
@@ -237,6 +240,7 @@ namespace workStation2.Tests
                 Assert.Equal("功能码,名称,当前值,小数点,默认值,最大值,最小值,特殊组,", lines[0]);
                 Assert.Contains("P0.04,上限频率,40.00,2,50.00,600.00,0.00,", lines);
                 Assert.Contains("P1.02,电机额定电压,380,0,380,2000,1,", lines);
+                Assert.Contains("P0.21,设定计数值,100000,0,1000,1000000,1,", lines);
                 Assert.DoesNotContain(lines, l => l.StartsWith("D0.") || l.StartsWith("PF."));
             }
         }
@@ -257,6 +261,15 @@ namespace workStation2.Tests
                 Assert.Equal("02", cf.MyProject.Station);
                 Assert.True(Ui.WaitFor(() => drive.Logged("rx 02 03 21 00", before)));
             }
+
+            // In English the group offers the same model, with the English tables.
+            SerialLinkTests.EndLink();
+            MainForm english = App.StartMain(4, "English", model: "BL3D");
+            App.ClickNode(english, App.Node("P0"));
+            Assert.Contains("Maximum speed", App.Column("name"));
+            Assert.Equal(4, cf.form_func_area.uiComboBox_now_axis.Items.Count);
+            cf.form_func_area.uiComboBox_now_axis.SelectedIndex = 2;
+            Assert.Equal("03", cf.MyProject.Station);
         }
 
         [Fact]
@@ -284,6 +297,27 @@ namespace workStation2.Tests
             }
         }
 
+        [Fact]
+        public void J36_search_lists_the_axes_that_answer_on_the_project_port()
+        {
+            using (var drive = new Drive(Port, TcpPort, "--axes", "3"))
+            {
+                MainForm main = SerialLinkTests.StartConnected(3);
+                // The search wants the project's port closed.
+                SerialLinkTests.ConnectButton(false);
+                var messages = new List<string>();
+                Answering(form => AnswerMessage(form, messages), () => Ui.Click(cf.form_func_area.uiButton_search_enable_axis), () => true);
+                Assert.Equal(new[] { Text("messageBox_info_2") }, messages);
+                Assert.True(drive.Logged("RTU rx 01 06 20 11 00 10"));
+                // Axes 0-2 answered: the rectifier and one entry per answer, the rectifier selected.
+                var axis = cf.form_func_area.uiComboBox_now_axis;
+                Assert.Equal(new[] { Text("rectification"), Text("inversion") + "1", Text("inversion") + "2", Text("inversion") + "3" },
+                    axis.Items.Cast<object>().Select(i => i.ToString()));
+                Assert.Equal(0, axis.SelectedIndex);
+                Assert.False(cf.MyProject.SerialPort.IsOpen);
+            }
+        }
+
         /// <summary>The main window's password-protect button answered with password.</summary>
         static string PasswordProtect(MainForm main, string password)
         {
@@ -307,10 +341,14 @@ namespace workStation2.Tests
             App.ClickNode(main, App.Node("PF"));
             Assert.Contains("PF.02", App.Column("function_code"));
 
-            // After ProtectedTime the protection is back and PF is hidden again.
+            Assert.Equal(bc.level_admin, cf.User.level);
+
+            // After ProtectedTime the protection is back, PF is hidden again and the level is User.
             int seconds = new C_DRAVEVIO.Config_DRAVEVIO().ProtectedTime;
             Assert.True(Ui.WaitFor(() => company.enable_password_protected, seconds * 1000 + 5000));
             Assert.True(Ui.WaitFor(() => !cf.TreeView.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Any(n => n.Text.StartsWith("PF"))));
+            Assert.Equal(bc.level_user, cf.User.level);
+            Assert.Equal(Text("regular_user"), main.label_user_level.Text);
         }
 
         [Fact]
@@ -340,7 +378,7 @@ namespace workStation2.Tests
                 Assert.Equal(6, Reg(drive, 0x2000));
                 Assert.Equal("2.50", Ui.Field<Label>(test, "label_current").Text);
                 Assert.Equal(new[] { Text("messageBox_info_9") }, messages);
-                Assert.Equal(Text("bill_number") + "," + Text("production_number") + "," + Text("current_e") + ",,", File.ReadAllText(path));
+                Assert.Equal(new[] { Text("bill_number") + "," + Text("production_number") + "," + Text("current_e") + ",,", "B1,N1,2.50" }, File.ReadAllLines(path));
             }
         }
 

@@ -47,7 +47,8 @@ namespace workStation2.C_DRAVEVIO
             return null;
         }
         /// <summary>
-        /// Writes a single header row of three column titles in the current user's language.
+        /// Writes a header row of three column titles in the current user's language, then the
+        /// record: order number, product number and the measured current.
         /// </summary>
         private void ExportCSV(string bill_number, string production_number, string current, string filePath)
         {
@@ -72,6 +73,8 @@ namespace workStation2.C_DRAVEVIO
                     if (i < headers.Length) csvContent.Append(",");
                 }
                 csvContent.Append(",");
+                csvContent.AppendLine();
+                csvContent.AppendLine(bill_number + "," + production_number + "," + current);
                 // 写入文件
                 File.WriteAllText(filePath, csvContent.ToString(), Encoding.UTF8);
                 cf.funcBase.ShowMessageBox(languageClass.GetProperty("message_title_info"), languageClass.GetProperty("messageBox_info_9"));

@@ -67,6 +67,18 @@ namespace workStation2.CommonMethod
                 + " " + data.Substring(0, 2) + " " + data.Substring(2, 2);
             return HandleSendJalvonor(text, true);
         }
+
+        /// <summary>
+        /// 32位功能码写指令（0x10，两个寄存器，低字在前，与参数编辑相同）：值 100000（000186A0）写到 F015
+        /// 得到 01 10 F0 15 00 02 04 86 A0 00 01 + CRC
+        /// </summary>
+        public byte[] create_com_cmd_32(MyProject mp, string address, string value)
+        {
+            string data = cf.funcBase.DecConvertHex(value, 8);
+            string text = mp.Station.PadLeft(2, '0') + " 10 " + address.Substring(0, 2) + " " + address.Substring(2, 2) + " 00 02 04 "
+                + data.Substring(4, 2) + " " + data.Substring(6, 2) + " " + data.Substring(0, 2) + " " + data.Substring(2, 2);
+            return HandleSendJalvonor(text, true);
+        }
         #endregion
 
         #region 指令队列
@@ -145,6 +157,9 @@ namespace workStation2.CommonMethod
                 return;
             }
             if (mp.ListMonitor == null) return;
+            // A CAN read needs the node FormCAN's connect puts on the project; until then nothing
+            // is polled (the connect starts the monitor).
+            if (mp.ConnType == bc.ConnCan && mp.object_CAN == null) return;
             // The CAN heartbeat row is filled from heartbeat frames, not read.
             List<string> address_list = mp.ListMonitor.Select(m => m.address).Where(a => !string.IsNullOrEmpty(a) && a != bc.CanHeartBeatAddress).ToList();
             GetCommonCmd(mp, GetContinueAddressList(address_list, mp.ConnType != bc.ConnCan));
@@ -180,12 +195,13 @@ namespace workStation2.CommonMethod
         }
 
         /// <summary>
-        /// 发送一条指令并等待应答，应答按普通接收处理（写入缓存）
+        /// 发送一条指令并等待应答，应答按普通接收处理（写入缓存）。
+        /// 未连接过的工程没有通道，就在工程自己的串口上收发
         /// </summary>
         public void SerialPortSend(MyProject mp, byte[] cmd)
         {
-            if (mp.CommunicationChannel == null) return;
-            byte[] reply = mp.CommunicationChannel.SendAndReceive(cmd);
+            var channel = mp.CommunicationChannel ?? new Communication.Modbus485.FuncComNew(mp);
+            byte[] reply = channel.SendAndReceive(cmd);
             if (reply != null && reply.Length > 0) cf.CommManager.HandleReceive(mp, cmd, reply);
         }
 

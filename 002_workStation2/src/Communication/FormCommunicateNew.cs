@@ -31,6 +31,10 @@ namespace workStation2.Communication
 
         private void SettingLanguage()
         {
+            Language.BaseLanguage bsl = bc.SystemLanguageObject;
+            label_device_type.Text = bsl.GetProperty("label_show1");
+            label_comm_type.Text = bsl.GetProperty("communicate_type") + ":";
+            uiSymbolButton_confirm_config.Text = bsl.GetProperty("confirm_communicate");
         }
 
         private void IniCommunicate()
