@@ -1,4 +1,4 @@
-﻿using BrightIdeasSoftware;
+using BrightIdeasSoftware;
 using IniParser;
 using IniParser.Model;
 using Sunny.UI;
