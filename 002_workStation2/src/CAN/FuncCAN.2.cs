@@ -132,7 +132,7 @@ namespace workStation2.CAN
                 string status1 = tempList[0];
                 // In CiA 301 a 0x60 reply acknowledges a write and carries no value, so it is only
                 // logged.
-                if (status1 != "60")
+                if (status1 != "60" && status1 != "80")
                 {
                     // The address is stored low byte first in fields 1–2. Example:
                     // "43-00-20-00-..." gives "2000". The subindex in field 3 is not used.
@@ -461,8 +461,8 @@ namespace workStation2.CAN
             oc.data_id = data_id;
             // The request ID is 0x600 plus the station and the reply ID is 0x580 plus the station.
             // ParseCAN recognises replies by that 0x58x range.
-            oc.send_data_id = 0x600 + uint.Parse(AppState.funcBase.DecConvertHex(data_id.ToString(), 4));
-            oc.receive_data_id = 0x580 + uint.Parse(AppState.funcBase.DecConvertHex(data_id.ToString(), 4));
+            oc.send_data_id = 0x600 + Convert.ToUInt32(AppState.funcBase.DecConvertHex(data_id.ToString(), 4), 16);
+            oc.receive_data_id = 0x580 + Convert.ToUInt32(AppState.funcBase.DecConvertHex(data_id.ToString(), 4), 16);
             oc.send_data_id_string = AppState.funcBase.DecConvertHex(oc.send_data_id.ToString(), 4);
             oc.data_id_string = AppState.funcBase.DecConvertHex(oc.data_id.ToString(), 4);
             return oc;
