@@ -231,8 +231,9 @@ namespace workStation2.CAN
                 if (strArray.Length<4) return;
                 string flag_type = strArray[0];
 
-                // A first byte of 60 carries no value here, so the frame is only logged.
-                if (flag_type != "60")
+                // A first byte of 60 (write acknowledged) or 80 (abort) carries no value here, so
+                // the frame is only logged.
+                if (flag_type != "60" && flag_type != "80")
                 {
                     // The address is bytes 2 and 1 swapped, and byte 3 is ignored. For example,
                     // "4B-16-10-00-..." gives "1016".
@@ -293,7 +294,9 @@ namespace workStation2.CAN
                                      dec_value
                                 });
 
-                                (mp.Form_ShiBoQi.lineSeries[line_index] as OxyPlot.Series.DataPointSeries).Points.Add(new OxyPlot.DataPoint(timestamp, dec_value));
+                                OxyPlot.Series.DataPointSeries series = mp.Form_ShiBoQi.lineSeries[line_index] as OxyPlot.Series.DataPointSeries;
+                                lock (series.PlotModel != null ? series.PlotModel.SyncRoot : series)
+                                    series.Points.Add(new OxyPlot.DataPoint(timestamp, dec_value));
 
                                 Console.WriteLine("OsHandle 地址 " + addr + " 16进制值 " + value_str + " 10进制值" + value_str_dec);
                             }
@@ -546,6 +549,7 @@ namespace workStation2.CAN
         /// <returns></returns>
         public async Task<List<uint>> GetConnectFrameID(uint devIndex, uint channel)
         {
+            bool receiving = false;
             if (CommonField.cf.funcCan.Open(devIndex,channel))
             {
                 // Open, Init and receive start run in order with short pauses between them.
@@ -560,12 +564,13 @@ namespace workStation2.CAN
                     // not missed.
                     CommonField.cf.funcCan.OnFrameReceived += OnFrameReceivedHandler;
                     CommonField.cf.funcCan.StartReceive(devIndex, channel);
+                    receiving = true;
                 }
          
             }
 
-            // This checks once a second. It only ends once a station has been seen, or when
-            // CheckUserLevel(2) holds and station 1 is added.
+            // This checks once a second. It ends once a station has been seen, when
+            // CheckUserLevel(2) holds and station 1 is added, or when receiving never started.
             while(true)
             {
                 await Task.Delay(1000);
@@ -574,7 +579,7 @@ namespace workStation2.CAN
                 if (CommonField.cf.funcBase.CheckUserLevel(2) && list_ss.Count == 0) list_ss.Add(1);
 
                 // 1 秒之后 注销 接收
-                if (list_ss.Count > 0) break;
+                if (list_ss.Count > 0 || !receiving) break;
             }
 
             // 锁释放
