@@ -110,6 +110,8 @@ namespace workStation2.CommonControl
         protected override void OnPaint(PaintEventArgs e)
         {
             // The base button is painted first, and the rounded outline is drawn over it.
+            FlatAppearance.MouseOverBackColor = _hoverBackColor;
+            FlatAppearance.MouseDownBackColor = _pressedBackColor;
             base.OnPaint(e);
 
             // 根据鼠标状态改变背景
