@@ -3,7 +3,7 @@ namespace workStation2.CommonField
     /// <summary>
     /// 快捷键
     /// </summary>
-    public class HotKey
+    public partial class HotKey
     {
     }
 }
