@@ -187,11 +187,11 @@ namespace workStation2.CommonMethod
 
         public static void WriteLine(PrintType printType, string format, params object[] args)
         {
-            ProcessAndWrite(format, args, () => Console.WriteLine(format, args));
+            ProcessAndWrite(format, args, () => { if (args.Length == 0) Console.WriteLine(format); else Console.WriteLine(format, args); });
         }
         public static void WriteLine(string format, params object[] args)
         {
-            ProcessAndWrite(format, args, () => Console.WriteLine(format, args));
+            ProcessAndWrite(format, args, () => { if (args.Length == 0) Console.WriteLine(format); else Console.WriteLine(format, args); });
         }
         public static void WriteLine(PrintType printType, IFormatProvider provider, string format, params object[] args)
         {
@@ -294,7 +294,7 @@ namespace workStation2.CommonMethod
             {
                 for (int i = 0; i < item.SubItems.Count; i++)
                 {
-                    sb.Append(item.SubItems[i].Text);
+                    sb.Append(CsvField(item.SubItems[i].Text));
                     if (i < item.SubItems.Count - 1)
                     {
                         sb.Append(","); // 数据之间添加逗号分隔
@@ -306,6 +306,16 @@ namespace workStation2.CommonMethod
             // 将生成的 CSV 内容写入文件
             File.WriteAllText(filePath, sb.ToString(), System.Text.Encoding.UTF8);
         }
+
+        private static string CsvField(string text)
+        {
+            if (string.IsNullOrEmpty(text) || text.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
+                return text;
+            return "\"" + text.Replace("\"", "\"\"") + "\"";
+        }
+
+        private static readonly System.Collections.Generic.List<System.Drawing.Text.PrivateFontCollection> _loadedFontCollections =
+            new System.Collections.Generic.List<System.Drawing.Text.PrivateFontCollection>();
 
         /// <summary>
         /// Looks for the file under res\font next to the executable. A missing file, or a file that
@@ -321,8 +331,10 @@ namespace workStation2.CommonMethod
                 try
                 {
                     // Kept in the shared AppState field because the returned Font uses a family
-                    // from this collection. Each call replaces the previous collection.
+                    // from this collection. Each call replaces the field, and every collection is
+                    // also kept in a list so fonts returned earlier stay usable.
                     _privateFontCollection = new System.Drawing.Text.PrivateFontCollection();
+                    _loadedFontCollections.Add(_privateFontCollection);
                     _privateFontCollection.AddFontFile(strPath);
                     if (_privateFontCollection.Families.Length > 0)
                     {
