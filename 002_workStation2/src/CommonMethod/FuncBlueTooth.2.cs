@@ -330,7 +330,7 @@ namespace workStation2.CommonMethod
             if (!process.HasExited) process.Kill();
             process.Dispose();
             Console.WriteLine("主程序退出");
-            Console.ReadKey();
+            try { if (Console.KeyAvailable) Console.ReadKey(true); } catch { }
         }
     }
 }
