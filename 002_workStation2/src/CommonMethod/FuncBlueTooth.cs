@@ -22,6 +22,7 @@ namespace workStation2.CommonMethod
 
         public TcpClient client;
         private NetworkStream _stream;
+        private StreamReader _reader;
         private readonly MyProject _myProject;
 
         public override string ConnectType => "Bluetooth";
@@ -72,6 +73,7 @@ namespace workStation2.CommonMethod
                 client.ReceiveTimeout = 3000;
                 client.Connect(_ip, _port);
                 _stream = client.GetStream();
+                _reader = new StreamReader(_stream, Encoding.UTF8);
             }
             catch (Exception ex)
             {
@@ -100,6 +102,7 @@ namespace workStation2.CommonMethod
                 // Clearing the fields makes IsOpen false so the next Open reconnects. The bridge
                 // process keeps running.
                 _stream = null;
+                _reader = null;
                 client = null;
                 cf.funcBase.SetRunningLog("Bluetooth TCP Link Closed.", 3, true);
             }
@@ -138,6 +141,8 @@ namespace workStation2.CommonMethod
             {
                 cf.funcBase.SetRunningLog("BT Comm Exception: " + ex.Message, 3, true);
                 HandleDisconnect();
+                // Dropping the link keeps a late reply from being read as the next answer.
+                Close();
                 return Array.Empty<byte>();
             }
         }
@@ -164,7 +169,12 @@ namespace workStation2.CommonMethod
         {
             NetworkStream ns = client.GetStream();
             StreamWriter writer = new StreamWriter(ns, Encoding.UTF8) { AutoFlush = true };
-            StreamReader reader = new StreamReader(ns, Encoding.UTF8);
+            if (_reader == null || _stream != ns)
+            {
+                _stream = ns;
+                _reader = new StreamReader(ns, Encoding.UTF8);
+            }
+            StreamReader reader = _reader;
 
             string message_send = cf.funcBase.PurifyString(message, false);
             writer.WriteLine(message_send);
