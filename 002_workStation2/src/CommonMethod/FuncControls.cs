@@ -316,14 +316,22 @@ namespace workStation2.CommonMethod
             BaseLanguage bsl = CommonField.bc.SystemLanguageObject;
             StringBuilder csvBuilder = new StringBuilder();
 
-            // Values are written unquoted. A value containing a comma or a line break will not
-            // come back as the same columns through ReadCsvFile.
+            // A value containing a comma or a quote is written in double quotes, with inner quotes
+            // doubled. A value containing a line break will not come back as the same columns
+            // through ReadCsvFile.
             foreach (string[] row in rows_data)
             {
                 int index = 0;
                 foreach (var one_row in row)
                 {
-                    csvBuilder.Append(one_row);
+                    if (one_row != null && (one_row.Contains(",") || one_row.Contains("\"")))
+                    {
+                        csvBuilder.Append("\"" + one_row.Replace("\"", "\"\"") + "\"");
+                    }
+                    else
+                    {
+                        csvBuilder.Append(one_row);
+                    }
                     if (index < row.Length - 1)
                     {
                         csvBuilder.Append(",");
@@ -346,13 +354,58 @@ namespace workStation2.CommonMethod
             // 处理每一行数据
             foreach (string line in lines)
             {
-                // Every comma splits, with no quote handling, and an empty line becomes a
-                // one-element array holding "".
-                string[] values = line.Split(',');
+                // Commas split outside double quotes, doubled quotes inside a quoted value read as
+                // one quote, and an empty line becomes a one-element array holding "".
+                string[] values = SplitCsvLine(line);
                 // 可以根据需要创建对象或进行其他处理
                 data_list.Add(values);
             }
             return data_list;
+        }
+
+        private static string[] SplitCsvLine(string line)
+        {
+            List<string> values = new List<string>();
+            StringBuilder current = new StringBuilder();
+            bool inQuotes = false;
+            for (int i = 0; i < line.Length; i++)
+            {
+                char c = line[i];
+                if (inQuotes)
+                {
+                    if (c == '"')
+                    {
+                        if (i + 1 < line.Length && line[i + 1] == '"')
+                        {
+                            current.Append('"');
+                            i++;
+                        }
+                        else
+                        {
+                            inQuotes = false;
+                        }
+                    }
+                    else
+                    {
+                        current.Append(c);
+                    }
+                }
+                else if (c == '"' && current.Length == 0)
+                {
+                    inQuotes = true;
+                }
+                else if (c == ',')
+                {
+                    values.Add(current.ToString());
+                    current.Clear();
+                }
+                else
+                {
+                    current.Append(c);
+                }
+            }
+            values.Add(current.ToString());
+            return values.ToArray();
         }
 
         public static string[] FileRead(string filePath)
