@@ -742,27 +742,21 @@ namespace workStation2.CommonMethod
                     case UITextBox uiTextBox:
                         uiTextBox.Cursor = Cursors.IBeam;
                         uiTextBox.Font = new Font("微软雅黑", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
-                        uiTextBox.Location = new Point(563, 5);
                         uiTextBox.Margin = new Padding(4, 5, 4, 5);
                         uiTextBox.MinimumSize = new Size(1, 16);
                         uiTextBox.Padding = new Padding(5);
                         uiTextBox.ShowText = false;
-                        uiTextBox.Size = new Size(150, 29);
-                        uiTextBox.TabIndex = 32;
                         uiTextBox.TextAlignment = ContentAlignment.MiddleLeft;
                         uiTextBox.Watermark = "";
                         break;
                     case UIComboBox uiComboBox:
-                        uiComboBox.DataSource = null;
                         uiComboBox.FillColor = Color.White;
                         uiComboBox.Font = new Font("微软雅黑", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
                         uiComboBox.ItemHoverColor = Color.FromArgb(155, 200, 255);
                         uiComboBox.ItemSelectForeColor = Color.FromArgb(235, 243, 255);
-                        uiComboBox.Location = new Point(878, 5);
                         uiComboBox.Margin = new Padding(4, 5, 4, 5);
                         uiComboBox.MinimumSize = new Size(63, 0);
                         uiComboBox.Padding = new Padding(0, 0, 30, 2);
-                        uiComboBox.Size = new Size(107, 29);
                         uiComboBox.SymbolSize = 24;
                         uiComboBox.TextAlignment = ContentAlignment.MiddleLeft;
                         uiComboBox.Watermark = "";
