@@ -116,14 +116,14 @@ namespace workStation2.Communication.CAN
             // only rebuild the object and run PreStart.
             if (!can_is_open)
             {
-                // The flag is set before Open is tried, so a failed Open or Init is never retried
+                // The flag is set only after Open and Init succeed, so a failed attempt is retried
                 // by later calls.
-                can_is_open = true;
-                CommonField.cf.form_main_can.uiButton_open_can.Text = bsl.GetProperty("turn_off");
                 if (CommonField.cf.funcCan.Open(can_id, can_channel))
                 {
                     if (CommonField.cf.funcCan.Init(can_id, can_channel))
                     {
+                        can_is_open = true;
+                        CommonField.cf.form_main_can.uiButton_open_can.Text = bsl.GetProperty("turn_off");
                         // Guards against adding PreseCan to OnFrameReceived more than once, which
                         // would parse each frame twice.
                         if (!is_subscribe)
@@ -164,10 +164,10 @@ namespace workStation2.Communication.CAN
             can_object.can_id = can_id;
             can_object.can_channel = can_channel;
             can_object.data_id = data_id;
-            // 1536 is 0x600 and 1408 is 0x580; the node id is added as the number read from its
-            // hex text. For data_id 5 this gives 1541 to send and 1413 to receive.
-            can_object.send_data_id = 1536 + uint.Parse(CommonField.cf.funcBase.DecConvertHex(data_id.ToString(), 4));
-            can_object.receive_data_id = 1408 + uint.Parse(CommonField.cf.funcBase.DecConvertHex(data_id.ToString(), 4));
+            // 1536 is 0x600 and 1408 is 0x580; the node id is added as a number. For data_id 5
+            // this gives 1541 to send and 1413 to receive.
+            can_object.send_data_id = 1536 + data_id;
+            can_object.receive_data_id = 1408 + data_id;
             can_object.send_data_id_string = CommonField.cf.funcBase.DecConvertHex(can_object.send_data_id.ToString(), 4);
             can_object.data_id_string = CommonField.cf.funcBase.DecConvertHex(can_object.data_id.ToString(), 4);
             return can_object;
