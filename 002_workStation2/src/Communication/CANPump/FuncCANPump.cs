@@ -108,8 +108,8 @@ namespace workStation2.Communication.CANPump
             oc.can_id = can_id;
             oc.can_channel = can_channel;
             oc.data_id = data_id;
-            oc.send_data_id = 1536U + uint.Parse(cf.funcBase.DecConvertHex(data_id.ToString(), 4));
-            oc.receive_data_id = 1408U + uint.Parse(cf.funcBase.DecConvertHex(data_id.ToString(), 4));
+            oc.send_data_id = 1536U + data_id;
+            oc.receive_data_id = 1408U + data_id;
             oc.send_data_id_string = cf.funcBase.DecConvertHex(oc.send_data_id.ToString(), 4);
             oc.data_id_string = cf.funcBase.DecConvertHex(oc.data_id.ToString(), 4);
             return oc;
