@@ -13,6 +13,7 @@ namespace workStation2.Communication
     {
         private Thread _communicationThread;
         private bool _isRunning = false;
+        private readonly object _sessionLock = new object();
         private Stopwatch _stopwatch;
         
         // Cache language
@@ -49,8 +50,11 @@ namespace workStation2.Communication
             // A second Start while the loop runs is ignored. Only one loop thread exists per
             // manager.
             if (_isRunning) return;
-            _isRunning = true;
-            _communicationThread = new Thread(() => RunCommunicationLoop(mp));
+            lock (_sessionLock)
+            {
+                _communicationThread = new Thread(() => RunCommunicationLoop(mp));
+                _isRunning = true;
+            }
             _communicationThread.IsBackground = true;
             _communicationThread.Start();
         }
@@ -88,7 +92,7 @@ namespace workStation2.Communication
                 
                 // The loop also ends when the main form is closed or hidden, so no exchange
                 // continues without its UI.
-                while (_isRunning && mp.IsOpen && workStation2.CommonField.cf.MainForm != null && workStation2.CommonField.cf.MainForm.Visible)
+                while (_isRunning && _communicationThread == Thread.CurrentThread && mp.IsOpen && workStation2.CommonField.cf.MainForm != null && workStation2.CommonField.cf.MainForm.Visible)
                 {
                     UpdateMainFormStatus(true);
                     
@@ -110,7 +114,7 @@ namespace workStation2.Communication
                     {
                         // Stop() clears _isRunning, and a lost link or another thread clears
                         // IsOpen. Either one ends the current pass before the next send.
-                        if (!_isRunning || !mp.IsOpen) break;
+                        if (!_isRunning || _communicationThread != Thread.CurrentThread || !mp.IsOpen) break;
                         
                         // Re-check physical status during inner loop
                         if (mp.CommunicationChannel != null && mp.CommunicationChannel.CheckPhysicalDisconnect())
@@ -163,7 +167,10 @@ namespace workStation2.Communication
             {
                 // Set here as well, so that after the link is lost or an error occurs, a later
                 // Start() is not blocked by the _isRunning guard.
-                _isRunning = false;
+                lock (_sessionLock)
+                {
+                    if (IsLatestSession()) _isRunning = false;
+                }
             }
         }
 
@@ -173,7 +180,7 @@ namespace workStation2.Communication
             // fastTryCode caps each call at three rounds, so a stream of new fast commands cannot
             // starve the normal commands indefinitely. The reset after a Top pass means that while
             // TopCmd stays non-empty, only the Fast-only rounds count toward the cap.
-            while ((mp.FastCmd.Count > 0 || mp.TopCmd.Count > 0) && fastTryCode < 3 && _isRunning && mp.IsOpen)
+            while ((mp.FastCmd.Count > 0 || mp.TopCmd.Count > 0) && fastTryCode < 3 && _isRunning && _communicationThread == Thread.CurrentThread && mp.IsOpen)
             {
                 // Top Cmd
                 if (mp.TopCmd.Count > 0)
@@ -314,12 +321,22 @@ namespace workStation2.Communication
             }
         }
         
+        private bool IsLatestSession()
+        {
+            return _communicationThread == null || _communicationThread == Thread.CurrentThread;
+        }
+
         private void OnCommunicationStopped(MyProject mp)
         {
-            mp.IsOpen = false;
-            mp.FastCmd?.Clear();
-            mp.CommonCmd?.Clear();
-            mp.TopCmd?.Clear();
+            lock (_sessionLock)
+            {
+                // A loop thread from an earlier session must not close a newer one.
+                if (!IsLatestSession()) return;
+                mp.IsOpen = false;
+                mp.FastCmd?.Clear();
+                mp.CommonCmd?.Clear();
+                mp.TopCmd?.Clear();
+            }
             
             UpdateMainFormStatus(false);
 
