@@ -82,6 +82,7 @@ namespace workStation2.Communication
 		/// </summary>
 		private async void RunCommunicationLoop(MyProject mp)
 		{
+			Thread owner = Thread.CurrentThread;
 			try
 			{
 				// 1. 初始化协议相关
@@ -108,7 +109,7 @@ namespace workStation2.Communication
 				}
 
 				// 3. 主循环
-				while (_isRunning && mp.IsOpen && CommonField.cf.MainForm != null && CommonField.cf.MainForm.Visible)
+				while (_isRunning && !IsSuperseded(owner) && mp.IsOpen && CommonField.cf.MainForm != null && CommonField.cf.MainForm.Visible)
 				{
 					UpdateMainFormStatus(true);
 					if (mp.CommunicationChannel != null && mp.CommunicationChannel.CheckPhysicalDisconnect())
@@ -127,7 +128,7 @@ namespace workStation2.Communication
 					while (!(common_index >= mp.CommonCmd.Count && mp.TopCmd.Count <= 0) || mp.FastCmd.Count > 0 )
 					{
 							// --- 状态检查 (中断检查) ---
-							if (!_isRunning || !mp.IsOpen)
+							if (!_isRunning || IsSuperseded(owner) || !mp.IsOpen)
 						{
 							break;
 						}
@@ -183,19 +184,25 @@ namespace workStation2.Communication
 				}
 				// On a normal exit and after an exception alike, the queues are cleared and the
 				// connect buttons are reset.
-				OnCommunicationStopped(mp);
+				if (!IsSuperseded(owner)) OnCommunicationStopped(mp);
 			}
 			catch (Exception ex)
 			{
 				Console.WriteLine("Comm Loop Error: " + ex.StackTrace);
-				OnCommunicationStopped(mp);
+				if (!IsSuperseded(owner)) OnCommunicationStopped(mp);
 			}
 			finally
 			{
 				// Clearing the flag here lets Start launch a new loop after this one ends by
 				// itself.
-				_isRunning = false;
+				if (!IsSuperseded(owner)) _isRunning = false;
 			}
+		}
+
+		private bool IsSuperseded(Thread owner)
+		{
+			Thread current = _communicationThread;
+			return current != null && current != owner;
 		}
 
 		/// <summary>
@@ -584,7 +591,7 @@ namespace workStation2.Communication
 									for (int n = 0; n < num1; n++)
 									{
 										string text9 = CommonField.cf.funcBase.CalculateAddress(text7, n);
-										if (CommonField.cf.dict_address_black_list != null && CommonField.cf.dict_address_black_list.ContainsKey(mp.DeviceType) && CommonField.cf.dict_address_black_list[mp.DeviceType] != null && CommonField.cf.dict_address_black_list[mp.DeviceType].Contains(text7)) { continue; }
+										if (CommonField.cf.dict_address_black_list != null && CommonField.cf.dict_address_black_list.ContainsKey(mp.DeviceType) && CommonField.cf.dict_address_black_list[mp.DeviceType] != null && CommonField.cf.dict_address_black_list[mp.DeviceType].Contains(text9)) { continue; }
 										byte[] array3 = CommonField.cf.funcCom.create_com_cmd(mp, 3, text9, "0001");
 										CommonField.cf.funcCom.AddFastCmd(mp, array3);
 										CommonField.cf.funcBase.SetRunningLog("重新生成 " + CommonField.cf.funcBase.PrintByteArray(array3), 2, true);
@@ -835,7 +842,12 @@ namespace workStation2.Communication
 						x,
 						y
 					});
-					((DataPointSeries)mp.Form_ShiBoQi.lineSeries[int_osi_no]).Points.Add(new OxyPlot.DataPoint(x, y));
+					DataPointSeries series = (DataPointSeries)mp.Form_ShiBoQi.lineSeries[int_osi_no];
+					object syncRoot = series.PlotModel != null ? series.PlotModel.SyncRoot : series;
+					lock (syncRoot)
+					{
+						series.Points.Add(new OxyPlot.DataPoint(x, y));
+					}
 					Console.WriteLine("OsHandle 地址 " + text3 + " 16进制值 " + text2 + " 10进制值" + text);
 				}
 				CommonField.cf.CommManager.UpdateMonitor(mp);
