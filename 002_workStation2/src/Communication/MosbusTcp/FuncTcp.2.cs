@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net.Sockets;
 using workStation2.Communication.BaseCommunicate;
 using workStation2.CommonField;
@@ -94,9 +95,9 @@ namespace workStation2.Communication.MosbusTcp
             try
             {
                 byte[] frame;
-                // A command of 12 or more bytes whose bytes 2 and 3 are zero (the protocol id) is
-                // treated as a finished frame and sent as is.
-                bool isFullTcpFrame = cmd.Length >= 12 && cmd[2] == 0x00 && cmd[3] == 0x00;
+                // A command of 12 or more bytes whose bytes 2 and 3 are zero (the protocol id) and
+                // whose MBAP length matches its size is treated as a finished frame and sent as is.
+                bool isFullTcpFrame = cmd.Length >= 12 && cmd[2] == 0x00 && cmd[3] == 0x00 && ((cmd[4] << 8) | cmd[5]) == cmd.Length - 6;
                 if (isFullTcpFrame)
                 {
                     frame = cmd;
@@ -202,20 +203,34 @@ namespace workStation2.Communication.MosbusTcp
         /// </summary>
         public static byte[] Receive(TcpClient client)
         {
-            // This is a single Read of up to 256 bytes. A reply split across TCP segments is not
-            // reassembled here.
+            // The 6 bytes up to the MBAP length are read first, then reads repeat until the
+            // whole frame has arrived.
             byte[] buffer = new byte[256];
-            int bytesRead = client.GetStream().Read(buffer, 0, buffer.Length);
+            NetworkStream stream = client.GetStream();
+            ReadFull(stream, buffer, 0, 6);
 
-            // The frame length is taken from byte 8, the 03/04 byte count, plus the 9 bytes before
-            // the data. A count of 4 gives 13 bytes.
-            int actualLength = buffer[8] + 9;
+            // The frame length is taken from the MBAP length at bytes 4 and 5, plus the 6 bytes
+            // before it. A length of 7 gives 13 bytes.
+            int actualLength = ((buffer[4] << 8) | buffer[5]) + 6;
+            if (actualLength > buffer.Length) Array.Resize(ref buffer, actualLength);
+            ReadFull(stream, buffer, 6, actualLength - 6);
             byte[] response = new byte[actualLength];
             Array.Copy(buffer, response, actualLength);
 
             cf.funcBase.SetRunningLog("接收 " + cf.funcBase.PrintByteArray(response), 0);
 
             return response;
+        }
+
+        private static void ReadFull(NetworkStream stream, byte[] buffer, int offset, int count)
+        {
+            while (count > 0)
+            {
+                int n = stream.Read(buffer, offset, count);
+                if (n == 0) throw new IOException("Connection closed by peer");
+                offset += n;
+                count -= n;
+            }
         }
 
         /// <summary>
