@@ -98,7 +98,7 @@ namespace workStation2.Communication.MosbusTcp
                 byte[] modbusTcpFrame;
 
                 // 【关键判断】：不要完全信任调用者传入的"原始PDU"
-                if (cmd.Length >= 12 && cmd[2] == 0x00 && cmd[3] == 0x00)
+                if (cmd.Length >= 12 && cmd[2] == 0x00 && cmd[3] == 0x00 && ((cmd[4] << 8) | cmd[5]) == cmd.Length - 6)
                 {
                     // 极大概率是：调用者已经拼好了 MBAP 头！
                     modbusTcpFrame = cmd;
@@ -136,6 +136,8 @@ namespace workStation2.Communication.MosbusTcp
 
                 Send(_client, modbusTcpFrame);
                 byte[] response = Receive(_client);
+                while (response != null && response.Length >= 7 && (response[0] != modbusTcpFrame[0] || response[1] != modbusTcpFrame[1]))
+                    response = Receive(_client);
                 // Replies under 9 bytes (MBAP + FC + byte count) are treated as no answer.
                 if (response == null || response.Length < 9) return Array.Empty<byte>();
                 return response;
@@ -205,16 +207,29 @@ namespace workStation2.Communication.MosbusTcp
         public static byte[] Receive(TcpClient client)
         {
             // 返回带 MBAP 头的完整帧
-            byte[] buffer = new byte[256];
-            client.GetStream().Read(buffer, 0, buffer.Length);
-            // Assumes the byte at 8 is a byte count, e.g. 4 gives 13 bytes. A value above 247
-            // makes the copy exceed the 256-byte buffer and throw.
-            int dataLength = buffer[8] + 9; // MBAP(7) + FC(1) + ByteCount(1)
+            NetworkStream stream = client.GetStream();
+            byte[] buffer = new byte[7];
+            if (!ReadExactly(stream, buffer, 0, 7)) return Array.Empty<byte>();
+            // The MBAP length field counts the unit byte plus the PDU, so the frame is 6 + length bytes.
+            int dataLength = ((buffer[4] << 8) | buffer[5]) + 6;
 
             byte[] full_respon = new byte[dataLength];
-            Array.Copy(buffer, full_respon, dataLength);
+            Array.Copy(buffer, full_respon, 7);
+            if (!ReadExactly(stream, full_respon, 7, dataLength - 7)) return Array.Empty<byte>();
             CommonField.cf.funcBase.SetRunningLog("接收 " + CommonField.cf.funcBase.PrintByteArray(full_respon, true, false), 0, true);
             return full_respon;
+        }
+
+        private static bool ReadExactly(NetworkStream stream, byte[] target, int offset, int count)
+        {
+            while (count > 0)
+            {
+                int n = stream.Read(target, offset, count);
+                if (n <= 0) return false;
+                offset += n;
+                count -= n;
+            }
+            return true;
         }
 
         /// <summary>
