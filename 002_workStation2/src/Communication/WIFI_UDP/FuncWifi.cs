@@ -64,6 +64,7 @@ namespace workStation2.Communication.WIFI_UDP
             Thread.Sleep(WaitTimeout);
 
             _isListening = false;
+            listenThread.Join();
 
             return FoundDevices;
         }
@@ -95,8 +96,13 @@ namespace workStation2.Communication.WIFI_UDP
             {
                 try
                 {
-                    // Blocks until a datagram arrives. It overwrites the shared static receive_ip
-                    // with the sender's endpoint.
+                    // Polls Available so the loop can see _isListening cleared. Receive overwrites
+                    // the shared static receive_ip with the sender's endpoint.
+                    if (udpClient.Available == 0)
+                    {
+                        Thread.Sleep(20);
+                        continue;
+                    }
                     byte[] rawData = udpClient.Receive(ref receive_ip);
                     string fromIp = receive_ip.Address.ToString();
                     string response = Encoding.UTF8.GetString(rawData);
