@@ -67,7 +67,7 @@ namespace workStation2.Company
                     isMainFormDisposed = cf.MainForm.IsDisposed;
                     Console.WriteLine($"999999 {isMainFormDisposed} ");
                 }));
-                await Task.Delay(config_DRAVEVIO.ProtectedTime);
+                await Task.Delay(TimeSpan.FromSeconds(config_DRAVEVIO.ProtectedTime));
                 enable_password_protected = true;
                 // Re-enabling protection also sets the user level back to 1.
                 cf.funcBase.SetUserLevel(1);
