@@ -95,7 +95,9 @@ namespace workStation2
             // This throws if the project's device type has no entry, so the refresh only works for
             // configured device types.
             SelfLearningObject SLO = cf.dict_self_learning[project.DeviceType];
-            comboBox_motor_type.Text = GetValueWithDot(SLO.address_motor_type);
+            int motor_index;
+            if (int.TryParse(GetValueWithDot(SLO.address_motor_type), out motor_index) && motor_index >= 0 && motor_index < comboBox_motor_type.Items.Count)
+                comboBox_motor_type.SelectedIndex = motor_index;
             textBox_rated_power.Text = GetValueWithDot(SLO.address_power);
             textBox_rated_voltage.Text = GetValueWithDot(SLO.address_voltage);
             textBox_rated_current.Text = GetValueWithDot(SLO.address_current);
