@@ -845,7 +845,7 @@ namespace workStation2
 
             string input_value_source = textBox_speed_manual_speed_adjustment.Text;
             string input_value_after_clear = "";
-            long input_value = long.Parse(input_value_source);
+            if (!long.TryParse(input_value_source, out long input_value)) return;
 
             if (input_value < 0)
             {
@@ -865,6 +865,8 @@ namespace workStation2
                 MyProject my_project = CommonField.cf.MyProject;
 
                 CAN.Object_CAN CAN_object = my_project.object_CAN;
+
+                if (!long.TryParse(textBox_speed_manual_speed_adjustment.Text, out _)) return;
 
                 // The two 6040 writes are queued in this order, ahead of the speed write.
                 CommonField.cf.func_can_new.AddFastCmd(CommonField.cf.func_can_new.CreateCmd(CAN_object.send_data_id_string, "6040", "00", "000007", is_read: false)); //remote run
@@ -1126,7 +1128,7 @@ namespace workStation2
         /// </summary>
         private void uiSymbolButton_measurement_Click(object sender, EventArgs e)
         {
-            if (CommonField.cf.form_measurement == null) CommonField.cf.form_measurement = new FormMeasurement();
+            if (CommonField.cf.form_measurement == null || CommonField.cf.form_measurement.IsDisposed) CommonField.cf.form_measurement = new FormMeasurement();
 
             // 必须先切换状态
             if (flag_measurement_mode)
