@@ -346,6 +346,7 @@ namespace workStation2
                     numericUpDown_tab2_set.DecimalPlaces = 2;
                     label_tab2_set_limit.Text = "%";
                     set_max_min(0, 10000);
+                    numericUpDown_tab2_set.Maximum = 10000 / 100;
                     break;
                 default:
                     numericUpDown_tab2_set.DecimalPlaces = 0;

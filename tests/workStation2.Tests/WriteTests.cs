@@ -177,9 +177,14 @@ namespace workStation2.Tests
                 Assert.True(Ui.WaitFor(() => Reg(drive, 0x2000) == 6));
                 Assert.Contains(Text("deceleration_shutdown"), Ui.Field<RichTextBox>(panel, "richTextBox_show_info").Text);
 
-                Ui.Field<NumericUpDown>(panel, "numericUpDown_tab2_set").Value = 50.25m;
+                NumericUpDown percent = Ui.Field<NumericUpDown>(panel, "numericUpDown_tab2_set");
+                percent.Value = 50.25m;
                 Ui.Click(panel.uiButton_setting);
                 Assert.True(Ui.WaitFor(() => Reg(drive, 0x1000) == 5025));
+                // The box's top is 100 %, the track bar's end.
+                percent.Value = percent.Maximum;
+                Ui.Click(panel.uiButton_setting);
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0x1000) == 10000));
 
                 Ui.Click(Ui.Field<Sunny.UI.UISymbolButton>(panel, "uiSymbolButton_recover_factory_setting"));
                 Assert.True(Ui.WaitFor(() => Reg(drive, 0xF019) == 1));
