@@ -28,6 +28,7 @@ namespace workStation2
     {
         private System.Threading.Timer timer;
         private System.Threading.Timer timer_close_self;
+        private Dictionary<string, string> servo_base_address = new Dictionary<string, string>();
 
         // ------------------------------ 全局方法 ------------------------------
         // ---------功能码相关
@@ -1087,7 +1088,7 @@ namespace workStation2
             var temp = long.Parse(input_value);
             if (temp < 0)
             {
-                temp = temp + (long)Math.Pow(16, length+1);
+                temp = temp + (long)Math.Pow(16, length);
             }
 
             if (is_hex)
@@ -1403,7 +1404,7 @@ namespace workStation2
                         var value = CommonField.AppState.funcBase
                             .CalculateFloatToInt(float.TryParse(temp_value, out var temp1) ? temp1 : 0, dot_position)
                             .ToString();
-                        var hex_string = CommonField.AppState.funcBase.DecConvertHex(value);
+                        var hex_string = CommonField.AppState.funcBase.CalculateRealInputValue(value, 4, true);
 
                         byte[] cmd;
                         // Links other than CAN use function 6 with the address and hex value. CAN
@@ -3710,16 +3711,17 @@ namespace workStation2
                 {
                     Console.WriteLine("GetFuncMaxOrMinValue " + value);
                     // A reference such as "P1.05" gives area "1" and offset 5. Outside BLDC the
-                    // area is prefixed with 'F' and read as hex, so 0xF1 is 241, plus 5 gives
-                    // "246". For BLDC, "1" plus 5 gives "6". The cached value at that address is
-                    // returned, and any failure gives back the original text.
+                    // area is prefixed with 'F' and the offset appended as two hex digits, giving
+                    // "F105". For BLDC the area is padded to two digits, giving "0105". The cached
+                    // value at that address is returned, and any failure gives back the original
+                    // text.
                     var temp = value.Substring(1);
                     var temp_list = temp.Split('.');
                     var address=temp_list[0];
                     var var=int.Parse(temp_list[1]);
                     if(!mp.IsBLDC)
                         address="F"+address;
-                    var temp2=(int.Parse(HexConvertDec(address))+var).ToString();
+                    var temp2=address.PadLeft(2,'0')+DecConvertHex(var.ToString(),2);
                     var result = CommonField.AppState.funcBase.GetDeviceAddressValue(mp, temp2);
                     return result;
                 }
@@ -3769,9 +3771,11 @@ namespace workStation2
                 // offset + base × 2, written as a decimal string: offset 100 and "16" give "132".
                 // Addresses are parsed as decimal, so a hex address such as "F00A" counts as 0 and
                 // becomes just the offset. The change is made in place on the shared FunCode
-                // objects, so a second run starts from the shifted values: with offset 0, "16"
-                // becomes "32" and then "64".
-                var base_address = int.TryParse(item.Value.address, out var temp1) ? temp1 : 0;
+                // objects; the first address seen for each code is kept, so later runs start
+                // from that base again.
+                var key = mp.DeviceType + "|" + item.Key;
+                if (!servo_base_address.ContainsKey(key)) servo_base_address[key] = item.Value.address;
+                var base_address = int.TryParse(servo_base_address[key], out var temp1) ? temp1 : 0;
                 var fc = item.Value;
                 fc.address=(mp.ServoAddressOffset+base_address*2).ToString();
                 Console.WriteLine($"ServoAddressOffset {item.Key} {base_address} {fc.address}");
