@@ -842,7 +842,7 @@ namespace workStation2
                 if (dec[0] == '-')
                 {
                     dec = dec.Substring(1);
-                    long num2 = long.Parse(dec);
+                    long num2 = (long)Math.Pow(16, length) - long.Parse(dec);
                     string s2 = num2.ToString(string.Format("X{0}", length));
                     return s2;
                 }
@@ -1706,7 +1706,7 @@ namespace workStation2
                             return;
                         }
                         //字符串里面有0x直接下发指令
-                        if (func_code_n1.ToUpper().Contains("0X") || CommonField.cf.funcBase.CheckValueIsLegal(func_code_n1, str_now_value))
+                        if (func_code_n1.ToUpper().Contains("0X") || ((CommonField.cf.dict_func_node_object[mp.DeviceType]?.ContainsKey(func_code_n1) ?? false) && CommonField.cf.funcBase.CheckValueIsLegal(func_code_n1, str_now_value)))
                         {
                             list_cmd.Add(cmd);
                             CommonField.cf.funcBase.PrintByteArray(cmd);

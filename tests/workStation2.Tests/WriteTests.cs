@@ -209,15 +209,22 @@ namespace workStation2.Tests
                     + "P0.04,上限频率,45.50,2,50.00,600.00,0.00,\n"
                     + "P1.02,电机额定电压,400,0,380,2000,1,\n"
                     + "P0.21,设定计数值,100000,0,1000,1000000,1,\n"
-                    + "P0.05,下限频率,700.00,2,0.00,600.00,0.00,\n");
+                    + "P0.05,下限频率,700.00,2,0.00,600.00,0.00,\n"
+                    + "F020,,7,0,,,,\n"
+                    + "0xF021,,-5,0,,,,\n");
                 var messages = new List<string>();
                 Answering(form => { if (!AnswerFile(form, path)) AnswerMessage(form, messages); },
                     () => Ui.Click(cf.form_func_area.uiButton_import_params),
                     () => Reg(drive, 0xF004) == 4550 && Reg(drive, 0xF102) == 400 && messages.Contains(Text("messageBox_info_20")));
                 // The 32-bit code is written whole, both words.
                 Assert.True(Ui.WaitFor(() => Reg(drive, 0xF015) == 0x86A0 && Reg(drive, 0xF016) == 1));
-                Assert.Equal(new[] { "P0.05 " + Text("now_value") + ": 700.00 " + Text("message_funcArea_warn4"), Text("messageBox_info_22"), Text("messageBox_info_20") }, messages);
+                // An unknown code without 0x is refused like a value out of range; a raw address
+                // takes a negative value as its two's complement.
+                Assert.Equal(new[] { "P0.05 " + Text("now_value") + ": 700.00 " + Text("message_funcArea_warn4"),
+                    "F020 " + Text("now_value") + ": 7 " + Text("message_funcArea_warn4"), Text("messageBox_info_22"), Text("messageBox_info_20") }, messages);
                 Assert.Equal(0, Reg(drive, 0xF005));
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0xF021) == 0xFFFB));
+                Assert.Equal(0, Reg(drive, 0xF020));
             }
         }
 
