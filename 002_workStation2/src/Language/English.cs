@@ -210,8 +210,8 @@ namespace workStation2.Language
         /// </summary>
         override public string label_com_warn => "Please click the “Confirm” button to save the current configuration after modifying the serial port settings.";
         override public string label_com_none_parity => "Unchecked";
-        override public string label_com_odd_parity => "Parity Check";
-        override public string label_com_even_parity => "Odd-even verification";
+        override public string label_com_odd_parity => "Odd Parity";
+        override public string label_com_even_parity => "Even Parity";
         override public string label_warn => "Warn";
         override public string label_now_axes => "Current Axle Number";
 
