@@ -11,7 +11,7 @@
 --             tables, or to BL300E): four stations to switch between
 --   AGV       Agv_CAN (cn and en): inf_Mapping sends it to Agv_CAN (CN) or Agv_CAN_E (EN)
 --   VSMJ      DRAVEVIO's display model VSMJ: inf_Mapping sends it to T200 (CN) or T200E (EN)
---   HMI declared with no model, so the entry dialog refuses it (when it is the saved group).
+--   HMI declared with no model: the entry dialog opens the INVERTER workspace for it.
 -- Function codes: FunctNo "P0.03" (area = text before the dot), ID = decimal Modbus holding
 -- register address (0xF003 = P0.03; P areas at 0xF0xx/0xF1xx, D0 monitor at 0x70xx, PF
 -- manufacturer area at 0xFFxx; BLDC at 0x00xx/0x21xx; AGV = CANopen object index, sub-index 0).

@@ -184,6 +184,8 @@ namespace workStation2
                 CommonField.cf.DeviceGroup = this.dev_group_translate[key];
             else
                 CommonField.cf.DeviceGroup = key.ToUpper();
+            // HMI opens the inverter workspace.
+            if (CommonField.cf.DeviceGroup == "HMI") CommonField.cf.DeviceGroup = "INVERTER";
         }
         private void IniCompanyItem() {
             // 初始化公司下拉菜单

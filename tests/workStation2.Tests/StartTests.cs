@@ -84,18 +84,13 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J5_ok_is_refused_for_a_group_without_a_model()
+        public void J5_ok_on_the_saved_hmi_group_opens_the_inverter_workspace()
         {
-            // HMI is the saved group and has no model.
+            // HMI is the saved group and has no model: like picking it, OK opens INVERTER.
             MainEntrance entrance = App.Entrance(group_index: 2);
-            try
-            {
-                string message = Ui.MessageOk(() => Ui.Click(Ui.Field<Sunny.UI.UIButton>(entrance, "uiButton_ok")));
-                Assert.Equal(bc.SystemLanguageObject.GetProperty("messageBox_info_6"), message);
-                Assert.True(entrance.Visible);
-                Assert.NotEqual(DialogResult.OK, entrance.DialogResult);
-            }
-            finally { entrance.Close(); }
+            Assert.Equal("INVERTER", cf.DeviceGroup);
+            Ui.Click(Ui.Field<Sunny.UI.UIButton>(entrance, "uiButton_ok"));
+            Assert.Equal(DialogResult.OK, entrance.DialogResult);
         }
 
         [Fact]
