@@ -66,7 +66,7 @@ namespace workStation2
                 _deviceVersion = value;
                 if (_deviceVersion != _old_device_version)
                 {
-                    SetupDeviceType(value, Version);
+                    SetupDeviceType(DeviceType, value);
                     string _company = AppState.User.company;
                     // Falls back to the raw device type when the user's company has no mapping for
                     // it.
