@@ -61,7 +61,7 @@ namespace workStation2
                 // loaded. Assigning the same version again only refreshes the label.
                 if (_deviceVersion != _old_device_version)
                 {
-                    SetupDeviceType(value, Version);
+                    SetupDeviceType(DeviceType, value);
                     string company = CommonField.cf.User.company;
                     string devType = DeviceType;
                     // Any language other than "English" selects the "CN" name.
