@@ -452,6 +452,8 @@ namespace workStation2
                                 // 默认值转换
                                 var funCode = new FunCode
                                 {
+                                    func_area = functNo.Substring(0, 2),
+                                    func_no = functNo,
                                     default_value = defaultValue,
                                     max_value = maxValue,
                                     min_value = minValue,
@@ -472,14 +474,16 @@ namespace workStation2
                                 CommonField.AppState.funcBase.CheckFuncCodeEqual(funCode, existingNode, false);
                                 CommonField.AppState.dict_func_node_object[display_name][functNo] = funCode;
                                 CommonField.AppState.dict_func_address[display_name][iD] = functNo;
-                                CommonField.AppState.dict_func_name[display_name][iD] = name;
+                                CommonField.AppState.dict_func_name[display_name][name] = functNo;
                             }
                             else
                             {
                                 // 如果FunctNo不存在，创建并添加新的FunCode对象
-                                bool negative = int.TryParse(minValue, out int ins) ? ins < 0 : false;
+                                bool negative = float.TryParse(minValue, out var ins) ? ins < 0 : false;
                                 CommonField.AppState.dict_func_node_object[display_name][functNo] = new FunCode
                                 {
+                                    func_area = functNo.Substring(0, 2),
+                                    func_no = functNo,
                                     default_value = defaultValue,
                                     max_value = maxValue,
                                     min_value = minValue,
@@ -498,7 +502,7 @@ namespace workStation2
                                     write_property = writeProperty
                                 };
                                 CommonField.AppState.dict_func_address[display_name][iD] = functNo;
-                                CommonField.AppState.dict_func_name[display_name][iD] = name;
+                                CommonField.AppState.dict_func_name[display_name][name] = functNo;
                             }
                         }
                     }

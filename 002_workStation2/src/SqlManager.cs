@@ -438,13 +438,15 @@ namespace workStation2
                             var lang = reader["lang"].ToString();
                             var length = int.Parse(reader["Length"].ToString());
                             // The replacement keeps isNegative from the definition loaded earlier.
-                            // Fields not listed here, such as func_no, func_area and
-                            // special_address, are left at their defaults in the new node.
+                            // Fields not listed here, such as special_address, are left at their
+                            // defaults in the new node.
                             if (CommonField.cf.dict_func_node_object[display_name].ContainsKey(funcNo))
                             {
                                 var old_node = CommonField.cf.dict_func_node_object[display_name][funcNo];
                                 var new_node = new MFC.FunCode
                                 {
+                                    func_area = funcNo.Substring(0, 2),
+                                    func_no = funcNo,
                                     default_value = _defaultValue,
                                     max_value = max,
                                     min_value = min,
@@ -467,16 +469,17 @@ namespace workStation2
                                 CommonField.cf.funcBase.CheckFuncCodeEqual(new_node, old_node, false);
                                 CommonField.cf.dict_func_node_object[display_name][funcNo] = new_node;
                                 CommonField.cf.dict_func_address[display_name][desc] = funcNo;
-                                CommonField.cf.dict_func_name[display_name][desc] = name;
+                                CommonField.cf.dict_func_name[display_name][name] = funcNo;
                             }
                             else
                             {
                                 // For codes that are not in the definitions, the sign comes from
-                                // MinValue. "-100" gives true and "0" gives false. "-1.5" fails
-                                // int.TryParse and also gives false.
-                                var isNegative = int.TryParse(min, out int new_min) ? new_min < 0 : false;
+                                // MinValue. "-100" and "-1.5" give true and "0" gives false.
+                                var isNegative = float.TryParse(min, out float new_min) ? new_min < 0 : false;
                                 var new_node = new MFC.FunCode
                                 {
+                                    func_area = funcNo.Substring(0, 2),
+                                    func_no = funcNo,
                                     default_value = _defaultValue,
                                     max_value = max,
                                     min_value = min,
@@ -496,7 +499,7 @@ namespace workStation2
                                 };
                                 CommonField.cf.dict_func_node_object[display_name][funcNo] = new_node;
                                 CommonField.cf.dict_func_address[display_name][desc] = funcNo;
-                                CommonField.cf.dict_func_name[display_name][desc] = name;
+                                CommonField.cf.dict_func_name[display_name][name] = funcNo;
 
                             }
                         }
