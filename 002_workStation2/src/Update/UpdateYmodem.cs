@@ -108,7 +108,7 @@ namespace workStation2.Update
 
                 // 创建dataframe
 
-                byte[] array_data = BuildYModemFrame(currentArray, i + 1, true, 1);
+                byte[] array_data = BuildYModemFrame(currentArray, (i + 1) % 256, true, 1);
                 CommonField.cf.funcBase.PrintByteArray(array_data, true, true);
 
                 rd = await this.send_data(array_data, myProject.SerialPort);
@@ -477,8 +477,8 @@ namespace workStation2.Update
             if (fileData == null)
                 throw new ArgumentNullException(nameof(fileData));
 
-            // Callers pass the block counter directly, so a transfer can have at most 255 data
-            // blocks after the header block 0. Block 256 throws here.
+            // Callers wrap the block counter modulo 256 before passing it, so any value outside
+            // 0-255 throws here.
             if (blockNumber < 0 || blockNumber > 255)
                 throw new ArgumentException("块编号必须在0-255之间", nameof(blockNumber));
 
@@ -657,6 +657,7 @@ namespace workStation2.Update
             }
             else
             {
+                this.bsl = CommonField.cf.dict_language[CommonField.cf.User.language_name];
                 CommonField.cf.funcBase.ShowMessageBox(bsl.GetProperty("message_title_info"), bsl.GetProperty("message_crypto_info1"));
             }
 
