@@ -33,7 +33,9 @@ namespace workStation2.Update
             string cmd = $"40 41 42 {axis} 01 59 5A 5B";
             byte[] data = CommonField.cf.funcCom.HandleSendJalvonor(cmd, false);
             string send_data = CommonField.cf.funcBase.PrintByteArray(data);
-            while (true)
+            // Like send_data, the boot command is tried at most ten times before the stage fails.
+            int boot_retry = 0;
+            while (boot_retry++ < 10)
             {
 
                 if (pre_update)
@@ -67,6 +69,10 @@ namespace workStation2.Update
                     }
                     buffer = null;
                 }
+            }
+            if (!pre_update)
+            {
+                return false;
             }
             if (high_speed)
             {
@@ -302,7 +308,7 @@ namespace workStation2.Update
                     currentArray = new byte[currentLength];
                 }
                 Array.Copy(file_data, currentOffset, currentArray, 0, currentLength);
-                byte[] array_data = BuildYModemFrame(currentArray, i + 1, true, 1);
+                byte[] array_data = BuildYModemFrame(currentArray, (i + 1) % 256, true, 1);
                 CommonField.cf.funcBase.PrintByteArray(array_data);
                 rd = await send_data(array_data, this.sp);
 
