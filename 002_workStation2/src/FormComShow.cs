@@ -68,7 +68,7 @@ namespace workStation2
             byte[] cmd;
             try
             {
-                cmd = cf.funcCom.HandleSendJalvonor(textBox_send.Text, checkBox_crc.Checked);
+                cmd = cf.funcCom.HandleSendMsg(textBox_send.Text, checkBox_crc.Checked);
             }
             catch (FormatException)
             {

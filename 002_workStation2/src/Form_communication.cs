@@ -245,7 +245,7 @@ namespace workStation2
             if (mp.IsOpen)
             {
                 // 发送命令
-                byte[] a = cf.funcCom.HandleSendJalvonor(command, true);
+                byte[] a = cf.funcCom.HandleSendMsg(command, true);
 
                 Console.WriteLine("OperateDeviceStartAndStop");
                 cf.funcBase.PrintByteArray(a, true, true);

@@ -415,7 +415,7 @@ namespace workStation2
                             text = mp.Station.PadLeft(2, '0') + " 10 " + address.Substring(0, 2) + " " + address.Substring(2, 2) + " 00 02 04 "
                             + datalen.Substring(4, 2) + " " + datalen.Substring(6, 2) + " " + datalen.Substring(0, 2) + " " + datalen.Substring(2, 2);
                         }
-                        data = cf.funcCom.HandleSendJalvonor(text, true);
+                        data = cf.funcCom.HandleSendMsg(text, true);
                     }
                     else
                     {
@@ -642,8 +642,8 @@ namespace workStation2
                     cf.funcBase.CloseAllProgressBar();                    //关闭所有正在进行的读取进度条
                                                                           //切换轴号
                     var list_functioncode2_all = new List<List<string>>();
-                    var sendJalvonor = cf.funcCom.ChangeT800Axis(mp, 0);
-                    byte[] byte_cmd = cf.funcCom.HandleSendJalvonor(sendJalvonor, true);
+                    var sendMsg = cf.funcCom.ChangeT800Axis(mp, 0);
+                    byte[] byte_cmd = cf.funcCom.HandleSendMsg(sendMsg, true);
                     if (mp.IsOpen)
                     {
                         cf.funcCom.AddFastCmd(mp, byte_cmd);
@@ -693,8 +693,8 @@ namespace workStation2
                     cf.funcBase.CloseAllProgressBar();                    //关闭所有正在进行的读取进度条
                                                                           //切换轴号
                     var list_functioncode2_all = new List<List<string>>();
-                    var sendJalvonor = cf.funcCom.ChangeT800Axis(mp, mp.T800Axis);
-                    byte[] byte_cmd = cf.funcCom.HandleSendJalvonor(sendJalvonor, true);
+                    var sendMsg = cf.funcCom.ChangeT800Axis(mp, mp.T800Axis);
+                    byte[] byte_cmd = cf.funcCom.HandleSendMsg(sendMsg, true);
                     if (mp.IsOpen) cf.funcCom.AddFastCmd(mp, byte_cmd);
                     //切换机型
                     if (mp.DeviceType != oldDeviceType)
@@ -759,8 +759,8 @@ namespace workStation2
                 // Every entry is probed, 0 to 16, each write waiting for its echo.
                 for (int i = 0; i < uiComboBox_now_axis.Items.Count; i++)
                 {
-                    string sendJalvonor = cf.funcCom.ChangeT800Axis(mp, i);
-                    byte_cmd = cf.funcCom.HandleSendJalvonor(sendJalvonor, true);
+                    string sendMsg = cf.funcCom.ChangeT800Axis(mp, i);
+                    byte_cmd = cf.funcCom.HandleSendMsg(sendMsg, true);
                     if (!mp.IsOpen)
                         mp.IsOpen = true;
                     cf.funcCom.SerialPortSend(mp, byte_cmd); //端口发送数据

@@ -532,9 +532,9 @@ namespace workStation2 {
                 } else {
                     // 其他通讯方式保持原有逻辑
                     mp.IsOpen = true;
-                    // Other connection types, such as CAN, are driven by Send_jalvonor on its own
+                    // Other connection types, such as CAN, are driven by Send_msg on its own
                     // thread. IsBackground lets the process exit while that thread still runs.
-                    Thread recv_thread = new Thread(() => cf.form_com.Send_jalvonor(mp));
+                    Thread recv_thread = new Thread(() => cf.form_com.Send_msg(mp));
                     recv_thread.IsBackground = true;
 
                     recv_thread.Start();

@@ -121,7 +121,7 @@ namespace workStation2.Tests
                 var tcp = new FuncTcp(new MyProject());
                 tcp.SetConnectionInfo("127.0.0.1", TcpPort);
                 tcp.Open();
-                tcp.SendAndReceive(cf.funcCom.HandleSendJalvonor("01 10 F0 15 00 02 04 00 10 00 02", true));
+                tcp.SendAndReceive(cf.funcCom.HandleSendMsg("01 10 F0 15 00 02 04 00 10 00 02", true));
                 Assert.Equal(new ushort[] { 0x0010, 0x0002 }, drive.Read(0xF015, 2));
                 tcp.Close();
             }
@@ -131,8 +131,8 @@ namespace workStation2.Tests
         public void J_BT_request_is_one_json_line_without_crc_and_the_reply_loses_its_last_two_bytes()
         {
             App.Entrance().Dispose();
-            byte[] read = cf.funcCom.HandleSendJalvonor("01 03 F0 03 00 02", true);
-            byte[] answer = cf.funcCom.HandleSendJalvonor("01 03 04 0F A0 0D AC", true);
+            byte[] read = cf.funcCom.HandleSendMsg("01 03 F0 03 00 02", true);
+            byte[] answer = cf.funcCom.HandleSendMsg("01 03 04 0F A0 0D AC", true);
             string hex = BitConverter.ToString(answer).Replace("-", "");
             var requests = new List<string>();
             int port = Bridge(requests, hex + "0000", hex.Replace("0FA0", "0FA1") + "0000", "0000", null);

@@ -396,8 +396,8 @@ namespace workStation2.Tests
             // A reply for no channel's register, and an exception reply, add no point.
             MyProject mp = cf.MyProject;
             int count = osc.lineSeries.Sum(s => s.Points.Count);
-            cf.CommManager.OsHandle(mp, cf.funcCom.create_com_cmd(mp, 3, "7001", "0001"), cf.funcCom.HandleSendJalvonor("01 03 02 00 05", true));
-            cf.CommManager.OsHandle(mp, cf.funcCom.create_com_cmd(mp, 3, "7000", "0001"), cf.funcCom.HandleSendJalvonor("01 83 02", true));
+            cf.CommManager.OsHandle(mp, cf.funcCom.create_com_cmd(mp, 3, "7001", "0001"), cf.funcCom.HandleSendMsg("01 03 02 00 05", true));
+            cf.CommManager.OsHandle(mp, cf.funcCom.create_com_cmd(mp, 3, "7000", "0001"), cf.funcCom.HandleSendMsg("01 83 02", true));
             Assert.Equal(count, osc.lineSeries.Sum(s => s.Points.Count));
         }
 

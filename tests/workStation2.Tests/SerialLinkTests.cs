@@ -201,7 +201,7 @@ namespace workStation2.Tests
         public void Crc16_is_appended_low_byte_first_and_a_bad_reply_is_not_stored()
         {
             MyProject mp = SerialProject();
-            byte[] frame = cf.funcCom.HandleSendJalvonor("01 03 00 00 00 01", true);
+            byte[] frame = cf.funcCom.HandleSendMsg("01 03 00 00 00 01", true);
             Assert.Equal("01 03 00 00 00 01 84 0A", Hex(frame));
             Assert.True(cf.funcCom.Check_crc16(frame));
             frame[3] ^= 0x10;
@@ -209,7 +209,7 @@ namespace workStation2.Tests
             Assert.False(cf.funcCom.Check_crc16(new byte[] { 0x01, 0x03 }));
 
             byte[] read = cf.funcCom.create_com_cmd(mp, 3, "F003", "0001");
-            byte[] reply = cf.funcCom.HandleSendJalvonor("01 03 02 13 88", true);
+            byte[] reply = cf.funcCom.HandleSendMsg("01 03 02 13 88", true);
             reply[4] ^= 0x01;
             cf.CommManager.HandleReceive(mp, read, reply);
             Assert.Equal("0", cf.funcBase.GetDeviceAddressValue(mp, "F003"));
@@ -251,7 +251,7 @@ namespace workStation2.Tests
             MyProject mp = SerialProject();
             // D0.05 and D0.06 (signed): 0x0064 and 0xFFF6.
             byte[] read = cf.CommManager.GetCommunicationCommand(new List<string> { "7005", "7006" });
-            cf.CommManager.HandleReceive(mp, read, cf.funcCom.HandleSendJalvonor("01 03 04 00 64 FF F6", true));
+            cf.CommManager.HandleReceive(mp, read, cf.funcCom.HandleSendMsg("01 03 04 00 64 FF F6", true));
             Assert.Equal("100", cf.funcBase.GetDeviceAddressValue(mp, "7005"));
             Assert.Equal("-10", cf.funcBase.GetDeviceAddressValue(mp, "7006"));
 
@@ -259,9 +259,9 @@ namespace workStation2.Tests
             // blacklists the address.
             mp.FastCmd.Clear();
             byte[] block = cf.CommManager.GetCommunicationCommand(new List<string> { "F100", "F101", "F102" });
-            cf.CommManager.HandleReceive(mp, block, cf.funcCom.HandleSendJalvonor("01 83 02", true));
+            cf.CommManager.HandleReceive(mp, block, cf.funcCom.HandleSendMsg("01 83 02", true));
             Assert.Equal(new[] { "01 03 F1 00 00 01", "01 03 F1 01 00 01", "01 03 F1 02 00 01" }, mp.FastCmd.Select(f => Hex(f).Substring(0, 17)));
-            cf.CommManager.HandleReceive(mp, mp.FastCmd[1], cf.funcCom.HandleSendJalvonor("01 83 02", true));
+            cf.CommManager.HandleReceive(mp, mp.FastCmd[1], cf.funcCom.HandleSendMsg("01 83 02", true));
             Assert.Contains("F101", cf.dict_address_black_list[mp.DeviceType]);
         }
     }

@@ -54,7 +54,7 @@ namespace workStation2.CommonMethod
         [DllImport("kernel32.dll", SetLastError = true)]
         static extern int WriteProfileString(string lpszSection, string lpszKeyName, string lpszString);
         [DllImport("user32.dll", EntryPoint = "SendMessage")]
-        public static extern int SendMessage(int hWnd, uint Jalvonor, int wParam, int lParam);
+        public static extern int SendMessage(int hWnd, uint Msg, int wParam, int lParam);
         [DllImport("gdi32", EntryPoint = "AddFontResource")]
         public static extern int AddFontResource(string lpFileName);
 
@@ -102,18 +102,18 @@ namespace workStation2.CommonMethod
         public static void Print(PrintType printType, object value)
         {
             // 拼接时间戳和消息
-            string jalvonor = StrNow() + "  " + $"{value}";
+            string msg = StrNow() + "  " + $"{value}";
 
             // 如果包含在允许打印的类型集合中，则打印到控制台
             if (APrint.Contains(printType))
             {
-                Console.WriteLine(jalvonor);
+                Console.WriteLine(msg);
             }
 
             // 如果包含在允许保存日志的类型集合中，则保存到文件
             if (ASave.Contains(printType))
             {
-                SaveLog(jalvonor);
+                SaveLog(msg);
             }
         }
         /// <summary>
@@ -124,18 +124,18 @@ namespace workStation2.CommonMethod
         {
             PrintType printType = DefaultPrintType;
             // 拼接时间戳和消息
-            string jalvonor = StrNow() + "  " + $"{value}";
+            string msg = StrNow() + "  " + $"{value}";
 
             // 如果包含在允许打印的类型集合中，则打印到控制台
             if (APrint.Contains(printType))
             {
-                Console.WriteLine(jalvonor);
+                Console.WriteLine(msg);
             }
 
             // 如果包含在允许保存日志的类型集合中，则保存到文件
             if (ASave.Contains(printType))
             {
-                SaveLog(jalvonor);
+                SaveLog(msg);
             }
         }
         /// <summary>
@@ -144,44 +144,44 @@ namespace workStation2.CommonMethod
         public static void Print(PrintType printType, params object[] args)
         {
             // 拼接时间戳和消息
-            string jalvonor = StrNow() + "   ";
+            string msg = StrNow() + "   ";
             for (int i = 0; i < args.Length; i++)
             {
-                jalvonor += $"{args[i]}";
+                msg += $"{args[i]}";
             }
 
             // 如果包含在允许打印的类型集合中，则打印到控制台
             if (APrint.Contains(printType))
             {
-                Console.WriteLine(jalvonor);
+                Console.WriteLine(msg);
             }
 
             // 如果包含在允许保存日志的类型集合中，则保存到文件
             if (ASave.Contains(printType))
             {
-                SaveLog(jalvonor);
+                SaveLog(msg);
             }
         }
         public static void Print(params object[] args)
         {
             PrintType printType = DefaultPrintType;
             // 拼接时间戳和消息
-            string jalvonor = StrNow() + "   ";
+            string msg = StrNow() + "   ";
             for (int i = 0; i < args.Length; i++)
             {
-                jalvonor += $"{args[i]}";
+                msg += $"{args[i]}";
             }
 
             // 如果包含在允许打印的类型集合中，则打印到控制台
             if (APrint.Contains(printType))
             {
-                Console.WriteLine(jalvonor);
+                Console.WriteLine(msg);
             }
 
             // 如果包含在允许保存日志的类型集合中，则保存到文件
             if (ASave.Contains(printType))
             {
-                SaveLog(jalvonor);
+                SaveLog(msg);
             }
         }
 

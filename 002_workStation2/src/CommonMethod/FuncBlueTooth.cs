@@ -129,10 +129,10 @@ namespace workStation2.CommonMethod
                 string hexCmd = PrepareHexCommand(modbusRtuFrame);
 
                 // 2. 构造 JSON
-                var jalvonor = new JObject { ["C"] = "UART", ["D"] = hexCmd };
+                var msg = new JObject { ["C"] = "UART", ["D"] = hexCmd };
 
                 // 3. 发送 TCP
-                string jsonResp = Send(jalvonor.ToString());
+                string jsonResp = Send(msg.ToString());
 
                 // 4. 解析响应
                 return ReceiveAndParse(jsonResp, modbusRtuFrame);
@@ -155,9 +155,9 @@ namespace workStation2.CommonMethod
                 {
                     // 直接写入，不等待响应
                     string hex = cf.funcBase.PrintByteArray(pdu, true, false).Replace(" ", "");
-                    var jalvonor = new JObject { ["C"] = "UART", ["D"] = hex };
+                    var msg = new JObject { ["C"] = "UART", ["D"] = hex };
                     // The bridge reads newline-terminated JSON, matching the WriteLine in Send.
-                    byte[] data = Encoding.UTF8.GetBytes(jalvonor.ToString() + "\n");
+                    byte[] data = Encoding.UTF8.GetBytes(msg.ToString() + "\n");
                     _stream.Write(data, 0, data.Length);
                     _stream.Flush();
                 }

@@ -41,7 +41,7 @@ namespace workStation2.CommonMethod
         /// <summary>
         /// 把 "01 03 20 00 00 02" 这样的16进制文本转成字节，add_crc 为 true 时在末尾加CRC
         /// </summary>
-        public byte[] HandleSendJalvonor(string cmd, bool add_crc = false)
+        public byte[] HandleSendMsg(string cmd, bool add_crc = false)
         {
             string hex = cf.funcBase.PurifyString(cmd, true);
             List<byte> bytes = new List<byte>();
@@ -65,7 +65,7 @@ namespace workStation2.CommonMethod
             string data = value.PadLeft(4, '0');
             string text = mp.Station.PadLeft(2, '0') + " " + func.ToString("X2") + " " + address.Substring(0, 2) + " " + address.Substring(2, 2)
                 + " " + data.Substring(0, 2) + " " + data.Substring(2, 2);
-            return HandleSendJalvonor(text, true);
+            return HandleSendMsg(text, true);
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace workStation2.CommonMethod
             string data = cf.funcBase.DecConvertHex(value, 8);
             string text = mp.Station.PadLeft(2, '0') + " 10 " + address.Substring(0, 2) + " " + address.Substring(2, 2) + " 00 02 04 "
                 + data.Substring(4, 2) + " " + data.Substring(6, 2) + " " + data.Substring(0, 2) + " " + data.Substring(2, 2);
-            return HandleSendJalvonor(text, true);
+            return HandleSendMsg(text, true);
         }
         #endregion
 

@@ -45,7 +45,7 @@ namespace workStation2.CommonMethod
         private static extern int WriteProfileString(string lpszSection, string lpszKeyName, string lpszString);
 
         [DllImport("user32.dll", EntryPoint = "SendMessage")]
-        public static extern int SendMessage(int hWnd,uint Jalvonor,int wParam,int lParam);
+        public static extern int SendMessage(int hWnd,uint Msg,int wParam,int lParam);
 
         //加载字体
         [DllImport("gdi32", EntryPoint = "AddFontResource")]

@@ -516,7 +516,7 @@ namespace workStation2.Communication
 					// For example, station "1", address "2000" and two addresses give "01 03 20 00
 					// 00 02".
 					string str_cmd = mp.Station.PadLeft(2, '0') + " 03 " + first_address.Substring(0, 2) + " " + first_address.Substring(2, 2) + " 00 " + str_cmd_len.PadLeft(2, '0');
-					byte_cmd = CommonField.cf.funcCom.HandleSendJalvonor(str_cmd, true);
+					byte_cmd = CommonField.cf.funcCom.HandleSendMsg(str_cmd, true);
 				}
 				else
 				{
@@ -524,7 +524,7 @@ namespace workStation2.Communication
 					// byte F4.
 					value = value.PadLeft(4, '0');
 					string str_cmd = mp.Station.PadLeft(2, '0') + " 06 " + first_address.Substring(0, 2) + " " + first_address.Substring(2, 2) + " " + value.Substring(0, 2) + " " + value.Substring(2, 2);
-					byte_cmd = CommonField.cf.funcCom.HandleSendJalvonor(str_cmd, true);
+					byte_cmd = CommonField.cf.funcCom.HandleSendMsg(str_cmd, true);
 				}
 			}
 			else if (mp.ConnType == "Modbus_TCP")
@@ -550,13 +550,13 @@ namespace workStation2.Communication
 			return byte_cmd;
 		}
 
-		public void HandleReceive(MyProject mp, byte[] send_jalvonor, byte[] receive_jalvonor)
+		public void HandleReceive(MyProject mp, byte[] send_msg, byte[] receive_msg)
 		{
 			if (CommonField.bc.list_comm_com.Contains(mp.ConnType))
 			{
-				string text = CommonField.cf.funcBase.PrintByteArray(receive_jalvonor, true);
+				string text = CommonField.cf.funcBase.PrintByteArray(receive_msg, true);
 				string[] receive_array = text.Split(' ');
-				string text2 = CommonField.cf.funcBase.PrintByteArray(send_jalvonor, true);
+				string text2 = CommonField.cf.funcBase.PrintByteArray(send_msg, true);
 				string[] array2 = text2.Split(' ');
 				// Token 1 of the sent frame is the function code.
 				string text3 = text2.Split()[1];
@@ -580,7 +580,7 @@ namespace workStation2.Communication
 							// This applies only to commands outside the cyclic list. A block read
 							// is split into single-register reads; a failing single address is
 							// blacklisted for this device type.
-							if (!mp.CommonCmd.Contains(send_jalvonor))
+							if (!mp.CommonCmd.Contains(send_msg))
 							{
 
 								int num1 = int.Parse(CommonField.cf.funcBase.HexConvertDec(array2[4] + array2[5]));
@@ -609,7 +609,7 @@ namespace workStation2.Communication
 							}
 							if_NAK = true;
 						}
-						if (CommonField.cf.funcCom.Check_crc16(receive_jalvonor) && !if_NAK)
+						if (CommonField.cf.funcCom.Check_crc16(receive_msg) && !if_NAK)
 						{
 							//处理可以同时读多个
 							for (int i = 0; i < readByteNum; i++)
@@ -680,12 +680,12 @@ namespace workStation2.Communication
 					}
 					else
 					{
-						OsHandle(mp, send_jalvonor, receive_jalvonor);
+						OsHandle(mp, send_msg, receive_msg);
 					}
 				}
 				else if (text3 == "06")
 				{
-					if (CommonField.cf.funcCom.Check_crc16(receive_jalvonor))
+					if (CommonField.cf.funcCom.Check_crc16(receive_msg))
 					{
 						Console.WriteLine($"HandleReceive 写入{text2 == text}");
 						string[] array4 = text.Split(' ');
@@ -706,8 +706,8 @@ namespace workStation2.Communication
 			}
 			else if (CommonField.bc.list_comm_tcp.Contains(mp.ConnType))
 			{
-				string text = CommonField.cf.funcBase.PrintByteArray(send_jalvonor, true);
-				string text2 = CommonField.cf.funcBase.PrintByteArray(receive_jalvonor, true);
+				string text = CommonField.cf.funcBase.PrintByteArray(send_msg, true);
+				string text2 = CommonField.cf.funcBase.PrintByteArray(receive_msg, true);
 				var (startAddr, length) = FuncTcp.GetModbusAddressInfo(text);
 				// 解析接收数据
 				int[] values = FuncTcp.ParseModbus03Response(text2);

@@ -69,7 +69,7 @@ namespace workStation2.Communication
         /// CAN：CommunicationManager 的循环在 mp.IsOpen 期间经 FuncCANNew.SendAndReceive 发送队列里的命令
         /// （前两字节是帧 ID）；回复由 FuncCAN 的接收线程交给 ParseCAN 写入设备值。
         /// </summary>
-        public void Send_jalvonor(MyProject mp)
+        public void Send_msg(MyProject mp)
         {
             if (mp.ConnType == bc.ConnCan)
             {

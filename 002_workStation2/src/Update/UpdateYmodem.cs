@@ -208,10 +208,10 @@ namespace workStation2.Update
                         try
                         {
                             myProject.SerialPort.Read(arrayReceivedData, 0, len);
-                            String jalvonor_rec = CommonField.cf.funcBase.PrintByteArray(arrayReceivedData, true);
-                            if (jalvonor_rec == "43")
+                            String msg_rec = CommonField.cf.funcBase.PrintByteArray(arrayReceivedData, true);
+                            if (msg_rec == "43")
                             {
-                                CommonField.cf.funcBase.SetRunningLog($"PreUpdate 接收到Ymoden预升级内容: {jalvonor_rec}", 2, true);
+                                CommonField.cf.funcBase.SetRunningLog($"PreUpdate 接收到Ymoden预升级内容: {msg_rec}", 2, true);
                                 CommonField.cf.funcBase.SetRunningLog("PreUpdate 进入升级模式", 2, true);
                                 return true;
                             }
@@ -249,7 +249,7 @@ namespace workStation2.Update
                 string cmd = "40 41 42 01 " + this.axis + " 59 5A 5B"; //切换到BLDC下
 
 
-                byte[] data = CommonField.cf.funcCom.HandleSendJalvonor(cmd);
+                byte[] data = CommonField.cf.funcCom.HandleSendMsg(cmd);
                 string print_str = CommonField.cf.funcBase.PrintByteArray(data, true);
                 // Repeats the switch command every 30 ms until any reply contains "63". There is
                 // no retry limit.
@@ -284,7 +284,7 @@ namespace workStation2.Update
 
                     cmd = "40 41 42 04 " + this.axis + " 59 5A 5B"; //下发高速指令
 
-                    data = CommonField.cf.funcCom.HandleSendJalvonor(cmd);
+                    data = CommonField.cf.funcCom.HandleSendMsg(cmd);
                     try
                     {
 
@@ -326,7 +326,7 @@ namespace workStation2.Update
 
                     cmd = "40 41 42 01 00 59 5A 5B"; //切换到第0组参数
 
-                    data = CommonField.cf.funcCom.HandleSendJalvonor(cmd);
+                    data = CommonField.cf.funcCom.HandleSendMsg(cmd);
                     try
                     {
                         
@@ -355,7 +355,7 @@ namespace workStation2.Update
                 // 下发进入升级指令，直到设备应答
                 cmd = "40 41 42 02 " + this.axis + " 59 5A 5B";
 
-                data = CommonField.cf.funcCom.HandleSendJalvonor(cmd);
+                data = CommonField.cf.funcCom.HandleSendMsg(cmd);
                 print_str = CommonField.cf.funcBase.PrintByteArray(data, true);
                 // Sends the enter-update command until any reply longer than one hex byte arrives.
                 // There is no retry limit.

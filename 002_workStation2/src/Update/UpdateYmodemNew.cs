@@ -31,7 +31,7 @@ namespace workStation2.Update
             // 进入boot
             bool pre_update = false;
             string cmd = $"40 41 42 {axis} 01 59 5A 5B";
-            byte[] data = CommonField.cf.funcCom.HandleSendJalvonor(cmd, false);
+            byte[] data = CommonField.cf.funcCom.HandleSendMsg(cmd, false);
             string send_data = CommonField.cf.funcBase.PrintByteArray(data);
             // Like send_data, the boot command is tried at most ten times before the stage fails.
             int boot_retry = 0;
@@ -81,7 +81,7 @@ namespace workStation2.Update
 
 
                 cmd = $"40 41 42 {axis} 04 59 5A 5B";
-                data = CommonField.cf.funcCom.HandleSendJalvonor(cmd, false);
+                data = CommonField.cf.funcCom.HandleSendMsg(cmd, false);
 
                 try
                 {
@@ -112,7 +112,7 @@ namespace workStation2.Update
                 // The boot command is repeated at 115200 until the reply holds the axis, which
                 // shows the device answers at the new speed.
                 cmd = $"40 41 42 {axis} 01 59 5A 5B";
-                data = CommonField.cf.funcCom.HandleSendJalvonor(cmd, false);
+                data = CommonField.cf.funcCom.HandleSendMsg(cmd, false);
                 while (true)
                 {
                     if (pre_update)
@@ -149,7 +149,7 @@ namespace workStation2.Update
             bool into_update = false;
             // 升级模式
             cmd = $"40 41 42 {axis} 02 59 5A 5B";
-            data = CommonField.cf.funcCom.HandleSendJalvonor(cmd, false);
+            data = CommonField.cf.funcCom.HandleSendMsg(cmd, false);
             string send_data_update = CommonField.cf.funcBase.PrintByteArray(data);
             while (true)
             {
