@@ -10,7 +10,7 @@ using static workStation2.Tests.App;
 namespace workStation2.Tests
 {
     /// <summary>
-    /// Issue 7: the CAN link of the AGV group against the adapter stand-in (stubs/ControlCAN), which
+    /// The CAN link of the AGV group against the adapter stand-in (stubs/ControlCAN), which
     /// runs inside this process and simulates one CANopen drive. Its node id and heartbeat period
     /// are read once per process from the environment, so they are set before any test opens it;
     /// its object memory lives as long as the process, so every test writes values of its own.

@@ -15,7 +15,7 @@ using workStation2.Communication.MosbusTcp;
 using static workStation2.Tests.App;
 namespace workStation2.Tests
 {
-    /// <summary>Issue 6: the Modbus TCP (J57) and Bluetooth bridge (J-BT) links with the simulated drive, and their framing.</summary>
+    /// <summary>The Modbus TCP and Bluetooth bridge links with the simulated drive, and their framing.</summary>
     public class LinkTests : IDisposable
     {
         const int TcpPort = 15022;

@@ -9,7 +9,7 @@ using workStation2.CommonMethod;
 using static workStation2.Tests.App;
 namespace workStation2.Tests
 {
-    /// <summary>Issue 3: projects, the function tree and the parameter tables, with no device.</summary>
+    /// <summary>Projects, the function tree and the parameter tables, with no device.</summary>
     public class MainWindowTests : IDisposable
     {
         public void Dispose() => App.Reset();

@@ -17,7 +17,7 @@ using workStation2.CommonField;
 using static workStation2.Tests.App;
 namespace workStation2.Tests
 {
-    /// <summary>Issue 8: the oscilloscope (J44-J49, J32) and the measurement window (J50), with the simulated drive.</summary>
+    /// <summary>The oscilloscope and the measurement window, with the simulated drive.</summary>
     public class OscilloscopeTests : IDisposable
     {
         const string Port = "/dev/ttyUSB13";

@@ -8,7 +8,7 @@ using workStation2.CommonField;
 using static workStation2.Tests.App;
 namespace workStation2.Tests
 {
-    /// <summary>Issue 4: the serial Modbus RTU link with the simulated drive (J10-J12, J19, J56) and its rules.</summary>
+    /// <summary>The serial Modbus RTU link with the simulated drive and its rules.</summary>
     public class SerialLinkTests : IDisposable
     {
         internal const string Port = "/dev/ttyUSB11";

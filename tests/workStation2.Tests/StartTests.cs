@@ -8,7 +8,7 @@ using workStation2.CommonMethod;
 
 namespace workStation2.Tests
 {
-    /// <summary>Issue 2: the entry dialog (J1-J6) and the rules it rests on.</summary>
+    /// <summary>The entry dialog and the rules it rests on.</summary>
     public class StartTests : IDisposable
     {
         public void Dispose() => App.Reset();

@@ -11,7 +11,7 @@ using workStation2.Update;
 using static workStation2.Tests.App;
 namespace workStation2.Tests
 {
-    /// <summary>Issue 9: the firmware update (J22) over the serial link, and its YMODEM rules.</summary>
+    /// <summary>The firmware update over the serial link, and its YMODEM rules.</summary>
     public class UpdateTests : IDisposable
     {
         const string Port = "/dev/ttyUSB14";

@@ -4,7 +4,7 @@ using ZALDEREL;
 
 namespace workStation2.Tests
 {
-    /// <summary>Issue 10: the FormWifi dialog of the Bluetooth bridge part (Z1, Z2).</summary>
+    /// <summary>The FormWifi dialog of the Bluetooth bridge part.</summary>
     public class WifiTests
     {
         static FormWifi Filled(string ssid, string pwd)

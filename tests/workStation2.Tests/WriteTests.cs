@@ -11,8 +11,7 @@ using static workStation2.Tests.App;
 namespace workStation2.Tests
 {
     /// <summary>
-    /// Issue 5: writing to the simulated drive (J25, J29, J30, J31, J38-J40, J33-J35, J37, J23, J42)
-    /// and the rules the writes rest on.
+    /// Writing to the simulated drive and the rules the writes rest on.
     /// </summary>
     public class WriteTests : IDisposable
     {
@@ -369,7 +368,7 @@ namespace workStation2.Tests
             using (var drive = new Drive(Port, TcpPort, "--set", "0x7004=250"))
             {
                 MainForm main = SerialLinkTests.StartConnected(0, "DRAVEVIO");
-                // Protection off (J23 lifts it with the password for a while).
+                // Protection off (the password lifts it for a while).
                 cf.User.company_object.enable_password_protected = false;
                 Ui.Click(main.uiSymbolButton_control_panel);
                 TabControl tabs = Ui.Field<TabControl>(cf.form_communication, "tabControl");
