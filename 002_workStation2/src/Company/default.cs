@@ -77,7 +77,7 @@ namespace workStation2.Company
 
             cf.funcBase.AddChildNode(mp.TreeNode.Nodes[0], mp.DeviceType);
             cf.funcBase.SetRunningLog("RecoverPasswordProtected 已关闭密码保护", 2, true);
-            var abbc = new Config_DRAVEVIO();
+            var config_DRAVEVIO = new Config_DRAVEVIO();
             // The wait runs off the UI thread, so every tree change inside it goes through
             // MainForm.Invoke.
             await Task.Run(async () =>
@@ -91,7 +91,7 @@ namespace workStation2.Company
 
                 // ProtectedTime is in seconds, e.g. 30 gives 30000 ms. Zero restores protection
                 // without waiting, and Task.Delay rejects negative values other than -1.
-                await Task.Delay(abbc.ProtectedTime * 1000);
+                await Task.Delay(config_DRAVEVIO.ProtectedTime * 1000);
 
 
                 // The flag is restored before the tree is rebuilt and the user level is reset to
