@@ -90,7 +90,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J59_open_and_scan_finds_the_node_and_a_closed_adapter_is_refused()
+        public void Open_and_scan_finds_the_node_and_a_closed_adapter_is_refused()
         {
             MainForm main = StartCan();
             FormMainCAN can = cf.form_main_can;
@@ -114,7 +114,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J_CAN_area_is_read_from_the_node_and_an_edit_is_written_to_it()
+        public void Can_area_is_read_from_the_node_and_an_edit_is_written_to_it()
         {
             MainForm main = ConnectNode();
             App.ClickNode(main, App.Node("P0"));
@@ -130,7 +130,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J33_save_to_EEPROM_writes_save_to_1010_sub_indexes_2_and_4()
+        public void Save_to_EEPROM_writes_save_to_1010_sub_indexes_2_and_4()
         {
             MainForm main = ConnectNode();
             App.ClickNode(main, App.Node("P0"));
@@ -147,7 +147,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J51_J52_oscilloscope_motor_start_stop_and_speed_reach_the_node()
+        public void Oscilloscope_motor_start_stop_and_speed_reach_the_node()
         {
             MainForm main = ConnectNode();
             Ui.Click(main.uiSymbolButton_oscilloscope);
@@ -167,7 +167,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J_CAN_SDO_commands_read_with_40_and_write_four_bytes_with_23_after_the_frame_id()
+        public void Can_SDO_commands_read_with_40_and_write_four_bytes_with_23_after_the_frame_id()
         {
             StartCan();
             FuncCANNew can = cf.func_can_new;
@@ -183,7 +183,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J_CAN_SDO_replies_are_parsed_for_stations_1_to_15_and_write_answers_change_nothing()
+        public void Can_SDO_replies_are_parsed_for_stations_1_to_15_and_write_answers_change_nothing()
         {
             StartCan();
             MyProject mp = cf.MyProject;
@@ -207,7 +207,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J59_heartbeats_count_for_the_project_station_and_a_scan_adds_each_station_once()
+        public void Heartbeats_count_for_the_project_station_and_a_scan_adds_each_station_once()
         {
             StartCan();
             MyProject mp = cf.MyProject;

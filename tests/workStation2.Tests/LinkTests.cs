@@ -41,7 +41,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J57_modbus_tcp_reads_and_writes_the_drive_and_a_wrong_port_fails()
+        public void Modbus_tcp_reads_and_writes_the_drive_and_a_wrong_port_fails()
         {
             using (var drive = new Drive(null, TcpPort, "--set", "0xF003=4000"))
             {
@@ -70,7 +70,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J_BT_bluetooth_reads_and_writes_the_drive_through_the_bridge_and_a_silent_bridge_fails()
+        public void Bluetooth_reads_and_writes_the_drive_through_the_bridge_and_a_silent_bridge_fails()
         {
             using (var drive = new Drive(null, TcpPort, "--set", "0xF003=4500"))
             {
@@ -104,7 +104,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J57_mbap_header_counts_the_transaction_and_an_rtu_frame_loses_station_and_crc()
+        public void Mbap_header_counts_the_transaction_and_an_rtu_frame_loses_station_and_crc()
         {
             App.Entrance().Dispose();
             // Built frames: transaction id counting up, protocol id 0, length = unit byte + PDU, unit id 1.
@@ -128,7 +128,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J_BT_request_is_one_json_line_without_crc_and_the_reply_loses_its_last_two_bytes()
+        public void Bluetooth_request_is_one_json_line_without_crc_and_the_reply_loses_its_last_two_bytes()
         {
             App.Entrance().Dispose();
             byte[] read = cf.funcCom.HandleSendMsg("01 03 F0 03 00 02", true);

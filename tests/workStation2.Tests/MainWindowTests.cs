@@ -15,7 +15,7 @@ namespace workStation2.Tests
         public void Dispose() => App.Reset();
 
         [Fact]
-        public void J61_model_dialog_keeps_asking_until_a_model_is_chosen()
+        public void Model_dialog_keeps_asking_until_a_model_is_chosen()
         {
             MainForm main = App.StartMain();
             Form_selectDev dialog = cf.form_select_dev;
@@ -36,7 +36,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J7_first_start_creates_a_project_from_the_template_with_its_areas()
+        public void First_start_creates_a_project_from_the_template_with_its_areas()
         {
             MainForm main = App.StartMain();
             string dir = Path.Combine(App.Root, "IProject", "InverterProject_1");
@@ -61,7 +61,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J8_delete_archives_a_project_and_refuses_a_child_node()
+        public void Delete_archives_a_project_and_refuses_a_child_node()
         {
             MainForm main = App.StartMain();
             cf.TreeView.SelectedNode = App.Node("P0");
@@ -78,7 +78,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J9_expand_and_collapse_all_or_one_node()
+        public void Expand_and_collapse_all_or_one_node()
         {
             MainForm main = App.StartMain();
             TreeNode project = cf.TreeView.Nodes[0];
@@ -94,7 +94,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J12_area_lists_its_codes_and_the_manufacturer_area_needs_the_password()
+        public void Area_lists_its_codes_and_the_manufacturer_area_needs_the_password()
         {
             MainForm main = App.StartMain();
             App.ClickNode(main, App.Node("P0"));
@@ -135,7 +135,7 @@ namespace workStation2.Tests
         static string Aspect(object row, string name) => row.GetType().GetField(name)?.GetValue(row)?.ToString() ?? row.GetType().GetProperty(name)?.GetValue(row)?.ToString();
 
         [Fact]
-        public void J13_focus_box_adds_and_removes_a_code_in_the_focus_view_and_project_db()
+        public void Focus_box_adds_and_removes_a_code_in_the_focus_view_and_project_db()
         {
             MainForm main = App.StartMain();
             App.ClickNode(main, App.Node("P0"));
@@ -150,7 +150,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J14_J15_history_frequent_changes_and_defaults_come_back_from_project_db()
+        public void History_frequent_changes_and_defaults_come_back_from_project_db()
         {
             MainForm main = App.StartMain();
             // Disconnected, only the top level may change the cached value.
@@ -183,7 +183,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J18_hide_tree_and_function_code_panel_buttons()
+        public void Hide_tree_and_function_code_panel_buttons()
         {
             MainForm main = App.StartMain();
             Panel tree = Ui.Field<Panel>(main, "panel_tree_view");
@@ -198,7 +198,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J21_switching_the_version_rewrites_config_ini_and_reloads_the_table()
+        public void Switching_the_version_rewrites_config_ini_and_reloads_the_table()
         {
             MainForm main = App.StartMain();
             Ui.Answer<Form_selectDev>(dialog =>
@@ -222,7 +222,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J26_J28_detail_view_and_search_by_name_or_unit()
+        public void Detail_view_and_search_by_name_or_unit()
         {
             MainForm main = App.StartMain();
             App.ClickNode(main, App.Node("P0"));
@@ -246,7 +246,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J17_setting_panel_shows_and_saves_the_communication_values()
+        public void Setting_panel_shows_and_saves_the_communication_values()
         {
             MainForm main = App.StartMain();
             string[] shown = null;
@@ -274,7 +274,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J24_exit_asks_to_confirm()
+        public void Exit_asks_to_confirm()
         {
             MainForm main = App.StartMain();
             var stay = new FormClosingEventArgs(CloseReason.UserClosing, false);

@@ -156,7 +156,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J44_channel_setup_offers_the_models_parameters_and_fills_the_channels()
+        public void Channel_setup_offers_the_models_parameters_and_fills_the_channels()
         {
             MainForm main = App.StartMain();
             Form_oscilloscope osc = Open(main);
@@ -187,7 +187,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J32_add_and_remove_a_parameter_of_the_oscilloscope_list_from_the_parameter_table()
+        public void Add_and_remove_a_parameter_of_the_oscilloscope_list_from_the_parameter_table()
         {
             MainForm main = App.StartMain();
             App.ClickNode(main, App.Node("D0"));
@@ -212,7 +212,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J45_start_polls_the_channel_registers_and_the_curves_follow_the_drive()
+        public void Start_polls_the_channel_registers_and_the_curves_follow_the_drive()
         {
             drive = new Drive(Port, TcpPort, "--set", "0x7000=1500", "--set", "0x7004=250");
             MainForm main = App.StartMain();
@@ -231,7 +231,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J46_stop_ends_the_channel_polling_and_the_monitor_reads_again()
+        public void Stop_ends_the_channel_polling_and_the_monitor_reads_again()
         {
             drive = new Drive(Port, TcpPort, "--set", "0x7000=1500");
             MainForm main = App.StartMain();
@@ -250,7 +250,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J47_clear_empties_the_curves_and_restarts_the_time_but_not_while_running()
+        public void Clear_empties_the_curves_and_restarts_the_time_but_not_while_running()
         {
             drive = new Drive(Port, TcpPort, "--set", "0x7000=1500");
             MainForm main = App.StartMain();
@@ -270,7 +270,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J48_save_writes_the_curves_to_csv()
+        public void Save_writes_the_curves_to_csv()
         {
             drive = new Drive(Port, TcpPort, "--set", "0x7000=1500", "--set", "0x7004=250");
             MainForm main = App.StartMain();
@@ -292,7 +292,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J49_channel_switches_adaptive_and_fixed_axes_and_the_cursor_read_out()
+        public void Channel_switches_adaptive_and_fixed_axes_and_the_cursor_read_out()
         {
             drive = new Drive(Port, TcpPort, "--set", "0x7000=1500", "--set", "0x7004=250");
             MainForm main = App.StartMain();
@@ -351,7 +351,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J50_measurement_window_shows_the_values_between_the_cursors()
+        public void Measurement_window_shows_the_values_between_the_cursors()
         {
             drive = new Drive(Port, TcpPort, "--set", "0x7000=1500");
             MainForm main = App.StartMain();

@@ -78,7 +78,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J10_connect_from_the_tab_and_from_the_tree_menu()
+        public void Connect_from_the_tab_and_from_the_tree_menu()
         {
             using (var drive = new Drive(Port, TcpPort))
             {
@@ -100,7 +100,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J11_disconnect_from_both_places_and_when_the_port_goes()
+        public void Disconnect_from_both_places_and_when_the_port_goes()
         {
             var drive = new Drive(Port, TcpPort);
             bool pulled = false;
@@ -126,7 +126,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J11_a_silent_drive_ends_the_link_after_the_timeout()
+        public void A_silent_drive_ends_the_link_after_the_timeout()
         {
             // The drive answers station 2 only, so station 1's reads get no reply.
             using (var drive = new Drive(Port, TcpPort, "--station", "2"))
@@ -138,7 +138,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J12_opening_an_area_reads_its_codes_from_the_drive()
+        public void Opening_an_area_reads_its_codes_from_the_drive()
         {
             // P0.03 = 55.00 Hz, P0.21 = 100000 (32 bits: low word F015, high word F016).
             using (var drive = new Drive(Port, TcpPort, "--set", "0xF003=5500", "--set", "0xF015=0x86A0", "--set", "0xF016=1"))
@@ -152,7 +152,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J19_monitor_panel_shows_run_state_fault_and_focused_codes()
+        public void Monitor_panel_shows_run_state_fault_and_focused_codes()
         {
             using (var drive = new Drive(Port, TcpPort, "--set", "0x3000=1", "--set", "0x8000=7", "--set", "0x7003=380"))
             {
@@ -167,7 +167,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J56_frame_monitor_shows_a_sent_frame_and_the_reply()
+        public void Frame_monitor_shows_a_sent_frame_and_the_reply()
         {
             using (var drive = new Drive(Port, TcpPort, "--set", "0xF003=5000"))
             {

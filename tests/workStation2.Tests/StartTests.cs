@@ -16,7 +16,7 @@ namespace workStation2.Tests
         static string UserIni => File.ReadAllText(Path.Combine(App.Root, "Config", "user.ini"));
 
         [Fact]
-        public void J1_entry_dialog_opens_with_languages_groups_and_buttons()
+        public void Entry_dialog_opens_with_languages_groups_and_buttons()
         {
             MainEntrance entrance = App.Entrance();
             try
@@ -31,7 +31,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J2_english_relabels_the_dialog_and_is_saved_on_ok()
+        public void English_relabels_the_dialog_and_is_saved_on_ok()
         {
             MainEntrance entrance = App.Entrance();
             Ui.Field<RadioButton>(entrance, "radioButton_en").Checked = true;
@@ -49,7 +49,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J3_picking_a_group_sets_the_device_group_and_hmi_opens_the_inverters()
+        public void Picking_a_group_sets_the_device_group_and_hmi_opens_the_inverters()
         {
             MainEntrance entrance = App.Entrance();
             try
@@ -65,7 +65,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J4_hidden_company_box_changes_company_groups_language_and_theme()
+        public void Hidden_company_box_changes_company_groups_language_and_theme()
         {
             MainEntrance entrance = App.Entrance();
             ComboBox company = Ui.Field<ComboBox>(entrance, "comboBox_company");
@@ -84,7 +84,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J5_ok_on_the_saved_hmi_group_opens_the_inverter_workspace()
+        public void Ok_on_the_saved_hmi_group_opens_the_inverter_workspace()
         {
             // HMI is the saved group and has no model: like picking it, OK opens INVERTER.
             MainEntrance entrance = App.Entrance(group_index: 2);
@@ -94,7 +94,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J5_double_click_confirms_a_group_with_models()
+        public void Double_click_confirms_a_group_with_models()
         {
             MainEntrance entrance = App.Entrance(group_index: 0);
             typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
@@ -104,7 +104,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J6_cancel_closes_without_ok()
+        public void Cancel_closes_without_ok()
         {
             MainEntrance entrance = App.Entrance();
             Ui.Click(Ui.Field<Sunny.UI.UIButton>(entrance, "uiButton_cancel"));

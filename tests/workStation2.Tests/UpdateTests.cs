@@ -64,7 +64,7 @@ namespace workStation2.Tests
         static Button Start(FormUpdate form) => Ui.Field<Button>(form, "button_update");
 
         [Fact]
-        public void J22_update_sends_a_plain_file_refuses_an_encrypted_one_and_wants_a_file()
+        public void Update_sends_a_plain_file_refuses_an_encrypted_one_and_wants_a_file()
         {
             string image = Path.Combine(dir, "image.bin");
             string file = Firmware(4200);
@@ -110,7 +110,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J22_frames_carry_name_and_size_pad_short_blocks_and_end_with_the_xmodem_crc()
+        public void Frames_carry_name_and_size_pad_short_blocks_and_end_with_the_xmodem_crc()
         {
             // Block 0: name NUL size, in a 128-byte SOH frame padded with 00.
             byte[] header = UpdateYmodem.BuildYModemFrame(Encoding.ASCII.GetBytes("fw.bin\0" + "4200"), 0, true, 0);
@@ -139,7 +139,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J22_a_nak_ends_the_update_without_sending_the_block_again()
+        public void A_nak_ends_the_update_without_sending_the_block_again()
         {
             string image = Path.Combine(dir, "image.bin");
             string file = Firmware(5000);

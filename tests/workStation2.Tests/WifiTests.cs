@@ -16,7 +16,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void Z1_ok_builds_the_setwifi_command_only_with_both_fields()
+        public void Ok_builds_the_setwifi_command_only_with_both_fields()
         {
             using (FormWifi form = Filled("plant-ap", "s3cret"))
             {
@@ -35,7 +35,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void Z2_cancel_returns_cancel()
+        public void Cancel_returns_cancel()
         {
             using (FormWifi form = Filled("plant-ap", "s3cret"))
             {

@@ -104,7 +104,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J25_edit_writes_16_and_32_bit_values_checks_the_range_and_logs_the_change()
+        public void Edit_writes_16_and_32_bit_values_checks_the_range_and_logs_the_change()
         {
             using (var drive = new Drive(Port, TcpPort))
             {
@@ -132,7 +132,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J25_a_stop_write_code_is_not_edited_while_the_drive_runs()
+        public void A_stop_write_code_is_not_edited_while_the_drive_runs()
         {
             using (var drive = new Drive(Port, TcpPort, "--set", "0x3000=1"))
             {
@@ -149,7 +149,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J29_refresh_reads_the_area_again()
+        public void Refresh_reads_the_area_again()
         {
             using (var drive = new Drive(Port, TcpPort, "--set", "0xF004=4000"))
             {
@@ -163,7 +163,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J38_J39_J40_control_panel_runs_stops_sets_the_frequency_and_resets()
+        public void Control_panel_runs_stops_sets_the_frequency_and_resets()
         {
             using (var drive = new Drive(Port, TcpPort))
             {
@@ -197,7 +197,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J30_import_writes_the_rows_of_a_parameter_csv_and_refuses_a_bad_row()
+        public void Import_writes_the_rows_of_a_parameter_csv_and_refuses_a_bad_row()
         {
             using (var drive = new Drive(Port, TcpPort))
             {
@@ -228,7 +228,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J31_export_reads_the_chosen_areas_and_saves_them_as_csv()
+        public void Export_reads_the_chosen_areas_and_saves_them_as_csv()
         {
             using (var drive = new Drive(Port, TcpPort, "--set", "0xF004=4000", "--set", "0xF102=380", "--set", "0xF015=0x86A0", "--set", "0xF016=1"))
             {
@@ -257,7 +257,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J33_J37_bldc_saves_to_eeprom_and_switches_its_station()
+        public void Bldc_saves_to_eeprom_and_switches_its_station()
         {
             using (var drive = new Drive(Port, TcpPort))
             {
@@ -284,7 +284,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J34_J35_t800_switches_axis_and_assigns_axes_from_the_rectifier()
+        public void T800_switches_axis_and_assigns_axes_from_the_rectifier()
         {
             using (var drive = new Drive(Port, TcpPort))
             {
@@ -309,7 +309,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J36_search_lists_the_axes_that_answer_on_the_project_port()
+        public void Search_lists_the_axes_that_answer_on_the_project_port()
         {
             using (var drive = new Drive(Port, TcpPort, "--axes", "3"))
             {
@@ -337,7 +337,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J23_password_protect_needs_the_level_2_password_and_lifts_protection()
+        public void Password_protect_needs_the_level_2_password_and_lifts_protection()
         {
             MainForm main = App.StartMain(0, "Chinese", "DRAVEVIO");
             var company = cf.User.company_object;
@@ -363,7 +363,7 @@ namespace workStation2.Tests
         }
 
         [Fact]
-        public void J42_factory_test_tab_runs_the_drive_and_exports_the_record()
+        public void Factory_test_tab_runs_the_drive_and_exports_the_record()
         {
             using (var drive = new Drive(Port, TcpPort, "--set", "0x7004=250"))
             {
