@@ -50,6 +50,7 @@ namespace workStation2.Tests
                 project.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
 
             // The tree's New menu adds the next project, at the version chosen; the open one keeps its own.
+            ContextMenuStrip menu = cf.TreeView.ContextMenuStrip;
             Ui.Answer<Form_selectDev>(d =>
             {
                 Ui.Field<ComboBox>(d, "comboBox_version").SelectedItem = "1.1.0";
@@ -58,6 +59,12 @@ namespace workStation2.Tests
             Assert.Matches(@"Version\s*=\s*1\.1\.0", File.ReadAllText(Path.Combine(App.Root, "IProject", "InverterProject_2", "config.ini")));
             Assert.Matches(@"Version\s*=\s*1\.0\.0", File.ReadAllText(Path.Combine(dir, "config.ini")));
             Assert.Equal(2, cf.TreeView.Nodes.Count);
+            // Building the tree again keeps one click handler and one menu.
+            var events = (System.ComponentModel.EventHandlerList)typeof(System.ComponentModel.Component)
+                .GetProperty("Events", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(cf.TreeView);
+            object click = typeof(TreeView).GetField("NodeMouseClickEvent", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            Assert.Single(events[click].GetInvocationList());
+            Assert.Same(menu, cf.TreeView.ContextMenuStrip);
         }
 
         [Fact]

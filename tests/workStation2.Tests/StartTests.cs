@@ -28,6 +28,13 @@ namespace workStation2.Tests
                 Assert.Equal("取消", Ui.Field<Sunny.UI.UIButton>(entrance, "uiButton_cancel").Text);
             }
             finally { entrance.Close(); }
+
+            // A saved group beyond the list and an unknown language open the first group in Chinese.
+            entrance = App.Entrance("French", group_index: 9);
+            Assert.Equal(0, Ui.Field<ListBox>(entrance, "listBox_device_type").SelectedIndex);
+            Assert.True(Ui.Field<RadioButton>(entrance, "radioButton_cn").Checked);
+            Ui.Click(Ui.Field<Sunny.UI.UIButton>(entrance, "uiButton_ok"));
+            Assert.Equal(DialogResult.OK, entrance.DialogResult);
         }
 
         [Fact]

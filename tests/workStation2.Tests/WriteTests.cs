@@ -428,6 +428,9 @@ namespace workStation2.Tests
                 Assert.True(Ui.WaitFor(() => Reg(drive, 0xF002) == 0x1170 && Reg(drive, 0xF003) == 1));
                 Ui.Click(cf.form_func_area.uiButton_refresh);
                 Assert.True(Ui.WaitFor(() => App.Column("now_value")[App.Row("P0.06")] == "-100" && App.Column("now_value")[App.Row("P0.02")] == "70000"));
+                // Nine digits are written as entered, not rounded to single precision.
+                Assert.Null(Edit("P0.02", "123456789"));
+                Assert.True(Ui.WaitFor(() => Reg(drive, 0xF002) == 0xCD15 && Reg(drive, 0xF003) == 0x075B));
             }
         }
 

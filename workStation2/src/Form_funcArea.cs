@@ -343,9 +343,9 @@ namespace workStation2
                     Console.WriteLine("222222 " + ini_value);
                     ini_value = FuncMath.GetStandardNumberString(ini_value);
                     // Scales the entered value to the raw integer sent to the device: 12.34 with
-                    // dot_position 2 becomes 1234. float.Parse follows the current culture.
+                    // dot_position 2 becomes 1234. double.Parse follows the current culture.
                     // Math.Round(x, 0) rounds a midpoint to the even neighbour, so 2.5 becomes 2.
-                    string value = Math.Round((float.Parse(ini_value)) * (Math.Pow(10, dot_position)), 0).ToString();
+                    string value = Math.Round((double.Parse(ini_value)) * (Math.Pow(10, dot_position)), 0).ToString();
                     // Legality and protection are checked on the entered, unscaled value, while
                     // the scaled raw value in value is what gets sent.
                     bool if_legal = cf.funcBase.CheckValueIsLegal(cf.dict_func_name[mp.DeviceType][name], ini_value);//检查是否合法

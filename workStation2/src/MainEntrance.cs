@@ -75,8 +75,10 @@ namespace workStation2
         private void LoadSystemConfig()
         {
             FuncConfig.LoadSystemConfig();
-            // A missing or non-numeric DeviceGroupIndex gives 0.
-            item_index = int.TryParse(FuncConfig.GetSystemConfigValue("base", "DeviceGroupIndex"), out int i) ? i : 0;
+            // A missing, non-numeric or out-of-range DeviceGroupIndex gives 0.
+            item_index = int.TryParse(FuncConfig.GetSystemConfigValue("base", "DeviceGroupIndex"), out int i) && i >= 0 && i < listBox_device_type.Items.Count ? i : 0;
+            // An unknown language falls back to Chinese, as IniUi does.
+            if (!CommonField.cf.dict_language.ContainsKey(CommonField.bc.SystemLanguage ?? "")) CommonField.bc.SystemLanguage = "Chinese";
             CommonField.bc.SystemLanguageObject = CommonField.cf.dict_language[CommonField.bc.SystemLanguage];
             Console.WriteLine($"LoadSystemConfig {CommonField.bc.SystemLanguage} {CommonField.bc.SystemCompanyName} {CommonField.bc.CommunicationAddressLimit} {CommonField.bc.CommunicationPeriod} {CommonField.bc.CommunicationTimeout} {CommonField.bc.CommunicationBlueToothPort}");
 

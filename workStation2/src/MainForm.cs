@@ -216,9 +216,11 @@ namespace workStation2 {
                 cf.TreeView.ExpandAll();
             }
             // 树形单击事件
+            // CreateTree runs again for each new project, so the handler and menu are attached once.
+            cf.TreeView.NodeMouseClick -= new TreeNodeMouseClickEventHandler(TreeViewClick);
             cf.TreeView.NodeMouseClick += new TreeNodeMouseClickEventHandler(TreeViewClick);
             // 右击弹出菜单
-            cf.TreeView.ContextMenuStrip = CreateContextMenu();
+            if (cf.TreeView.ContextMenuStrip == null) cf.TreeView.ContextMenuStrip = CreateContextMenu();
         }
 
         /// <summary>

@@ -236,8 +236,7 @@ namespace workStation2
                 }
                 else
                 {
-                    // A failed open only shows a message; _isOpen has already been set to true and
-                    // stays true.
+                    // A failed open sets _isOpen back to false and shows a message.
                     try
                     {
                         if(ConnType == "COM")
@@ -245,6 +244,7 @@ namespace workStation2
                     }
                     catch
                     {
+                        _isOpen = false;
                         var _o = AppState.User.language;
                         AppState.funcBase.ShowMessageBox(_o.message_title_info, _o.messageBox_info_23);
                     }

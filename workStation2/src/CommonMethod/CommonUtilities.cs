@@ -357,7 +357,7 @@ namespace workStation2.CommonMethod
         /// </summary>
         /// <typeparam name="T">窗口类型</typeparam>
         /// <param name="windowInstance">窗口实例</param>
-        public static void ShowPotentialWindow<T>(T windowInstance, bool flag_dialog = false)
+        public static void ShowPotentialWindow<T>(ref T windowInstance, bool flag_dialog = false)
             where T : Form, new()
         {
             // 动态校验类型继承（非硬编码）
@@ -366,11 +366,11 @@ namespace workStation2.CommonMethod
                 throw new ArgumentException("必须继承自Form类");
 
             // 动态创建实例（支持无参构造函数）
-            if (windowInstance == null)
+            // A window closed after Show() is disposed, so it is created again as well.
+            if (windowInstance == null || windowInstance.IsDisposed)
             {
                 // Needs a public parameterless constructor, which the new() constraint guarantees.
                 windowInstance = (T)Activator.CreateInstance(targetType);
-                ((Form)(object)windowInstance).FormClosed += (s, e) => windowInstance = null;
             }
 
             // 窗口显示逻辑
